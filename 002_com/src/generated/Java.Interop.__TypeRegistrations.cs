@@ -1,0 +1,19 @@
+using System;
+using Android.Runtime;
+
+namespace Java.Interop {
+	internal class __TypeRegistrations {
+		public static void RegisterPackages ()
+		{
+			TypeManager.RegisterPackages (new string[] {}, new Converter <string, Type> [] {});
+		}
+
+		static Type Lookup (string [] mappings, string javaType)
+		{
+			var t = TypeManager.LookupTypeMapping (mappings, javaType);
+			if (t == null)
+				return null;
+			return Type.GetType (t);
+		}
+	}
+}

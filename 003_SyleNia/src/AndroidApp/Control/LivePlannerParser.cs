@@ -1,0 +1,262 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using System.Xml.Linq;
+using System.Json;
+using System.Globalization;
+
+namespace ZalreVia.Control
+{
+    /// <summary>
+    /// LivePlanner parser.
+    /// </summary>
+    public class LivePlannerParser
+    {
+        /// <summary>
+        /// The XML document to parse.
+        /// </summary>
+        private XDocument document;
+		
+		private JsonValue doc2;
+		
+		private const string BUNDESLIGA = "Bundesliga";
+
+        private const string dateFormat = "yyyy'/'MM'/'dd HH':'mm";
+
+		private string livePlannerUrl;
+		
+	    /// <summary>
+	    /// Initializes a new instance of the <see cref="LivePlannerParser"/> class.
+	    /// </summary>
+	    /// <param name="data">XML document to parse</param>
+	    public LivePlannerParser (String data)
+	    {
+            document = XDocument.Parse(data);
+			ParseNavigationXML();
+	    }
+		
+		/// <summary>
+		/// Parses the document and returns a list of live events.
+		/// </summary>
+		/// <returns>The live events</returns>
+		public IList<LiveEvent> ParseJson()
+		{
+				if(livePlannerUrl != null)
+				{
+						string data2 =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) livePlannerUrl, false);
+						
+						if(data2 == null || data2.Length == 0){
+						    return(null);
+						}
+						else{
+								JsonValue doc = doc2 = JsonValue.Parse(data2);
+
+								JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
+							    return arr.Select(n => {
+					
+								LiveEvent livneEvent = new LiveEvent();
+								try {
+										livneEvent.Type = (string) n["type"];
+										livneEvent.AssetID = (int) n["id"];
+										livneEvent.Title = (string) n["title"];
+										livneEvent.SubTitle = (string) n["subtitle"];
+										livneEvent.Lenght = (int) n["lenght"];
+										livneEvent.CurrentType = (string) n["current_type"];
+										JsonValue onAir = n["on_air"];
+										livneEvent.StartDate = GetTime(n["on_air"]["start_date"], n["on_air"]["start_time"]);
+										livneEvent.EndDate = GetTime(n["on_air"]["end_date"], n["on_air"]["end_time"]);
+										
+										string flag = (string) n["flag_live"];
+										livneEvent.IsLive = flag.Equals("yes");
+										
+										// Parse pictures
+										JsonValue mainPictureNode = n["main_picture"];
+										
+										if(mainPictureNode.JsonType == JsonType.Object)
+										{
+												JsonArray picArray = mainPictureNode["picture"] as JsonArray;
+												if(picArray != null)
+												{
+														livneEvent.Pictures = picArray.Select( pic => {
+																return GetPicture(pic);
+														}).ToList();
+												}
+										}
+										
+										if(livneEvent.Pictures == null){
+												livneEvent.Pictures = new List<PictureStruct>();
+										}
+										
+										JsonValue category = n["category"];
+										livneEvent.CategoryName = (string) n["category"]["main"]["content"];
+										livneEvent.CategoryID = n["category"]["main"]["id"].ToString();
+										
+										livneEvent.AssetType = (string) n["asset_type"];
+										
+										livneEvent.IsSport = livneEvent.AssetType == BUNDESLIGA? false : true;
+										
+										livneEvent.ChannelName = (string) n["channel_name"];
+										livneEvent.ChannelCode = (string) n["channel_code"];
+										livneEvent.MediaURLHLS = (string) n["media_url_hls"];
+										livneEvent.ApixID = (int) n["apix_id"];
+										livneEvent.PackageCode = (string) n["package_code"];
+										
+										livneEvent.WebvodCanonicalURL = (string) n["webvod_canonical_url"];
+										
+										JsonValue license = n["license"];
+										livneEvent.LicenseInternet = n["license"]["internet"].ToString();
+										livneEvent.LicenseMobile = n["license"]["mobile"].ToString();
+										
+								}
+								catch(Exception e){
+										
+								}
+					
+								return livneEvent;
+
+						    }).ToList();
+						}
+				}
+				else
+				{
+						return null;
+				}
+		}
+		
+		private void ParseNavigationXML()
+		{
+				if(document != null)
+				{
+						IEnumerable<XElement> sections = document.Descendants("section");
+						
+						XElement section = sections.Where(n => n.Attribute("structureType").Value == "LiveplannerSection").FirstOrDefault();
+						
+						if(section != null)
+						{
+							IEnumerable<XElement> items = section.Elements("item");
+							XElement firstItem = items.FirstOrDefault();
+							
+							string baseUrl = String.Format(AppLogic.Instance.GlobalConfig.GetShortBaseUrl(), firstItem.Attribute("path").Value);
+							
+							GetLivePlannerJsonUrl(baseUrl);
+							
+						}
+				}
+		}
+		
+		private void GetLivePlannerJsonUrl(string intermediatUrl){
+				
+				string dataIntermediate =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) intermediatUrl, false);
+				
+				if(dataIntermediate != null){
+						JsonValue docIntermediate = JsonValue.Parse(dataIntermediate);
+			
+                        JsonValue navigation = docIntermediate["listing"];
+						
+						string path = (string) navigation["listing"]["item"]["path"];
+		
+                        string fullUrl = AppLogic.Instance.GlobalConfig.GetShortBaseUrl();					
+						
+						this.livePlannerUrl = String.Format(fullUrl, (string) path);
+				}
+		}
+		
+		public List<FilterCategory> GetCategories()
+		{
+ 				if(doc2 == null){
+						return null;
+				}
+				else{
+						JsonValue doc = doc2;
+						JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
+						
+						List<FilterCategory> categories = arr.Select(n => {
+				
+						FilterCategory catecgory = new FilterCategory();
+					
+						JsonValue cat = n["category"];
+						catecgory.Name = (string) n["category"]["main"]["content"];
+						catecgory.Id = n["category"]["main"]["id"].ToString();
+						
+						return catecgory;
+
+						}).Distinct().ToList();
+		
+						return categories;
+				}
+
+		}
+		
+		private PictureStruct GetPicture(JsonValue pic)
+		{
+				PictureStruct picture;
+				picture = new PictureStruct();
+				
+				picture.Type = (string) pic["type"];
+				picture.ContentType = (string) pic["contenttype"];
+				
+				JsonValue path = pic["path"];
+				picture.Path = (string) path;
+				
+				JsonValue file = pic["file"];
+				picture.File = (string) file;
+				
+				picture.ImageURL= AppLogic.Instance.GlobalConfig.GetImgUrl() + (string) path + "/" + (string) file;
+				
+				picture.Width = (int) pic["width"];
+				picture.Height = (int) pic["height"];
+				
+				return picture;
+		}
+		
+		private DateTime GetTime(JsonValue date, JsonValue time)
+		{
+				string datetime = ((string) date) + " " + ((string) time);
+				
+				return DateTime.ParseExact(datetime, dateFormat, CultureInfo.InvariantCulture);
+		}
+	}
+
+
+	public class LiveEvent
+	{
+			public int AssetID { get; set; }
+			
+			public string Type { get; set; }
+			
+			public string Title { get; set; }
+			
+			public string SubTitle { get; set; }
+			
+			public int Lenght { get; set; }
+			
+			public string CurrentType { get; set; }
+			
+			public DateTime StartDate { get; set; }
+			
+			public DateTime EndDate { get; set; }
+			
+			public bool IsLive { get; set; }
+			
+			public bool IsSport { get; set; }
+			
+			public IList<PictureStruct> Pictures { get; set; }
+			
+			public string CategoryID { get; set; }
+
+			public string CategoryName { get; set; }
+			
+			public string AssetType { get; set; }
+			
+			public string ChannelName { get; set; }
+			public string ChannelCode { get; set; }
+			public string MediaURLHLS { get; set; }
+			public int ApixID { get; set; }
+			public string PackageCode { get; set; }
+			
+			public string WebvodCanonicalURL { get; set; }
+			public string LicenseInternet { get; set; }
+			public string LicenseMobile { get; set; }
+			public int Weight { get; set; }
+	}
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace ZalreVia
+{
+	public interface ILoadingCallback
+	{
+		void RegisterLoadingFinishedCallback (Action callback);
+
+	}
+}

@@ -1,0 +1,7 @@
+namespace ZalreVia
+{
+	public interface INewstickerLoader
+	{
+		void LoadNewstickerData (bool force = false);
+	}
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace ZalreVia
+{
+	public interface IWebRequests
+	{
+		void loadImageFromURL (string url, Action<byte[]> successHandler, Action errorHandler);
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZalreVia.Thirdpary
+{
+	public enum NetworkStatus
+	{
+		NotReachable = 0,
+		ReachableViaCarrierDataNetwork,
+		ReachableViaWiFiNetwork,
+	}
+}
