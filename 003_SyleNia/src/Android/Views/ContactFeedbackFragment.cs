@@ -444,7 +444,7 @@ namespace SyleNia
 			emailEditText.Text=string.Empty;
 			nameEditText.Text=string.Empty;
 			
-			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs_content) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
+			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
 			settingsfragment.scrollview.Visibility=ViewStates.Visible;
 			(settingsfragment).SetHardMenu(true);
 			

@@ -215,7 +215,7 @@ namespace SyleNia {
             }
 
             private bool HandleBackClick() {
-                ((FragmentManager.FindFragmentById(Resource.Id.tabs_content) as TabsFragment)).RemoveTabOverlay();
+                ((FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment)).RemoveTabOverlay();
                 return true;
             }
 

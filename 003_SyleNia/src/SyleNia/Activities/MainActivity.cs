@@ -98,7 +98,7 @@ namespace SyleNia
 		private void HandleLayoutChange(object sender, View.LayoutChangeEventArgs e)
 		{
 			
-			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment;
+			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
 			if (tabsFragment != null)
 			{
 				var height = e.Bottom - e.Top;
@@ -138,7 +138,7 @@ namespace SyleNia
 
 		public void SpecialRefresh()
 		{
-			Android.Support.V4.App.Fragment statusBarFragment = SupportFragmentManager.FindFragmentById(Resource.Id.StatusBar);
+			Android.Support.V4.App.Fragment statusBarFragment = SupportFragmentManager.FindFragmentById(Resource.Id.statusbar_fragment);
 			Window.AddFlags(Android.Views.WindowManagerFlags.Fullscreen);
 			Window.ClearFlags(Android.Views.WindowManagerFlags.ForceNotFullscreen);
 			statusBarFragment.View.LayoutParameters.Height = GetStatusBarHeight();
@@ -320,7 +320,7 @@ namespace SyleNia
 
 		public override void Finish()
 		{
-			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment;
+			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
 			if (tabsFragment != null)
 			{
 				RunOnUiThread(() => {
@@ -351,7 +351,7 @@ namespace SyleNia
 
 		public override void OnBackPressed()
 		{
-			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment;
+			var tabsFragment = SupportFragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
 			if (tabsFragment.IsVisible && tabsFragment.BackStack.Count > 0)
 			{
 				var func = tabsFragment.BackStack[0];

@@ -118,7 +118,7 @@ namespace SyleNia.UI
 
 		    
 		    filterButton = view.FindViewById<ImageButton>(Resource.Id.filterbutton);
-		    filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.realtabcontent) as TabsFragment).FilterFragmentLive;
+		    filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragmentLive;
 		    
 		    using (ProgressBar progress = new ProgressBar(inflater.Context))
 		    {
@@ -242,9 +242,9 @@ namespace SyleNia.UI
 			{
 				restoreFilterState = false;
 			}
-			TabsFragment tabsFragment = FragmentManager.FindFragmentById(Resource.Id.realtabcontent) as TabsFragment;
+			TabsFragment tabsFragment = FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
 			tabsFragment.DetailPageFragment.SetLiveEvents((listview.Adapter as LiveListViewAdapter).EventList);
-			tabsFragment.AddTabOverlay(Resource.Id.detailPageFragment, tabsFragment.DetailPageFragment.SetStartIndex(e.Position), true);
+			tabsFragment.AddTabOverlay(Resource.Id.tabs_overlay, tabsFragment.DetailPageFragment.SetStartIndex(e.Position), true);
 		}
 
 

@@ -364,7 +364,7 @@ namespace SyleNia.UI
 			transaction.SetCustomAnimations(Resource.Animation.animator_slide_from_bottom,Resource.Animation.animator_slide_to_top);
 			if (show)
 			{
-				transaction.Add(Resource.Id.social_page, SocialFragment);
+				transaction.Add(Resource.Id.tab_overlay_container, SocialFragment);
 			} else
 			{
 				transaction.Remove(SocialFragment);

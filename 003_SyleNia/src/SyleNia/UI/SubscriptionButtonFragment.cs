@@ -93,7 +93,7 @@ namespace SyleNia.UI
 
 		public override void Resume ()
 		{
-			var fragment = this.FragmentManager.FindFragmentById(Resource.Id.subscibeButtonContainer);
+			var fragment = this.FragmentManager.FindFragmentById(Resource.Id.subscribe_button);
 			if (AppLogic.Instance.IsSubscribed && fragment.View.Visibility != ViewStates.Gone)
 			{
 				fragment.View.Visibility = ViewStates.Gone;
@@ -127,14 +127,14 @@ namespace SyleNia.UI
 
 		public void HideSubscribeButton()
 		{
-			var frag = this.FragmentManager.FindFragmentById(Resource.Id.subscibeButtonContainer);
+			var frag = this.FragmentManager.FindFragmentById(Resource.Id.subscribe_button);
 			frag.View.Visibility = ViewStates.Gone;
 			AppLogic.Instance.IsSubscribed = true;
 		}
 
 		public void ShowSubscribeButton()
 		{
-			var frag = this.FragmentManager.FindFragmentById(Resource.Id.subscibeButtonContainer);
+			var frag = this.FragmentManager.FindFragmentById(Resource.Id.subscribe_button);
 			frag.View.Visibility = ViewStates.Gone;
 			AppLogic.Instance.IsSubscribed = false;
 		}

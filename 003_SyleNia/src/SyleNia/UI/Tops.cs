@@ -150,7 +150,7 @@ namespace SyleNia.UI
 			filterButton.SetImageResource(Resource.Drawable.editorial_filter);		
 			ClipsNewsContentListView.Adapter = new ClipsNewsAdapter(this,inflater);
 
-			filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.tabs_fragment) as TabsFragment).FilterFragment;
+			filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragment;
 			filterButton.Enabled = true;
 			using (var progress = new ProgressBar(inflater.Context)
 			{
@@ -555,7 +555,7 @@ namespace SyleNia.UI
 				//check if clip is disabled
 				if (data.Disabled)
 				{
-					var parent = FragmentManager.FindFragmentById (Resource.Id.tabs_fragment) as TabsFragment;
+					var parent = FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment;
 					parent.SetCurrentTab (4);
 				}
 				else
@@ -569,7 +569,7 @@ namespace SyleNia.UI
 			}
 			else
 			{
-				var parent = FragmentManager.FindFragmentById (Resource.Id.tabs_fragment) as TabsFragment;
+				var parent = FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment;
 				parent.DetailPageFragment.SetNewTopEvents (currentList);
 				parent.AddTabOverlay (Resource.Id.tabs_overlay, parent.DetailPageFragment.SetStartIndex (e.Position), true);
 			}

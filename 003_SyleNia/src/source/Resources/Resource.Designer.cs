@@ -67,8 +67,20 @@ namespace SyleNia
 		public partial class Animation
 		{
 			
+			// aapt resource value: 0x7f040005
+			public const int animator_slide_from_bottom = 2130968581;
+			
+			// aapt resource value: 0x7f040006
+			public const int animator_slide_to_top = 2130968582;
+			
 			// aapt resource value: 0x7f040000
 			public const int details_fragment = 2130968576;
+			
+			// aapt resource value: 0x7f040007
+			public const int filter_slide_down = 2130968583;
+			
+			// aapt resource value: 0x7f040008
+			public const int filter_slide_up = 2130968584;
 			
 			// aapt resource value: 0x7f040001
 			public const int slide_down = 2130968577;
@@ -88,6 +100,25 @@ namespace SyleNia
 			}
 			
 			private Animation()
+			{
+			}
+		}
+		
+		public partial class Animator
+		{
+			
+			// aapt resource value: 0x7f0a0000
+			public const int slide_in = 2131361792;
+			
+			// aapt resource value: 0x7f0a0001
+			public const int slide_out = 2131361793;
+			
+			static Animator()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+			
+			private Animator()
 			{
 			}
 		}
@@ -191,6 +222,9 @@ namespace SyleNia
 		public partial class Drawable
 		{
 			
+			// aapt resource value: 0x7f0200b9
+			public const int bg_livestream_small = 2130837689;
+			
 			// aapt resource value: 0x7f020000
 			public const int button_audio = 2130837504;
 			
@@ -206,6 +240,12 @@ namespace SyleNia
 			// aapt resource value: 0x7f020004
 			public const int button_filter_button_inverted = 2130837508;
 			
+			// aapt resource value: 0x7f0200ba
+			public const int button_mask_teaser3 = 2130837690;
+			
+			// aapt resource value: 0x7f0200bb
+			public const int button_react_living = 2130837691;
+			
 			// aapt resource value: 0x7f020005
 			public const int button_share = 2130837509;
 			
@@ -218,8 +258,74 @@ namespace SyleNia
 			// aapt resource value: 0x7f020008
 			public const int button_video_small = 2130837512;
 			
+			// aapt resource value: 0x7f0200bc
+			public const int ClearButton = 2130837692;
+			
+			// aapt resource value: 0x7f0200bd
+			public const int clip_headline = 2130837693;
+			
+			// aapt resource value: 0x7f0200be
+			public const int clip_news_head_clips = 2130837694;
+			
+			// aapt resource value: 0x7f0200bf
+			public const int clip_news_head_special = 2130837695;
+			
+			// aapt resource value: 0x7f0200c0
+			public const int clip_news_head_stories = 2130837696;
+			
+			// aapt resource value: 0x7f0200c1
+			public const int clip_overlay = 2130837697;
+			
+			// aapt resource value: 0x7f0200c2
+			public const int clips_headline = 2130837698;
+			
+			// aapt resource value: 0x7f0200c3
+			public const int corners = 2130837699;
+			
 			// aapt resource value: 0x7f020009
 			public const int default_img = 2130837513;
+			
+			// aapt resource value: 0x7f0200c4
+			public const int DefaultImage = 2130837700;
+			
+			// aapt resource value: 0x7f0200c5
+			public const int DetailsShareIcon = 2130837701;
+			
+			// aapt resource value: 0x7f0200c6
+			public const int editorial_filter = 2130837702;
+			
+			// aapt resource value: 0x7f0200c7
+			public const int editorial_filter_on = 2130837703;
+			
+			// aapt resource value: 0x7f0200c8
+			public const int EventTileButtonOutline = 2130837704;
+			
+			// aapt resource value: 0x7f0200c9
+			public const int EventTileButtonPlayDisabled = 2130837705;
+			
+			// aapt resource value: 0x7f0200ca
+			public const int EventTileButtonPlayNormal = 2130837706;
+			
+			// aapt resource value: 0x7f0200cb
+			public const int EventTileButtonPlayPressed = 2130837707;
+			
+			// aapt resource value: 0x7f0200cc
+			public const int EventTileEvent = 2130837708;
+			
+			// aapt resource value: 0x7f0200cd
+			public const int EventTileLiveEvent = 2130837709;
+			
+			// aapt resource value: 0x7f0200ce
+			public const int EventTileLiveEventMask = 2130837710;
+			
+			// aapt resource value: 0x7f0200cf
+			public const int EventTileRightEdge = 2130837711;
+			
+			// aapt resource value: 0x7f0200d0
+			public const int font_big_icon = 2130837712;
+			
+			// aapt resource value: 0x7f0200d1
+			public const int font_small_icon = 2130837713;
 			
 			// aapt resource value: 0x7f02000a
 			public const int i00_001_tabbar_bg = 2130837514;
@@ -665,6 +771,72 @@ namespace SyleNia
 			// aapt resource value: 0x7f02009d
 			public const int live_event_bg = 2130837661;
 			
+			// aapt resource value: 0x7f0200d2
+			public const int live_gradient_bar_live = 2130837714;
+			
+			// aapt resource value: 0x7f0200d3
+			public const int live_gradient_bar_upcoming = 2130837715;
+			
+			// aapt resource value: 0x7f0200d4
+			public const int LiveStreamsBG = 2130837716;
+			
+			// aapt resource value: 0x7f0200d5
+			public const int LiveStreamsBG_Hightlight = 2130837717;
+			
+			// aapt resource value: 0x7f0200d6
+			public const int logo_livestream = 2130837718;
+			
+			// aapt resource value: 0x7f0200d7
+			public const int mask_arrow = 2130837719;
+			
+			// aapt resource value: 0x7f0200d8
+			public const int maskonepixel = 2130837720;
+			
+			// aapt resource value: 0x7f0200d9
+			public const int menu1 = 2130837721;
+			
+			// aapt resource value: 0x7f0200da
+			public const int menu2 = 2130837722;
+			
+			// aapt resource value: 0x7f0200db
+			public const int menu3 = 2130837723;
+			
+			// aapt resource value: 0x7f0200dc
+			public const int menu4 = 2130837724;
+			
+			// aapt resource value: 0x7f0200dd
+			public const int menu5 = 2130837725;
+			
+			// aapt resource value: 0x7f0200de
+			public const int news_and_clips_overlay = 2130837726;
+			
+			// aapt resource value: 0x7f0200df
+			public const int news_headline = 2130837727;
+			
+			// aapt resource value: 0x7f0200e0
+			public const int news_overlay = 2130837728;
+			
+			// aapt resource value: 0x7f0200e1
+			public const int newsandclips_corners = 2130837729;
+			
+			// aapt resource value: 0x7f0200e2
+			public const int play_audio_button_live_hover_active_small = 2130837730;
+			
+			// aapt resource value: 0x7f0200e3
+			public const int play_audio_button_live_hover_big = 2130837731;
+			
+			// aapt resource value: 0x7f0200e4
+			public const int play_audio_button_live_hover_small = 2130837732;
+			
+			// aapt resource value: 0x7f0200e5
+			public const int play_video_button_live_hover_active_small = 2130837733;
+			
+			// aapt resource value: 0x7f0200e6
+			public const int play_video_button_live_hover_big = 2130837734;
+			
+			// aapt resource value: 0x7f0200e7
+			public const int play_video_button_live_hover_small = 2130837735;
+			
 			// aapt resource value: 0x7f02009e
 			public const int progress_medium_holo = 2130837662;
 			
@@ -692,11 +864,32 @@ namespace SyleNia
 			// aapt resource value: 0x7f0200a6
 			public const int serious_business_arrow_white = 2130837670;
 			
+			// aapt resource value: 0x7f0200e8
+			public const int SettingsAATButton = 2130837736;
+			
+			// aapt resource value: 0x7f0200e9
+			public const int SettingsAAWhiteButton = 2130837737;
+			
 			// aapt resource value: 0x7f0200a7
 			public const int Sochi_Special_Composite_Logo = 2130837671;
 			
+			// aapt resource value: 0x7f0200ea
+			public const int social_share_button = 2130837738;
+			
+			// aapt resource value: 0x7f0200eb
+			public const int social_share_button_hover = 2130837739;
+			
 			// aapt resource value: 0x7f0200a8
 			public const int Special_Directory_Background = 2130837672;
+			
+			// aapt resource value: 0x7f0200ec
+			public const int special_overlay = 2130837740;
+			
+			// aapt resource value: 0x7f0200ed
+			public const int specialbuttonleft = 2130837741;
+			
+			// aapt resource value: 0x7f0200ee
+			public const int specialbuttonleftlarge = 2130837742;
 			
 			// aapt resource value: 0x7f0200a9
 			public const int spinner_20_inner_holo = 2130837673;
@@ -706,6 +899,21 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f0200ab
 			public const int splash_screen = 2130837675;
+			
+			// aapt resource value: 0x7f0200ef
+			public const int ssn_livestream_window_large_bg = 2130837743;
+			
+			// aapt resource value: 0x7f0200f0
+			public const int ssn_livestream_window_logo = 2130837744;
+			
+			// aapt resource value: 0x7f0200f1
+			public const int ssn_logo_notification = 2130837745;
+			
+			// aapt resource value: 0x7f0200f2
+			public const int stories_and_clips_headline = 2130837746;
+			
+			// aapt resource value: 0x7f0200f3
+			public const int story_headline = 2130837747;
 			
 			// aapt resource value: 0x7f0200ac
 			public const int Swipe_handle_collapsed = 2130837676;
@@ -746,6 +954,30 @@ namespace SyleNia
 			// aapt resource value: 0x7f0200b8
 			public const int tab_unselected = 2130837688;
 			
+			// aapt resource value: 0x7f0200f4
+			public const int ticker_placehloder = 2130837748;
+			
+			// aapt resource value: 0x7f0200f5
+			public const int tile_detail = 2130837749;
+			
+			// aapt resource value: 0x7f0200f6
+			public const int tile_overlay_all = 2130837750;
+			
+			// aapt resource value: 0x7f0200f7
+			public const int tile_overlay_blank = 2130837751;
+			
+			// aapt resource value: 0x7f0200f8
+			public const int tile_overlay_clip = 2130837752;
+			
+			// aapt resource value: 0x7f0200f9
+			public const int tile_overlay_news = 2130837753;
+			
+			// aapt resource value: 0x7f0200fa
+			public const int top_bar_filter_on = 2130837754;
+			
+			// aapt resource value: 0x7f0200fb
+			public const int top_bar_filter_out = 2130837755;
+			
 			static Drawable()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -768,11 +1000,23 @@ namespace SyleNia
 			// aapt resource value: 0x7f090069
 			public const int anchor_video_view = 2131296361;
 			
+			// aapt resource value: 0x7f0900b7
+			public const int arrowImageView = 2131296439;
+			
+			// aapt resource value: 0x7f0900b8
+			public const int audio_bar = 2131296440;
+			
 			// aapt resource value: 0x7f090000
 			public const int audioBarLayout = 2131296256;
 			
 			// aapt resource value: 0x7f090067
 			public const int audio_bar_fragment = 2131296359;
+			
+			// aapt resource value: 0x7f0900b9
+			public const int audioButton = 2131296441;
+			
+			// aapt resource value: 0x7f0900ba
+			public const int audioRewindButton = 2131296442;
 			
 			// aapt resource value: 0x7f090005
 			public const int bandwidthCloseImageButton = 2131296261;
@@ -816,17 +1060,62 @@ namespace SyleNia
 			// aapt resource value: 0x7f09003a
 			public const int big_image_button = 2131296314;
 			
+			// aapt resource value: 0x7f0900bb
+			public const int btn_accept = 2131296443;
+			
+			// aapt resource value: 0x7f0900bc
+			public const int btn_close = 2131296444;
+			
+			// aapt resource value: 0x7f0900bd
+			public const int btn_close_text = 2131296445;
+			
+			// aapt resource value: 0x7f0900be
+			public const int btn_test = 2131296446;
+			
+			// aapt resource value: 0x7f0900bf
+			public const int btnClose = 2131296447;
+			
+			// aapt resource value: 0x7f0900c0
+			public const int button1 = 2131296448;
+			
+			// aapt resource value: 0x7f0900c1
+			public const int button2 = 2131296449;
+			
 			// aapt resource value: 0x7f09007e
 			public const int buttonAudio = 2131296382;
 			
 			// aapt resource value: 0x7f090080
 			public const int buttonVideo = 2131296384;
 			
+			// aapt resource value: 0x7f0900c2
+			public const int bw_bar_graph = 2131296450;
+			
 			// aapt resource value: 0x7f09003c
 			public const int channel_image = 2131296316;
 			
+			// aapt resource value: 0x7f0900c3
+			public const int clip_news_items_background = 2131296451;
+			
+			// aapt resource value: 0x7f0900c4
+			public const int clip_news_tab_filter_button = 2131296452;
+			
 			// aapt resource value: 0x7f090014
 			public const int clipanewsUnderlineImageButton = 2131296276;
+			
+			// aapt resource value: 0x7f0900c5
+			public const int clips_news_tab_both = 2131296453;
+			
+			// aapt resource value: 0x7f0900c6
+			public const int clips_news_tab_clips = 2131296454;
+			
+			// aapt resource value: 0x7f0900c7
+			public const int clips_news_tab_news = 2131296455;
+			
+			// aapt resource value: 0x7f0900c8
+			public const int clipsnews_content_list_view = 2131296456;
+			
+			// aapt resource value: 0x7f0900c9
+			public const int clipsnews_tabsbar = 2131296457;
 			
 			// aapt resource value: 0x7f09001a
 			public const int clipsNewsAlleButton = 2131296282;
@@ -870,8 +1159,26 @@ namespace SyleNia
 			// aapt resource value: 0x7f090011
 			public const int clipsnewsOverlayImageButton = 2131296273;
 			
+			// aapt resource value: 0x7f0900ca
+			public const int cliptabs_fragment_placeholder = 2131296458;
+			
+			// aapt resource value: 0x7f0900cb
+			public const int close_btn = 2131296459;
+			
 			// aapt resource value: 0x7f090035
 			public const int close_button = 2131296309;
+			
+			// aapt resource value: 0x7f0900cc
+			public const int close_text = 2131296460;
+			
+			// aapt resource value: 0x7f0900cd
+			public const int close_video = 2131296461;
+			
+			// aapt resource value: 0x7f0900ce
+			public const int closeButton = 2131296462;
+			
+			// aapt resource value: 0x7f0900cf
+			public const int closeTextView = 2131296463;
 			
 			// aapt resource value: 0x7f090028
 			public const int contactCloseImageButton = 2131296296;
@@ -903,6 +1210,24 @@ namespace SyleNia
 			// aapt resource value: 0x7f090027
 			public const int contactrelativelayout = 2131296295;
 			
+			// aapt resource value: 0x7f0900d0
+			public const int container1 = 2131296464;
+			
+			// aapt resource value: 0x7f0900d1
+			public const int container2 = 2131296465;
+			
+			// aapt resource value: 0x7f0900d2
+			public const int container3 = 2131296466;
+			
+			// aapt resource value: 0x7f0900d3
+			public const int container4 = 2131296467;
+			
+			// aapt resource value: 0x7f0900d4
+			public const int container5 = 2131296468;
+			
+			// aapt resource value: 0x7f0900d5
+			public const int content_items_background = 2131296469;
+			
 			// aapt resource value: 0x7f0900b3
 			public const int contentListView = 2131296435;
 			
@@ -912,11 +1237,41 @@ namespace SyleNia
 			// aapt resource value: 0x7f09003e
 			public const int content_webview = 2131296318;
 			
+			// aapt resource value: 0x7f0900d6
+			public const int contentWebViewPromo = 2131296470;
+			
 			// aapt resource value: 0x7f090032
 			public const int datacenter_webview = 2131296306;
 			
 			// aapt resource value: 0x7f090037
 			public const int date_time_view = 2131296311;
+			
+			// aapt resource value: 0x7f0900d7
+			public const int details_channel_image = 2131296471;
+			
+			// aapt resource value: 0x7f0900d8
+			public const int details_close_button = 2131296472;
+			
+			// aapt resource value: 0x7f0900d9
+			public const int details_close_text = 2131296473;
+			
+			// aapt resource value: 0x7f0900da
+			public const int details_content = 2131296474;
+			
+			// aapt resource value: 0x7f0900db
+			public const int details_date = 2131296475;
+			
+			// aapt resource value: 0x7f0900dc
+			public const int details_image = 2131296476;
+			
+			// aapt resource value: 0x7f0900dd
+			public const int details_left_button = 2131296477;
+			
+			// aapt resource value: 0x7f0900de
+			public const int details_live_indicator = 2131296478;
+			
+			// aapt resource value: 0x7f0900df
+			public const int details_logo = 2131296479;
 			
 			// aapt resource value: 0x7f090036
 			public const int detailsCloseTextView = 2131296310;
@@ -924,11 +1279,26 @@ namespace SyleNia
 			// aapt resource value: 0x7f090042
 			public const int details_page_viewer = 2131296322;
 			
+			// aapt resource value: 0x7f0900e0
+			public const int details_right_button = 2131296480;
+			
+			// aapt resource value: 0x7f0900e1
+			public const int details_share_layout = 2131296481;
+			
+			// aapt resource value: 0x7f0900e2
+			public const int details_title = 2131296482;
+			
+			// aapt resource value: 0x7f0900e3
+			public const int detailsPages = 2131296483;
+			
 			// aapt resource value: 0x7f09005c
 			public const int editLogin = 2131296348;
 			
 			// aapt resource value: 0x7f09005d
 			public const int editPassword = 2131296349;
+			
+			// aapt resource value: 0x7f0900e4
+			public const int emailEditText = 2131296484;
 			
 			// aapt resource value: 0x7f090048
 			public const int eula_accept = 2131296328;
@@ -948,11 +1318,20 @@ namespace SyleNia
 			// aapt resource value: 0x7f090046
 			public const int eula_webview = 2131296326;
 			
+			// aapt resource value: 0x7f0900e5
+			public const int facebook_button = 2131296485;
+			
 			// aapt resource value: 0x7f090085
 			public const int facebookButton = 2131296389;
 			
 			// aapt resource value: 0x7f0900a7
 			public const int facebookShareButton = 2131296423;
+			
+			// aapt resource value: 0x7f0900e6
+			public const int FeaturesWebView = 2131296486;
+			
+			// aapt resource value: 0x7f0900e7
+			public const int filterbutton = 2131296487;
 			
 			// aapt resource value: 0x7f09004a
 			public const int filterCategoryTextView = 2131296330;
@@ -963,6 +1342,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f09004d
 			public const int filterContentListView = 2131296333;
 			
+			// aapt resource value: 0x7f0900e8
+			public const int filterlistView1 = 2131296488;
+			
 			// aapt resource value: 0x7f09004c
 			public const int filterListViewBackground = 2131296332;
 			
@@ -971,6 +1353,18 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f090049
 			public const int filterSelectionImageButton = 2131296329;
+			
+			// aapt resource value: 0x7f0900e9
+			public const int fontbtn = 2131296489;
+			
+			// aapt resource value: 0x7f0900ea
+			public const int fontSizeButton = 2131296490;
+			
+			// aapt resource value: 0x7f0900eb
+			public const int fragment_content_newsroom_clips = 2131296491;
+			
+			// aapt resource value: 0x7f0900ec
+			public const int fragment_content_newsroom_news = 2131296492;
 			
 			// aapt resource value: 0x7f09003d
 			public const int head_line = 2131296317;
@@ -981,17 +1375,41 @@ namespace SyleNia
 			// aapt resource value: 0x7f090089
 			public const int header_container = 2131296393;
 			
+			// aapt resource value: 0x7f0900ed
+			public const int headerLabel = 2131296493;
+			
+			// aapt resource value: 0x7f0900ee
+			public const int headerLayout = 2131296494;
+			
+			// aapt resource value: 0x7f0900ef
+			public const int headertextView = 2131296495;
+			
 			// aapt resource value: 0x7f09008c
 			public const int icon = 2131296396;
 			
 			// aapt resource value: 0x7f09006a
 			public const int image = 2131296362;
 			
+			// aapt resource value: 0x7f0900f0
+			public const int imageButton = 2131296496;
+			
+			// aapt resource value: 0x7f0900f1
+			public const int imageButton1 = 2131296497;
+			
 			// aapt resource value: 0x7f09007f
 			public const int imageLogo = 2131296383;
 			
 			// aapt resource value: 0x7f090086
 			public const int imageView1 = 2131296390;
+			
+			// aapt resource value: 0x7f0900f2
+			public const int imageView2 = 2131296498;
+			
+			// aapt resource value: 0x7f0900f3
+			public const int infoServiceNameTextView = 2131296499;
+			
+			// aapt resource value: 0x7f0900f4
+			public const int infoTextView = 2131296500;
 			
 			// aapt resource value: 0x7f09003b
 			public const int inicator_view = 2131296315;
@@ -1004,6 +1422,9 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f09006b
 			public const int linearLayout1 = 2131296363;
+			
+			// aapt resource value: 0x7f0900f5
+			public const int listView1 = 2131296501;
 			
 			// aapt resource value: 0x7f090052
 			public const int liveFilterButton = 2131296338;
@@ -1032,17 +1453,53 @@ namespace SyleNia
 			// aapt resource value: 0x7f090056
 			public const int live_time = 2131296342;
 			
+			// aapt resource value: 0x7f0900f6
+			public const int liveIndicatorView1 = 2131296502;
+			
+			// aapt resource value: 0x7f0900f7
+			public const int liveListView1 = 2131296503;
+			
+			// aapt resource value: 0x7f0900f8
+			public const int loadingScreenMain = 2131296504;
+			
+			// aapt resource value: 0x7f0900f9
+			public const int login = 2131296505;
+			
 			// aapt resource value: 0x7f09005b
 			public const int loginDialogPane = 2131296347;
 			
 			// aapt resource value: 0x7f0900a9
 			public const int login_button = 2131296425;
 			
+			// aapt resource value: 0x7f0900fa
+			public const int loginButton = 2131296506;
+			
+			// aapt resource value: 0x7f0900fb
+			public const int loginCancelButton = 2131296507;
+			
+			// aapt resource value: 0x7f0900fc
+			public const int loginOkButton = 2131296508;
+			
 			// aapt resource value: 0x7f090038
 			public const int logo_button = 2131296312;
 			
+			// aapt resource value: 0x7f0900fd
+			public const int logo_livestream = 2131296509;
+			
+			// aapt resource value: 0x7f0900fe
+			public const int lowerText = 2131296510;
+			
 			// aapt resource value: 0x7f090060
 			public const int mainFrame = 2131296352;
+			
+			// aapt resource value: 0x7f0900ff
+			public const int mainPlayerFrameLand = 2131296511;
+			
+			// aapt resource value: 0x7f090100
+			public const int messageEditText = 2131296512;
+			
+			// aapt resource value: 0x7f090101
+			public const int nameEditText = 2131296513;
 			
 			// aapt resource value: 0x7f090064
 			public const int newsticker_fragment = 2131296356;
@@ -1059,6 +1516,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f090077
 			public const int newsticker_layout = 2131296375;
 			
+			// aapt resource value: 0x7f090102
+			public const int newsticker_newsTickerTitleLabel = 2131296514;
+			
 			// aapt resource value: 0x7f09007c
 			public const int newsticker_overlay_end = 2131296380;
 			
@@ -1068,11 +1528,32 @@ namespace SyleNia
 			// aapt resource value: 0x7f090076
 			public const int newsticker_scrollview = 2131296374;
 			
+			// aapt resource value: 0x7f090103
+			public const int newsticker_tickerLabel1 = 2131296515;
+			
+			// aapt resource value: 0x7f090104
+			public const int newsticker_tickerLabel2 = 2131296516;
+			
+			// aapt resource value: 0x7f090105
+			public const int newsticker_tickerLabel3 = 2131296517;
+			
 			// aapt resource value: 0x7f090075
 			public const int newsticker_title = 2131296373;
 			
+			// aapt resource value: 0x7f090106
+			public const int newsTickerScrollView1 = 2131296518;
+			
+			// aapt resource value: 0x7f090107
+			public const int newsTickerTextLayout = 2131296519;
+			
+			// aapt resource value: 0x7f090108
+			public const int overlay_container = 2131296520;
+			
 			// aapt resource value: 0x7f090081
 			public const int overlay_pane = 2131296385;
+			
+			// aapt resource value: 0x7f090109
+			public const int password = 2131296521;
 			
 			// aapt resource value: 0x7f090004
 			public const int playPauseButton = 2131296260;
@@ -1088,6 +1569,12 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f090065
 			public const int player_fragment_container = 2131296357;
+			
+			// aapt resource value: 0x7f09010a
+			public const int playpause = 2131296522;
+			
+			// aapt resource value: 0x7f09010b
+			public const int playPauseAudioButton = 2131296523;
 			
 			// aapt resource value: 0x7f090024
 			public const int progressBar = 2131296292;
@@ -1116,6 +1603,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f090040
 			public const int right_button = 2131296320;
 			
+			// aapt resource value: 0x7f09010c
+			public const int scrollview = 2131296524;
+			
 			// aapt resource value: 0x7f090093
 			public const int scrollView1 = 2131296403;
 			
@@ -1124,6 +1614,9 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f090039
 			public const int scrollViewdetails = 2131296313;
+			
+			// aapt resource value: 0x7f09010d
+			public const int send_btn = 2131296525;
 			
 			// aapt resource value: 0x7f09008f
 			public const int settingsArrowImageView = 2131296399;
@@ -1185,6 +1678,12 @@ namespace SyleNia
 			// aapt resource value: 0x7f09008d
 			public const int settings_features_webview = 2131296397;
 			
+			// aapt resource value: 0x7f09010e
+			public const int settings_fragment_root = 2131296526;
+			
+			// aapt resource value: 0x7f09010f
+			public const int SettingsContentListView = 2131296527;
+			
 			// aapt resource value: 0x7f090098
 			public const int settingspushResetImageButton = 2131296408;
 			
@@ -1197,6 +1696,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f09003f
 			public const int sharelayout = 2131296319;
 			
+			// aapt resource value: 0x7f090110
+			public const int social_button = 2131296528;
+			
 			// aapt resource value: 0x7f090082
 			public const int socialButton = 2131296386;
 			
@@ -1205,6 +1707,9 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f0900b0
 			public const int social_fragment_container = 2131296432;
+			
+			// aapt resource value: 0x7f090111
+			public const int social_select_pane = 2131296529;
 			
 			// aapt resource value: 0x7f090061
 			public const int spacer_fragment = 2131296353;
@@ -1224,14 +1729,32 @@ namespace SyleNia
 			// aapt resource value: 0x7f090074
 			public const int special_button_open = 2131296372;
 			
+			// aapt resource value: 0x7f090112
+			public const int specialLayout = 2131296530;
+			
+			// aapt resource value: 0x7f090113
+			public const int statusbar_fragment = 2131296531;
+			
+			// aapt resource value: 0x7f090114
+			public const int stop = 2131296532;
+			
+			// aapt resource value: 0x7f090115
+			public const int stopAudioButton = 2131296533;
+			
 			// aapt resource value: 0x7f090003
 			public const int stopButton = 2131296259;
+			
+			// aapt resource value: 0x7f090116
+			public const int sub_web_view = 2131296534;
 			
 			// aapt resource value: 0x7f090063
 			public const int subscribe_bar_fragment = 2131296355;
 			
 			// aapt resource value: 0x7f0900aa
 			public const int subscribe_button = 2131296426;
+			
+			// aapt resource value: 0x7f090117
+			public const int subscribebutton = 2131296535;
 			
 			// aapt resource value: 0x7f0900ab
 			public const int tab_1 = 2131296427;
@@ -1248,14 +1771,56 @@ namespace SyleNia
 			// aapt resource value: 0x7f0900af
 			public const int tab_5 = 2131296431;
 			
+			// aapt resource value: 0x7f090118
+			public const int tab_overlay_container = 2131296536;
+			
+			// aapt resource value: 0x7f090119
+			public const int tabs = 2131296537;
+			
 			// aapt resource value: 0x7f090066
 			public const int tabs_fragment = 2131296358;
+			
+			// aapt resource value: 0x7f09011a
+			public const int tabs_overlay = 2131296538;
 			
 			// aapt resource value: 0x7f09006d
 			public const int text = 2131296365;
 			
+			// aapt resource value: 0x7f09011b
+			public const int TextView01 = 2131296539;
+			
+			// aapt resource value: 0x7f09011c
+			public const int textView1 = 2131296540;
+			
+			// aapt resource value: 0x7f09011d
+			public const int textView1_1 = 2131296541;
+			
+			// aapt resource value: 0x7f09011e
+			public const int textView2 = 2131296542;
+			
+			// aapt resource value: 0x7f09011f
+			public const int TextViewPrice = 2131296543;
+			
+			// aapt resource value: 0x7f090120
+			public const int TextViewStatusInfo = 2131296544;
+			
+			// aapt resource value: 0x7f090121
+			public const int TextViewTogglePush = 2131296545;
+			
 			// aapt resource value: 0x7f09006c
 			public const int title = 2131296364;
+			
+			// aapt resource value: 0x7f090122
+			public const int titleTextView = 2131296546;
+			
+			// aapt resource value: 0x7f090123
+			public const int ToggleImageButton = 2131296547;
+			
+			// aapt resource value: 0x7f090124
+			public const int ToggleImageOff = 2131296548;
+			
+			// aapt resource value: 0x7f090125
+			public const int ToggleImageOn = 2131296549;
 			
 			// aapt resource value: 0x7f09009a
 			public const int toggleOff = 2131296410;
@@ -1269,6 +1834,18 @@ namespace SyleNia
 			// aapt resource value: 0x7f090071
 			public const int top_news_fragment_container = 2131296369;
 			
+			// aapt resource value: 0x7f090126
+			public const int topicsLayout = 2131296550;
+			
+			// aapt resource value: 0x7f090127
+			public const int tops_content_list_view = 2131296551;
+			
+			// aapt resource value: 0x7f090128
+			public const int tops_header = 2131296552;
+			
+			// aapt resource value: 0x7f090129
+			public const int tops_header_title = 2131296553;
+			
 			// aapt resource value: 0x7f0900b2
 			public const int topsHeader = 2131296434;
 			
@@ -1281,17 +1858,62 @@ namespace SyleNia
 			// aapt resource value: 0x7f0900b6
 			public const int topsTitleTextView = 2131296438;
 			
+			// aapt resource value: 0x7f09012a
+			public const int twitter_button = 2131296554;
+			
 			// aapt resource value: 0x7f090084
 			public const int twitterButton = 2131296388;
 			
 			// aapt resource value: 0x7f0900a6
 			public const int twitterShareButton = 2131296422;
 			
+			// aapt resource value: 0x7f09012b
+			public const int txt_bw_result_test = 2131296555;
+			
+			// aapt resource value: 0x7f09012c
+			public const int txt_check_connect = 2131296556;
+			
+			// aapt resource value: 0x7f09012d
+			public const int txt_connection_type_text = 2131296557;
+			
+			// aapt resource value: 0x7f09012e
+			public const int txt_connection_type_value = 2131296558;
+			
+			// aapt resource value: 0x7f09012f
+			public const int txt_speed_megabits = 2131296559;
+			
+			// aapt resource value: 0x7f090130
+			public const int txt_speed_value = 2131296560;
+			
+			// aapt resource value: 0x7f090131
+			public const int txtClose = 2131296561;
+			
+			// aapt resource value: 0x7f090132
+			public const int upper_pane = 2131296562;
+			
 			// aapt resource value: 0x7f090062
 			public const int upperPane = 2131296354;
 			
+			// aapt resource value: 0x7f090133
+			public const int versionName = 2131296563;
+			
+			// aapt resource value: 0x7f090134
+			public const int video_player_container = 2131296564;
+			
+			// aapt resource value: 0x7f090135
+			public const int video_player_pane = 2131296565;
+			
+			// aapt resource value: 0x7f090136
+			public const int videoButton = 2131296566;
+			
 			// aapt resource value: 0x7f090022
 			public const int videoView = 2131296290;
+			
+			// aapt resource value: 0x7f090137
+			public const int VideoView = 2131296567;
+			
+			// aapt resource value: 0x7f090138
+			public const int videoView1 = 2131296568;
 			
 			// aapt resource value: 0x7f090059
 			public const int view = 2131296345;
@@ -1307,6 +1929,12 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f0900a8
 			public const int web_view = 2131296424;
+			
+			// aapt resource value: 0x7f090139
+			public const int webView1 = 2131296569;
+			
+			// aapt resource value: 0x7f09013a
+			public const int webViewEula = 2131296570;
 			
 			static Id()
 			{
@@ -1324,6 +1952,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f030000
 			public const int audio_bar = 2130903040;
 			
+			// aapt resource value: 0x7f030024
+			public const int bandwidth_check = 2130903076;
+			
 			// aapt resource value: 0x7f030001
 			public const int bandwidth_check_fragment = 2130903041;
 			
@@ -1336,8 +1967,17 @@ namespace SyleNia
 			// aapt resource value: 0x7f030004
 			public const int clips_player = 2130903044;
 			
+			// aapt resource value: 0x7f030025
+			public const int ClipsNewsFragment = 2130903077;
+			
+			// aapt resource value: 0x7f030026
+			public const int ClipsPlayerView = 2130903078;
+			
 			// aapt resource value: 0x7f030005
 			public const int contact_feedback_fragment = 2130903045;
+			
+			// aapt resource value: 0x7f030027
+			public const int contact_feedback_overlay = 2130903079;
 			
 			// aapt resource value: 0x7f030006
 			public const int content_fragment = 2130903046;
@@ -1348,8 +1988,17 @@ namespace SyleNia
 			// aapt resource value: 0x7f030008
 			public const int details_fragment = 2130903048;
 			
+			// aapt resource value: 0x7f030028
+			public const int details_overlay = 2130903080;
+			
 			// aapt resource value: 0x7f030009
 			public const int details_page = 2130903049;
+			
+			// aapt resource value: 0x7f030029
+			public const int DetailsFragmentLayout = 2130903081;
+			
+			// aapt resource value: 0x7f03002a
+			public const int eula = 2130903082;
 			
 			// aapt resource value: 0x7f03000a
 			public const int eula_screen = 2130903050;
@@ -1360,6 +2009,24 @@ namespace SyleNia
 			// aapt resource value: 0x7f03000c
 			public const int filter_overlay = 2130903052;
 			
+			// aapt resource value: 0x7f03002b
+			public const int FilterList = 2130903083;
+			
+			// aapt resource value: 0x7f03002c
+			public const int FilterOverlay = 2130903084;
+			
+			// aapt resource value: 0x7f03002d
+			public const int fragment_live_list = 2130903085;
+			
+			// aapt resource value: 0x7f03002e
+			public const int fragment_settings = 2130903086;
+			
+			// aapt resource value: 0x7f03002f
+			public const int fragment_webview = 2130903087;
+			
+			// aapt resource value: 0x7f030030
+			public const int live_event_cell = 2130903088;
+			
 			// aapt resource value: 0x7f03000d
 			public const int live_fragment = 2130903053;
 			
@@ -1369,26 +2036,53 @@ namespace SyleNia
 			// aapt resource value: 0x7f03000f
 			public const int loading_screen = 2130903055;
 			
+			// aapt resource value: 0x7f030031
+			public const int LoadingScreen = 2130903089;
+			
 			// aapt resource value: 0x7f030010
 			public const int login_dialog = 2130903056;
+			
+			// aapt resource value: 0x7f030032
+			public const int LoginDialog = 2130903090;
 			
 			// aapt resource value: 0x7f030011
 			public const int Main = 2130903057;
 			
+			// aapt resource value: 0x7f030033
+			public const int MainPlayerFragmentLand = 2130903091;
+			
+			// aapt resource value: 0x7f030034
+			public const int menu_item = 2130903092;
+			
 			// aapt resource value: 0x7f030012
 			public const int news_notification = 2130903058;
+			
+			// aapt resource value: 0x7f030035
+			public const int newsroom = 2130903093;
 			
 			// aapt resource value: 0x7f030013
 			public const int newsroom_fragment = 2130903059;
 			
+			// aapt resource value: 0x7f030036
+			public const int newsticker = 2130903094;
+			
 			// aapt resource value: 0x7f030014
 			public const int newsticker_fragment = 2130903060;
+			
+			// aapt resource value: 0x7f030037
+			public const int player = 2130903095;
 			
 			// aapt resource value: 0x7f030015
 			public const int player_fragment = 2130903061;
 			
 			// aapt resource value: 0x7f030016
 			public const int player_notificaion = 2130903062;
+			
+			// aapt resource value: 0x7f030038
+			public const int player_notification = 2130903096;
+			
+			// aapt resource value: 0x7f030039
+			public const int promo_page = 2130903097;
 			
 			// aapt resource value: 0x7f030017
 			public const int promo_page_fragment = 2130903063;
@@ -1401,6 +2095,9 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f03001a
 			public const int settings_InfoService_cell_item = 2130903066;
+			
+			// aapt resource value: 0x7f03003a
+			public const int settings_list_item = 2130903098;
 			
 			// aapt resource value: 0x7f03001b
 			public const int settings_main_fragment = 2130903067;
@@ -1417,14 +2114,23 @@ namespace SyleNia
 			// aapt resource value: 0x7f03001f
 			public const int subscription_button_bar = 2130903071;
 			
+			// aapt resource value: 0x7f03003b
+			public const int SubscriptionButton = 2130903099;
+			
 			// aapt resource value: 0x7f030020
 			public const int tab = 2130903072;
+			
+			// aapt resource value: 0x7f03003c
+			public const int tabs = 2130903100;
 			
 			// aapt resource value: 0x7f030021
 			public const int tabs_fragment = 2130903073;
 			
 			// aapt resource value: 0x7f030022
 			public const int top_fragment = 2130903074;
+			
+			// aapt resource value: 0x7f03003d
+			public const int Tops = 2130903101;
 			
 			// aapt resource value: 0x7f030023
 			public const int tops_news_clips_cell_item = 2130903075;
@@ -1471,6 +2177,15 @@ namespace SyleNia
 			
 			// aapt resource value: 0x7f070002
 			public const int ptrsharp_release_to_refresh = 2131165186;
+			
+			// aapt resource value: 0x7f07000a
+			public const int textFieldEmailPlaceholder = 2131165194;
+			
+			// aapt resource value: 0x7f07000b
+			public const int textFieldMessagePlaceholder = 2131165195;
+			
+			// aapt resource value: 0x7f07000c
+			public const int textFieldNamePlaceholder = 2131165196;
 			
 			static String()
 			{
@@ -1562,6 +2277,9 @@ namespace SyleNia
 			
 			// aapt resource value: 0
 			public const int TopsFragment_clips = 0;
+			
+			// aapt resource value: 0
+			public const int TopsFragment_Clips = 0;
 			
 			static Styleable()
 			{

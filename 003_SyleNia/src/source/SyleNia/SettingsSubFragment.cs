@@ -324,7 +324,7 @@ namespace SyleNia
         private void CloseAction()
         {
             this.isSmallFont = false;      
-            this.settingsfragment = (this.FragmentManager.FindFragmentById(Resource.Id.fragment_view) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
+            this.settingsfragment = (this.FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
             this.settingsfragment.scrollview.Visibility = ViewStates.Visible;
             this.settingsfragment.SetHardMenu(true);
 

@@ -258,7 +258,7 @@ namespace SyleNia.UI {
     void HandleClipsNewsBigImageButtonClick (object sender, EventArgs e) {
       if (TopEntry is ZalreVia.Control.Tops.TopClipsEntry) {
         if (TopEntry.Disabled) {
-          var tabsFragment = FragmentManager.FindFragmentById(Resource.Id.tabs_fragment_container) as TabsFragment;
+          var tabsFragment = FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
           tabsFragment.SetCurrentTab(4);
         } else {
           AppLogic.Instance.TopNewsClipsLoader.LoadDetailsForClip(TopEntry.ArticleID, delegate (ZalreVia.Control.Tops.TopClipsEntry detailedEntry) {
@@ -530,12 +530,12 @@ namespace SyleNia.UI {
     }
 
     void HandleLeftClick(object sender, EventArgs e) {
-      TabsFragment tabFragment = FragmentManager.FindFragmentById(Resource.Id.tabs_fragment_container) as TabsFragment;
+      TabsFragment tabFragment = FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
       tabFragment.DetailPageFragment.GotoOneBack();
     }
 
     void HandleRightClick(object sender, EventArgs e) {
-      TabsFragment tabFragment = FragmentManager.FindFragmentById(Resource.Id.tabs_fragment_container) as TabsFragment;
+      TabsFragment tabFragment = FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
       tabFragment.DetailPageFragment.GotoOneForth();
     }
 
@@ -570,7 +570,7 @@ namespace SyleNia.UI {
     }
 
     void HandleCloseButtonClick(object sender, EventArgs e) {
-      var tabsFragment = FragmentManager.FindFragmentById(Resource.Id.tabs_fragment_container) as TabsFragment;
+      var tabsFragment = FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment;
       tabsFragment.RemoveTabOverlay();
     }
   }

@@ -288,7 +288,7 @@ namespace SyleNia
 			testButton.SetBackgroundDrawable (backgroundImage);
 			testButton.Enabled = true;
 
-			settingsfragment = ((this.FragmentManager.FindFragmentById (Resource.Id.content) as TabsFragment)).TAB_FRAGMENTS [(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
+			settingsfragment = ((this.FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment)).TAB_FRAGMENTS [(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
 			settingsfragment.scrollview.Visibility = ViewStates.Visible;
 			settingsfragment.SetHardMenu (true);
 			Android.Support.V4.App.FragmentManager fragmentManager = FragmentManager;

@@ -100,9 +100,9 @@ namespace SyleNia.UI
 
             SettingsContentListView = view.FindViewById(Resource.Id.SettingsContentListView) as ListView;
             SettingsContentListView.Adapter = new SettingsAdapter(this);
-            settingsSubFragment = (FragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment).settingsSubFragment;
-            contactFeedbackFragment = (FragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment).contactFeedbackFragment;
-            bandwidthCheckFragment = (FragmentManager.FindFragmentById(Resource.Id.tabsFragment) as TabsFragment).bandwidthCheckFragment;
+            settingsSubFragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).settingsSubFragment;
+            contactFeedbackFragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).contactFeedbackFragment;
+            bandwidthCheckFragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).bandwidthCheckFragment;
 
             this.versionName = (TextView)view.FindViewById(Resource.Id.versionName);
             SetTextFontAndColor(versionName, Color.White, 16f, GlobalConstants.Font.SKY_TEXT_MEDIUM);
@@ -186,7 +186,7 @@ namespace SyleNia.UI
                 bool logoutSuccessful = await PellatraSessionHandler.Instance.LogoutAsync();
                 if (logoutSuccessful)
                 {
-                    (FragmentManager.FindFragmentById(Resource.Id.subscriptionButtonFragment) as SubscriptionButtonFragment).ShowSubscribeButton();
+                    (FragmentManager.FindFragmentById(Resource.Id.subscribe_button) as SubscriptionButtonFragment).ShowSubscribeButton();
                 }
                 return;
             }

@@ -131,7 +131,7 @@ namespace SyleNia.UI
 		
 		private void OnSpecialImageClicked(object sender, EventArgs e) 
 		{
-			var tabs = this.FragmentManager.FindFragmentById (Resource.Id.container) as TabsFragment;
+			var tabs = this.FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment;
 			
 			
 			tabs.SetCurrentTab (1);

@@ -109,7 +109,7 @@ namespace SyleNia.UI
 
 			//Workaround for making "Subscribe" banner really go away if it's not needed
 			if (AppLogic.Instance.SubscriptionManager.IsSubscribed ()) {
-				(this.FragmentManager.FindFragmentById (Resource.Id.fragment_subscribe_button_container) as SubscriptionButtonFragment).HideSubscribeButton ();
+				(this.FragmentManager.FindFragmentById (Resource.Id.subscribe_button) as SubscriptionButtonFragment).HideSubscribeButton ();
 			}
 
 			AppLogic.TrackNetworkReachablility (this.Refresh);
@@ -226,20 +226,20 @@ namespace SyleNia.UI
 				.IsAdded) {
 				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.tab_overlay_container) as SocialPageFragment);
 			}
-			if(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) is SettingsSubFragment
-				&& (FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as SettingsSubFragment)
+			if(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) is SettingsSubFragment
+				&& (FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as SettingsSubFragment)
 				.IsAdded) {
-				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as SettingsSubFragment);
+				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as SettingsSubFragment);
 			}
-			if(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) is ContactFeedbackFragment
-				&& (FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as ContactFeedbackFragment)
+			if(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) is ContactFeedbackFragment
+				&& (FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as ContactFeedbackFragment)
 				.IsAdded) {
-				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as ContactFeedbackFragment);
+				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as ContactFeedbackFragment);
 			}
-			if(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) is BandwidthCheckFragment
-				&& (FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as BandwidthCheckFragment)
+			if(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) is BandwidthCheckFragment
+				&& (FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as BandwidthCheckFragment)
 				.IsAdded) {
-				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_overlay_container) as BandwidthCheckFragment);
+				ft.Remove(FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as BandwidthCheckFragment);
 			}
 
 			if (this.mCurrentTab >= 0)
@@ -344,7 +344,7 @@ namespace SyleNia.UI
 		{
 			var position = ((SettingsFragment)settingFragment).infoSectionData.IndexOf (item.ToString ());
 			View.Post (() => {
-				var tabs = this.FragmentManager.FindFragmentById (Resource.Id.container) as TabsFragment;		
+				var tabs = this.FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment;		
 				
 				tabs.SetCurrentTab (4);
 				if(View != null){
