@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace ZalreVia.Control
+{
+	// The label and message tables (globalText, textMessages) merged into one
+	public class StringsSettings
+	{
+		// keys of the served error-message plist (AppLogic.ErrorMessager)
+		public const string ERROR_KEY_UNKNOWN_ERROR = "unknownError";
+		public const string ERROR_KEY_NO_INTERNET_CONNECTION = "noInternetConnection";
+		public const string ERROR_KEY_LICENCE_ERROR = "licenceError";
+
+		readonly Dictionary<string, string> strings = new Dictionary<string, string>();
+
+		public void UpdateStrings(Dictionary<string, string> newStrings)
+		{
+			foreach (var pair in newStrings)
+				strings[pair.Key] = pair.Value;
+		}
+
+		public string GetString(string key)
+		{
+			return strings.TryGetValue(key, out var value) ? value : string.Empty;
+		}
+	}
+}
