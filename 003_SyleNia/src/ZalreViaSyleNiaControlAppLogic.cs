@@ -421,7 +421,7 @@ namespace ZalreVia.Control
 						showIt = true;
 					}
 					else
-						if (CustomerCommunications.Repeat == CustomerCommunications.REPEAT.DAY)
+						if (CustomerCommunications.Repeat == CustomerCommunications.REPEAT.DAILY)
 						{
 							if (CommMessageShownLastMsg != CustomerCommunications.GetHashCode() || (DateTime.Now.Subtract(CommMessageShownLastTime) > TimeSpan.FromDays(1)))
 							{
@@ -483,7 +483,7 @@ namespace ZalreVia.Control
 		}
 
 
-		public static void TrackNetworkReachablility( Action<bool> handler )
+		public static void TrackNetworkReachablility( Action<bool> handler = null )
 		{
 			Reachability.HostName = AppLogic.ENV_HOST;
 			ReachabilityHandler = (sender, e) => HandleReachCheck (handler, e);

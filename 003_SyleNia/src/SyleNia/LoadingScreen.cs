@@ -1,6 +1,5 @@
 using Android.App;
 using Android.OS;
-using SyleNia.Core.ActivityUtil;
 using ZalreVia.Control;
 using Android.Content;
 using System.Threading;

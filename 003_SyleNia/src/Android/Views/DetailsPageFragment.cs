@@ -14,7 +14,6 @@ using AndroidFragmentPageStateAdapter = Android.Support.V4.App.FragmentStatePage
 using AndroidManager = Android.Support.V4.App.FragmentManager;
 
 using ZalreVia.Control;
-using ZalreVia.Control.Camera;
 using ZalreVia.Control.Tops;
 using ZalreVia.UI;
 

@@ -405,7 +405,7 @@ namespace SyleNia
 				case CallState.Offhook:
 					break;
 				case CallState.Ringing: 
-					if (AppLogic.Instance.AudioVideoPlayerController.VideoPlaybackState != AudioVideoPlayerController.PLAYING_STATE.IDLE)
+					if (AppLogic.Instance.AudioVideoPlayerController.VideoPlaybackState != AudioVideoPlayerController.PLAYING_STATE.STOPPED)
 					{
 						AppLogic.Instance.AudioVideoPlayerController.StopVideoStream();
 					}

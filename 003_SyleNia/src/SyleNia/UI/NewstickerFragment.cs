@@ -7,8 +7,6 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using System;
-using ZalreVia.Control.Logging;
-using ZalreVia.Control.News;
 using ZalreVia.Control.Tops;
 using System.Collections.Generic;
 using Orientation = Android.Widget.Orientation;

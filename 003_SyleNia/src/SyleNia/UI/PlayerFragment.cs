@@ -15,7 +15,6 @@ using ZalreVia.Control;
 using Java.Lang;
 using System.Threading;
 using Xamarin.Auth;
-using ZalreVia.Control.Analytics;
 
 namespace SyleNia.UI
 {

@@ -9,13 +9,10 @@ using Android.Util;
 using Android.Views;
 using Android.Widget;
 using Android.Content.Res;
-using ZalreVia.Model;
 using ZalreVia.UI;
 using Android.Text;
-using ZalreVia.Control.Settings;
 using System.Collections.ObjectModel;
 
-using com.omniture;
 using Android.Graphics.Drawables;
 
 namespace SyleNia.UI

@@ -1,14 +1,12 @@
 using System;
 using System.Collections.Generic;
 using LRUCache;
-using ZalreVia.Resources.Strings;
 using System.Linq;
 using Android.Graphics;
 using Android.Content.Res;
 using ZalreVia.Control.Tops;
 using ZalreVia.Control.Newsticker;
 using ZalreVia.Control;
-using ZalreVia.Control.Util;
 using System.Collections.ObjectModel;
 
 namespace ZalreVia

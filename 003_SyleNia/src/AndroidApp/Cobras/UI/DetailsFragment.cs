@@ -11,10 +11,6 @@ using Android.OS;
 using Android.Text;
 using Android.Views;
 using Android.Widget;
-using CobrasAndroid.Communications;
-using CobrasAndroid.Data;
-using CobrasAndroid.UI.Util;
-using CobrasAndroid.Util;
 using ZalreVia.UI;
 using Newtonsoft.Json.Linq;
 using Newtonsoft.Json;
@@ -28,9 +24,8 @@ using Android.Graphics.Drawables;
 using Android.Util;
 using ZalreVia.Control;
 using ZalreVia.Control.Tops;
-using ZalreVia.Control.Data;
-using ZalreVia.Control.Util;
 using Con = ZalreVia.Control;
+using Color = Android.Graphics.Color;
 
 namespace SyleNia.UI {
   public class DetailsFragment : ResumableFragment {

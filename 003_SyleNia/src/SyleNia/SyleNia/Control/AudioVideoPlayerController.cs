@@ -78,7 +78,7 @@ namespace ZalreVia.Control
 					if (AppLogic.Instance.IsSubscribed) {
 						AppLogic.Instance.TokenLoader.RequestToken ((token) => {
 
-							if (token.Code == TOKEN_CODE.SUCCESS) {									
+							if (token.Code == TOKEN_CODE.OK) {									
 								var url = AppLogic.Instance.GlobalConfig.GetVideoBaseUrl().Contains("hdnea") ? AppLogic.Instance.GlobalConfig.GetVideoBaseUrl() + token.UrlParams : AppLogic.Instance.GlobalConfig.GetVideoBaseUrl(); 														
 								VideoAudioPlayer.LastUsedUrl = proxyPraefix != null ? string.Format("{0}{1}",proxyPraefix,url):url;
 								VideoAudioPlayer.playVideo(VideoAudioPlayer.LastUsedUrl);
@@ -126,7 +126,7 @@ namespace ZalreVia.Control
 
 					AppLogic.Instance.TokenLoader.RequestToken ((token) => {
 
-						if (token.Code == TOKEN_CODE.SUCCESS) {	
+						if (token.Code == TOKEN_CODE.OK) {	
 							var url = AppLogic.Instance.GlobalConfig.GetAudioBaseUrl() + token.UrlParams; 
 							VideoAudioPlayer.playAudio(url);
 						} else {

@@ -1,11 +1,10 @@
 using System;
 using System.IO;
+using Path = System.IO.Path;
 using System.Text;
 using ZalreVia.Connection;
 using Android.Graphics;
 using System.Security.Cryptography.X509Certificates;
-using Crittercism.Android;
-using ZalreVia.REST;
 using System.Globalization;
 using Android.Content;
 using Android.Provider;

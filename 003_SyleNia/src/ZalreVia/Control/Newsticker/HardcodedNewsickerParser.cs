@@ -15,7 +15,7 @@ namespace ZalreVia.Control.Newsticker {
             var resultHashtable = new Dictionary<String, IList<NewsElement>>();
             StringBuilder stringBuilder = new StringBuilder();
             stringBuilder.Append("Something interesting").Append(SEPARATOR).Append("Something more interesting").Append(SEPARATOR).Append("Something completely different").Append(SEPARATOR);
-            resultHashtable[this.BREAKINGNEWS_TAG] = null;
+            resultHashtable[BREAKINGNEWS_TAG] = null;
             return resultHashtable;
         }
     }

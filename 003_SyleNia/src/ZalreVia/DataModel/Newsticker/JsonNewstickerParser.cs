@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using Android.Util;
-using ZalreVia.Control.AdAgent;
-using ZalreVia.Control.Util;
 using System.Json;
 using System.Linq;
 using System.Globalization;

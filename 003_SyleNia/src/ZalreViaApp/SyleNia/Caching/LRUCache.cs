@@ -10,7 +10,20 @@ namespace LRUCache
 
 		internal Dictionary<T, LinkedListNode<T>> Map { get; set; }
 
-		public int Capacity { get; private set; }
+		int capacity;
+
+		public int Capacity
+		{
+			get { return capacity; }
+			set
+			{
+				capacity = value;
+				while (Map != null && Count > capacity)
+					RemoveLast();
+			}
+		}
+
+		public event Action<T> DiscardingOldestItem;
 
 		public LRUCache(int capacity)
 		{
@@ -74,6 +87,7 @@ namespace LRUCache
 		private void RemoveLast()
 		{
 			var last = List.Last;
+			DiscardingOldestItem?.Invoke(last.Value);
 			List.Remove(last);
 			Map.Remove(last.Value);
 		}

@@ -7,10 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Threading.Tasks.Schedulers;
 using Android.OS;
-using Xamarin.Social;
 using Android.Provider;
-using ZalreVia.InAppService.Tasks;
-using ZalreVia.InAppService.Tasks.Entities;
 
 namespace ZalreVia.Control.Tops
 {

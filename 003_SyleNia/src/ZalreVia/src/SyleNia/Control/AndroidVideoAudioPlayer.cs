@@ -21,10 +21,9 @@ using Java.Lang;
 using Android.Views;
 using Android.Widget;
 using Android.App;
-using AudioVideoPlayerController = ZalreVia.AudioVideoPlayerController;
-using PLAYING_STATE = ZalreVia.AudioVideoPlayerController.PLAYING_STATE;
-using CONTENT_TYPE = ZalreVia.AudioVideoPlayerController.CONTENT_TYPE;
-using ZalreVia.TimeControl;
+using AudioVideoPlayerController = ZalreVia.Control.AudioVideoPlayerController;
+using PLAYING_STATE = ZalreVia.Control.AudioVideoPlayerController.PLAYING_STATE;
+using CONTENT_TYPE = ZalreVia.Control.AudioVideoPlayerController.CONTENT_TYPE;
 using Android.Graphics;
 
 namespace ZalreVia.Control
@@ -342,7 +341,7 @@ namespace ZalreVia.Control
 		{
 			if ((int)Android.OS.Build.VERSION.SdkInt > 17) {
 				var mediaController = AppLogic.Instance.CurrentActivity as FragmentActivity;
-				var fragmentLineup = mediaController.SupportFragmentManager.FindFragmentById (2131296361);
+				var fragmentLineup = mediaController.SupportFragmentManager.FindFragmentById (SyleNia.Resource.Id.anchor_video_view);
 				var customMediaController = (VideoView.Tag as CustomMediaController);
 				customMediaController.SetAnchorView (fragmentLineup.View);
 			}

@@ -30,6 +30,9 @@ namespace SyleNia.UI
 		public const String CONTACT_FEEDBACK_FRAGMENT_TAG = "contact_feedback_fragment";
 		public const String BANDWIDTH_CHECK_FRAGMENT_TAG = "bandwidth_check_fragment";
 
+		public const int INDEX_LOOP = 4;
+		public enum MenuTab { NEWSROOM, CLIPS_NEWS, LIVE, DATACENTER, SETTINGS }
+
 		public DetailsPageFragment DetailPageFragment{ get; private set; }
 		public FilterOverlayFragment FilterFragment{ get; private set; }
 		public FilterOverlayFragment FilterFragmentLive{ get; private set; }

@@ -8,11 +8,8 @@ using Newtonsoft.Json;
 using System.Linq.Expressions;
 using ZalreVia.UI;
 using SyleNia.UI;
-using ZalreVia.TimeControl;
-using ZalreVia.Control.ApiEntities;
 using Android.Graphics;
 using Android.Graphics.Drawables;
-using ZalreVia.Utils;
 using Android.Support.V4.App;
 
 namespace SyleNia.UI

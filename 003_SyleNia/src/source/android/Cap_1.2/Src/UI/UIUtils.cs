@@ -10,7 +10,6 @@ using Android.Views;
 using Android.Widget;
 using Android.Util;
 using Java.IO;
-using ZalreVia.Sky.CustomControlls;
 using System.Drawing;
 using ZalreVia.Control;
 
