@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Java.Lang.Object (see README: stubs/Android).
-// Every peer gets a non-zero handle while it is alive; Dispose sets it to zero.
+// Every peer gets a non-zero handle while it is alive; Dispose sets it to zero and releases the reference.
+// A binding peer is built with a zero handle and then given the handle of its Java-side object (SetHandle).
 // The handle table lets GetObject<T> find the managed peer of a handle.
 using System;
 using System.Collections.Concurrent;
@@ -22,7 +23,8 @@ namespace Java.Lang
 
 		public Object(IntPtr handle, JniHandleOwnership transfer)
 		{
-			SetHandle(handle == IntPtr.Zero ? NewHandle() : handle, transfer);
+			if (handle != IntPtr.Zero)
+				SetHandle(handle, transfer);
 		}
 
 		/// <summary>A fresh handle, unique in this process.</summary>
@@ -88,13 +90,14 @@ namespace Java.Lang
 			if (handle != IntPtr.Zero)
 			{
 				peers.TryRemove(handle, out _);
+				JNIEnv.DeleteGlobalRef(handle);
 				handle = IntPtr.Zero;
 			}
 		}
 
 		public override string ToString()
 		{
-			return GetType().FullName + "@" + handle.ToString("x");
+			return JNIEnv.JavaToString(handle) ?? GetType().FullName + "@" + handle.ToString("x");
 		}
 
 		public static implicit operator Object(int value)
