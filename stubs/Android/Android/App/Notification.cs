@@ -1,0 +1,41 @@
+// Stand-in for Mono.Android's Android.App.Notification, NotificationManager, PendingIntent and PendingIntentFlags (see README: stubs/Android).
+using System;
+using System.Collections.Generic;
+using Android.Content;
+
+namespace Android.App
+{
+	public class Notification : Java.Lang.Object
+	{
+	}
+
+	public class NotificationManager : Java.Lang.Object
+	{
+		internal readonly Dictionary<int, Notification> Shown = new Dictionary<int, Notification>();
+
+		public void Cancel(int id) { Shown.Remove(id); }
+
+		public void Notify(int id, Notification notification) { Shown[id] = notification; }
+	}
+
+	public sealed class PendingIntent : Java.Lang.Object
+	{
+		PendingIntent(Context context, Intent intent, bool broadcast) { Context = context; Intent = intent; IsBroadcast = broadcast; }
+
+		internal Context Context { get; }
+
+		internal Intent Intent { get; }
+
+		internal bool IsBroadcast { get; }
+
+		public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, false); }
+
+		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, true); }
+	}
+
+	[Flags]
+	public enum PendingIntentFlags
+	{
+		UpdateCurrent = 134217728,
+	}
+}

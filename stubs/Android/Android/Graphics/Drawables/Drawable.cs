@@ -1,0 +1,81 @@
+// Stand-in for Mono.Android's Android.Graphics.Drawables types: Drawable, BitmapDrawable, LayerDrawable, StateListDrawable (see README: stubs/Android).
+using System.Collections.Generic;
+using Android.Content.Res;
+using Android.Runtime;
+using Android.Views;
+
+namespace Android.Graphics.Drawables
+{
+	public abstract class Drawable : Java.Lang.Object
+	{
+		internal ICallback Callback { get; private set; }
+
+		public int Alpha { get; private set; } = 255;
+
+		public virtual int IntrinsicHeight { get { return -1; } }
+
+		public virtual int IntrinsicWidth { get { return -1; } }
+
+		public virtual ConstantState GetConstantState() { return null; }
+
+		public virtual void SetAlpha(int alpha) { Alpha = alpha; }
+
+		public void SetCallback(ICallback cb) { Callback = cb; }
+
+		public interface ICallback : IJavaObject
+		{
+			void InvalidateDrawable(Drawable who);
+		}
+
+		public abstract class ConstantState : Java.Lang.Object
+		{
+			public abstract Drawable NewDrawable();
+		}
+	}
+
+	public class BitmapDrawable : Drawable
+	{
+		public BitmapDrawable(Bitmap bitmap) { Bitmap = bitmap; }
+
+		public BitmapDrawable(Resources res, Bitmap bitmap) { Bitmap = bitmap; }
+
+		public Bitmap Bitmap { get; }
+
+		public GravityFlags Gravity { get; set; }
+
+		internal string Name { get; set; }
+
+		public override int IntrinsicHeight { get { return Bitmap == null ? -1 : Bitmap.Height; } }
+
+		public override int IntrinsicWidth { get { return Bitmap == null ? -1 : Bitmap.Width; } }
+
+		public override ConstantState GetConstantState() { return new BitmapState(this); }
+
+		sealed class BitmapState : ConstantState
+		{
+			readonly BitmapDrawable source;
+
+			public BitmapState(BitmapDrawable source) { this.source = source; }
+
+			public override Drawable NewDrawable() { return new BitmapDrawable(source.Bitmap) { Gravity = source.Gravity, Name = source.Name }; }
+		}
+	}
+
+	public class LayerDrawable : Drawable
+	{
+		readonly Drawable[] layers;
+
+		public LayerDrawable(Drawable[] layers) { this.layers = layers; }
+
+		internal IReadOnlyList<Drawable> Layers { get { return layers; } }
+
+		public void SetLayerInset(int index, int l, int t, int r, int b) { }
+	}
+
+	public class StateListDrawable : Drawable
+	{
+		internal readonly List<KeyValuePair<int[], Drawable>> States = new List<KeyValuePair<int[], Drawable>>();
+
+		public void AddState(int[] stateSet, Drawable drawable) { States.Add(new KeyValuePair<int[], Drawable>(stateSet, drawable)); }
+	}
+}

@@ -1,0 +1,22 @@
+// Stand-in for Mono.Android's Android.Graphics.Typeface and TypefaceStyle (see README: stubs/Android).
+using Android.Content.Res;
+
+namespace Android.Graphics
+{
+	public class Typeface : Java.Lang.Object
+	{
+		Typeface(string asset) { Asset = asset; }
+
+		internal string Asset { get; }
+
+		public static Typeface CreateFromAsset(AssetManager mgr, string path) { return new Typeface(path); }
+	}
+
+	public enum TypefaceStyle
+	{
+		Normal = 0,
+		Bold = 1,
+		Italic = 2,
+		BoldItalic = 3,
+	}
+}

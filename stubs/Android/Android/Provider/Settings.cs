@@ -1,0 +1,15 @@
+// Stand-in for Mono.Android's Android.Provider.Settings.Secure (see README: stubs/Android).
+using Android.Content;
+
+namespace Android.Provider
+{
+	public sealed class Settings : Java.Lang.Object
+	{
+		public sealed class Secure : Java.Lang.Object
+		{
+			public const string AndroidId = "android_id";
+
+			public static string GetString(ContentResolver resolver, string name) { return null; }
+		}
+	}
+}

@@ -1,0 +1,51 @@
+// Stand-in for Mono.Android's Android.Text.SpannableString, SpanTypes, TextPaint and TextChangedEventArgs (see README: stubs/Android).
+using System;
+using System.Collections.Generic;
+using Android.Graphics;
+
+namespace Android.Text
+{
+	public class SpannableString : Java.Lang.Object, Java.Lang.ICharSequence
+	{
+		readonly string text;
+
+		public SpannableString(string source) { text = source ?? ""; }
+
+		public char CharAt(int index) { return text[index]; }
+
+		public int Length() { return text.Length; }
+
+		public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
+
+		public override string ToString() { return text; }
+	}
+
+	[Flags]
+	public enum SpanTypes
+	{
+		ExclusiveExclusive = 33,
+	}
+
+	public class TextPaint : Paint
+	{
+	}
+
+	public class TextChangedEventArgs : EventArgs
+	{
+		public TextChangedEventArgs(IEnumerable<char> text, int start, int beforeCount, int afterCount)
+		{
+			Text = text;
+			Start = start;
+			BeforeCount = beforeCount;
+			AfterCount = afterCount;
+		}
+
+		public int AfterCount { get; }
+
+		public int BeforeCount { get; }
+
+		public int Start { get; }
+
+		public IEnumerable<char> Text { get; }
+	}
+}

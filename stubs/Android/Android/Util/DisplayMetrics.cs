@@ -1,0 +1,14 @@
+// Stand-in for Mono.Android's Android.Util.DisplayMetrics (see README: stubs/Android).
+namespace Android.Util
+{
+	public class DisplayMetrics : Java.Lang.Object
+	{
+		public float Density;
+		public int DensityDpi;
+		public int HeightPixels;
+		public float ScaledDensity;
+		public int WidthPixels;
+		public float Xdpi;
+		public float Ydpi;
+	}
+}

@@ -1,0 +1,61 @@
+// Stand-in for Mono.Android's Android.Views input types: KeyEvent, MotionEvent and their enums (see README: stubs/Android).
+namespace Android.Views
+{
+	public class KeyEvent : Java.Lang.Object
+	{
+		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
+
+		public KeyEventActions Action { get; }
+
+		public Keycode KeyCode { get; }
+	}
+
+	public enum KeyEventActions
+	{
+		Down = 0,
+		Up = 1,
+	}
+
+	public enum Keycode
+	{
+		Enter = 66,
+	}
+
+	public sealed class MotionEvent : Java.Lang.Object
+	{
+		MotionEvent() { }
+
+		public MotionEventActions Action { get; private set; }
+
+		public long DownTime { get; private set; }
+
+		public long EventTime { get; private set; }
+
+		public float RawX { get { return X; } }
+
+		public float RawY { get { return Y; } }
+
+		public float X { get; private set; }
+
+		public float Y { get; private set; }
+
+		public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState)
+		{
+			return new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, X = x, Y = y };
+		}
+	}
+
+	public enum MotionEventActions
+	{
+		Down = 0,
+		Up = 1,
+		Move = 2,
+		Cancel = 3,
+	}
+
+	[System.Flags]
+	public enum MetaKeyStates
+	{
+		None = 0,
+	}
+}

@@ -1,0 +1,58 @@
+// Stand-in for Mono.Android's Android.Widget.Button, EditText, CompoundButton and RadioButton (see README: stubs/Android).
+using System;
+using Android.Content;
+using Android.Util;
+
+namespace Android.Widget
+{
+	public class Button : TextView
+	{
+		public Button(Context context) : base(context) { }
+
+		public Button(Context context, IAttributeSet attrs) : base(context, attrs) { }
+	}
+
+	public class EditText : TextView
+	{
+		public EditText(Context context) : base(context) { }
+
+		public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
+	}
+
+	public abstract class CompoundButton : Button
+	{
+		bool isChecked;
+
+		protected CompoundButton(Context context) : base(context) { }
+
+		protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public bool Checked
+		{
+			get { return isChecked; }
+			set
+			{
+				if (isChecked == value)
+					return;
+				isChecked = value;
+				CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+			}
+		}
+
+		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
+
+		public partial class CheckedChangeEventArgs : EventArgs
+		{
+			public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
+
+			public bool IsChecked { get; }
+		}
+	}
+
+	public class RadioButton : CompoundButton
+	{
+		public RadioButton(Context context) : base(context) { }
+
+		public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+	}
+}

@@ -1,0 +1,33 @@
+// Stand-in for Mono.Android's Android.Widget.ImageView and ImageButton (see README: stubs/Android).
+using Android.Content;
+using Android.Graphics;
+using Android.Graphics.Drawables;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	public class ImageView : View
+	{
+		public ImageView(Context context) : base(context) { }
+
+		public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public Drawable Drawable { get; private set; }
+
+		public int ImageResource { get; private set; }
+
+		public void SetImageBitmap(Bitmap bm) { SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm)); }
+
+		public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; ImageResource = 0; }
+
+		public virtual void SetImageResource(int resId) { Drawable = null; ImageResource = resId; }
+	}
+
+	public class ImageButton : ImageView
+	{
+		public ImageButton(Context context) : base(context) { Clickable = true; }
+
+		public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
+	}
+}

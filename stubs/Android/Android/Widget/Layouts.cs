@@ -1,0 +1,79 @@
+// Stand-in for Mono.Android's Android.Widget layouts: FrameLayout, LinearLayout, RelativeLayout, ScrollView, HorizontalScrollView (see README: stubs/Android).
+using System;
+using System.Collections.Generic;
+using Android.Content;
+using Android.Runtime;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	public class FrameLayout : ViewGroup
+	{
+		public FrameLayout(Context context) : base(context) { }
+
+		public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent); }
+
+		public new class LayoutParams : MarginLayoutParams
+		{
+			public LayoutParams(int width, int height) : base(width, height) { }
+
+		}
+	}
+
+	public class LinearLayout : ViewGroup
+	{
+		public LinearLayout(Context context) : base(context) { }
+
+		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public Orientation Orientation { get; set; }
+	}
+
+	public enum Orientation
+	{
+		Horizontal = 0,
+		Vertical = 1,
+	}
+
+	public class RelativeLayout : ViewGroup
+	{
+		public RelativeLayout(Context context) : base(context) { }
+
+		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
+
+		public new class LayoutParams : MarginLayoutParams
+		{
+			internal readonly Dictionary<LayoutRules, int> Rules = new Dictionary<LayoutRules, int>();
+
+			public LayoutParams(int width, int height) : base(width, height) { }
+
+			public void AddRule(LayoutRules verb, int subject) { Rules[verb] = subject; }
+		}
+	}
+
+	public enum LayoutRules
+	{
+		AlignTop = 6,
+	}
+
+	public class ScrollView : FrameLayout
+	{
+		public ScrollView(Context context) : base(context) { }
+
+		public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+	}
+
+	public class HorizontalScrollView : FrameLayout
+	{
+		public HorizontalScrollView(Context context) : base(context) { }
+
+		public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+	}
+}

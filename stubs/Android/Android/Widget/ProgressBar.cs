@@ -1,0 +1,57 @@
+// Stand-in for Mono.Android's Android.Widget.ProgressBar and SeekBar (see README: stubs/Android).
+using System;
+using Android.Content;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	public class ProgressBar : View
+	{
+		int progress;
+
+		public ProgressBar(Context context) : base(context) { }
+
+		public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public bool Indeterminate { get; set; }
+
+		public int Max { get; set; } = 100;
+
+		public int Progress
+		{
+			get { return progress; }
+			set { SetProgress(value, false); }
+		}
+
+		internal virtual void SetProgress(int value, bool fromUser) { progress = Math.Max(0, Math.Min(Max, value)); }
+	}
+
+	public class SeekBar : ProgressBar
+	{
+		public SeekBar(Context context) : base(context) { }
+
+		public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
+
+		internal override void SetProgress(int value, bool fromUser)
+		{
+			var old = Progress;
+			base.SetProgress(value, fromUser);
+			if (old != Progress)
+				ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, fromUser));
+		}
+
+		public partial class ProgressChangedEventArgs : EventArgs
+		{
+			public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
+
+			public bool FromUser { get; }
+
+			public int Progress { get; }
+
+			public SeekBar SeekBar { get; }
+		}
+	}
+}

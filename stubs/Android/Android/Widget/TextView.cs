@@ -1,0 +1,100 @@
+// Stand-in for Mono.Android's Android.Widget.TextView (see README: stubs/Android).
+using System;
+using Android.Content;
+using Android.Graphics;
+using Android.Runtime;
+using Android.Text;
+using Android.Util;
+using Android.Views;
+
+namespace Android.Widget
+{
+	[Register("android/widget/TextView", DoNotGenerateAcw = true)]
+	public class TextView : View
+	{
+		Java.Lang.ICharSequence text = new Java.Lang.CharSequence("");
+		TextPaint paint;
+
+		public TextView(Context context) : base(context) { }
+
+		public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
+
+		protected TextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
+
+		public string Text
+		{
+			get { return text.ToString(); }
+			set { SetText(new Java.Lang.CharSequence(value), BufferType.Normal); }
+		}
+
+		public Java.Lang.ICharSequence TextFormatted { get { return text; } }
+
+		public string Hint { get; set; }
+
+		public int HintResource { get; private set; }
+
+		public Color CurrentTextColor { get; private set; } = Color.Black;
+
+		public float TextSize { get; private set; } = 14;
+
+		public ComplexUnitType TextSizeUnit { get; private set; } = ComplexUnitType.Sp;
+
+		public Typeface Typeface { get; private set; }
+
+		public TypefaceStyle TypefaceStyle { get; private set; }
+
+		public int MaxLines { get; private set; } = int.MaxValue;
+
+		public int MinLines { get; private set; }
+
+		public int LineCount { get { return text.Length() == 0 ? 0 : Text.Split('\n').Length; } }
+
+		public int LineHeight { get { return (int)Math.Round(TextSize * 1.2f); } }
+
+		public TextPaint Paint { get { return paint ?? (paint = new TextPaint()); } }
+
+		public float LetterSpacing
+		{
+			[Register("getLetterSpacing", "()F", "")]
+			get;
+			[Register("setLetterSpacing", "(F)V", "")]
+			set;
+		}
+
+		public event EventHandler<TextChangedEventArgs> TextChanged;
+
+		public virtual void SetText(Java.Lang.ICharSequence text, BufferType type)
+		{
+			var before = this.text.Length();
+			this.text = text ?? new Java.Lang.CharSequence("");
+			TextChanged?.Invoke(this, new TextChangedEventArgs(this.text.ToString(), 0, before, this.text.Length()));
+		}
+
+		public void SetHint(int resid) { HintResource = resid; }
+
+		public void SetMaxLines(int maxLines) { MaxLines = maxLines; }
+
+		public void SetMinLines(int minLines) { MinLines = minLines; }
+
+		public virtual void SetShadowLayer(float radius, float dx, float dy, Color color) { }
+
+		public void SetTextColor(Color color) { CurrentTextColor = color; }
+
+		public void SetTextSize(ComplexUnitType unit, float size) { TextSizeUnit = unit; TextSize = size; }
+
+		public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; TypefaceStyle = style; }
+
+		public sealed class BufferType : Java.Lang.Object
+		{
+			BufferType() { }
+
+			public static BufferType Editable { get; } = new BufferType();
+
+			public static BufferType Normal { get; } = new BufferType();
+
+			public static BufferType Spannable { get; } = new BufferType();
+		}
+	}
+}

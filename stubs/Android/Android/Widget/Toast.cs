@@ -1,0 +1,26 @@
+// Stand-in for Mono.Android's Android.Widget.Toast and ToastLength (see README: stubs/Android).
+using Android.Content;
+
+namespace Android.Widget
+{
+	public class Toast : Java.Lang.Object
+	{
+		Toast(Context context, string text, ToastLength duration) { Context = context; Text = text; Duration = duration; }
+
+		public Context Context { get; }
+
+		public ToastLength Duration { get; }
+
+		public string Text { get; }
+
+		public static Toast MakeText(Context context, string text, ToastLength duration) { return new Toast(context, text, duration); }
+
+		public virtual void Show() { }
+	}
+
+	public enum ToastLength
+	{
+		Short = 0,
+		Long = 1,
+	}
+}
