@@ -211,9 +211,9 @@ namespace Backend
 		static string EncryptAes(string plainText)
 		{
 			using var aes = Aes.Create();
-			aes.Key = Rfc2898DeriveBytes.Pbkdf2(string.Empty, Encoding.ASCII.GetBytes("o6806642kbM7c5"), 1000, HashAlgorithmName.SHA1, 32);
+			aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(string.Empty));
 			var cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
-			return Convert.ToBase64String(BitConverter.GetBytes(aes.IV.Length).Concat(aes.IV).Concat(cipher).ToArray());
+			return Convert.ToBase64String(aes.IV.Concat(cipher).ToArray());
 		}
 
 		static Response Image(string path)
