@@ -1,13 +1,19 @@
-// Stand-in for Mono.Android's Android.App.Dialog, AlertDialog (with its Builder) and ProgressDialog (see README: stubs/Android).
+// Stand-in for Mono.Android's Android.App.Dialog, AlertDialog (with its Builder) and ProgressDialog (see README: stubs/Android):
+// a shown dialog is listed by the process; an AlertDialog shows its title, message and buttons as views.
 using System;
 using Android.Content;
 using Android.Views;
+using Android.Widget;
 
 namespace Android.App
 {
 	public class Dialog : Java.Lang.Object, IDialogInterface
 	{
-		public Dialog(Context context) { Context = context; }
+		public Dialog(Context context)
+		{
+			Context = context;
+			Window = new Window(context);
+		}
 
 		public Context Context { get; }
 
@@ -15,7 +21,7 @@ namespace Android.App
 
 		public string Title { get; private set; }
 
-		public View ContentView { get; private set; }
+		public Window Window { get; }
 
 		internal IDialogInterfaceOnCancelListener CancelListener { get; set; }
 
@@ -36,32 +42,75 @@ namespace Android.App
 			if (!IsShowing)
 				return;
 			IsShowing = false;
+			ActivityThread.Dialogs.Remove(this);
 			DismissEvent?.Invoke(this, EventArgs.Empty);
 		}
 
-		public View FindViewById(int id) { return ContentView == null ? null : ContentView.FindViewById(id); }
+		public View FindViewById(int id) { return Window.FindViewById(id); }
 
-		public T FindViewById<T>(int id) where T : View { return FindViewById(id) as T; }
+		public T FindViewById<T>(int id) where T : View { return View.Cast<T>(FindViewById(id)); }
 
-		public void SetContentView(int layoutResID) { }
+		public void SetContentView(int layoutResID) { Window.SetContentView(layoutResID); }
 
-		public void SetContentView(View view) { ContentView = view; }
+		public void SetContentView(View view) { Window.SetContentView(view); }
 
 		public virtual void SetTitle(string title) { Title = title; }
 
-		public void Show() { IsShowing = true; }
+		public void Show()
+		{
+			if (IsShowing)
+				return;
+			IsShowing = true;
+			ActivityThread.Dialogs.Add(this);
+			ActivityThread.ScheduleTraversal();
+		}
 	}
 
 	public class AlertDialog : Dialog
 	{
-		internal readonly string[] ButtonTexts = new string[3];
-		internal readonly EventHandler<DialogClickEventArgs>[] ButtonHandlers = new EventHandler<DialogClickEventArgs>[3];
+		readonly Button[] buttons = new Button[3];
+		TextView messageView;
+		LinearLayout buttonBar;
+		string message;
 
-		protected AlertDialog(Context context) : base(context) { }
-
-		public string Message { get; internal set; }
+		protected AlertDialog(Context context) : base(context)
+		{
+			var panel = new LinearLayout(context) { Orientation = Orientation.Vertical };
+			messageView = new TextView(context) { Visibility = ViewStates.Gone };
+			buttonBar = new LinearLayout(context);
+			panel.AddView(messageView);
+			panel.AddView(buttonBar);
+			SetContentView(panel);
+		}
 
 		public bool Cancelable { get; internal set; } = true;
+
+		public string Message
+		{
+			get { return message; }
+			internal set
+			{
+				message = value;
+				messageView.Text = value;
+				messageView.Visibility = value == null ? ViewStates.Gone : ViewStates.Visible;
+			}
+		}
+
+		// whichButton: -1 positive, -2 negative, -3 neutral (DialogInterface.BUTTON_*).
+		public Button GetButton(int whichButton) { return whichButton <= -1 && whichButton >= -3 ? buttons[-1 - whichButton] : null; }
+
+		internal void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
+		{
+			var button = buttons[-1 - which] = new Button(Context) { Text = text };
+			button.Click += (sender, e) => {
+				handler?.Invoke(this, new DialogClickEventArgs(which));
+				Dismiss();
+			};
+			buttonBar.RemoveAllViews();
+			foreach (var b in new[] { buttons[2], buttons[1], buttons[0] })
+				if (b != null)
+					buttonBar.AddView(b);
+		}
 
 		public class Builder : Java.Lang.Object
 		{
@@ -81,18 +130,11 @@ namespace Android.App
 
 			public Builder SetOnCancelListener(IDialogInterfaceOnCancelListener listener) { dialog.CancelListener = listener; return this; }
 
-			public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(0, text, handler); }
+			public Builder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-1, text, handler); return this; }
 
-			public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(1, text, handler); }
+			public Builder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-2, text, handler); return this; }
 
-			public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { return SetButton(2, text, handler); }
-
-			Builder SetButton(int index, string text, EventHandler<DialogClickEventArgs> handler)
-			{
-				dialog.ButtonTexts[index] = text;
-				dialog.ButtonHandlers[index] = handler;
-				return this;
-			}
+			public Builder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { dialog.SetButton(-3, text, handler); return this; }
 		}
 	}
 

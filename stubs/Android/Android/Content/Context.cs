@@ -10,6 +10,7 @@ namespace Android.Content
 	public abstract partial class Context : Java.Lang.Object
 	{
 		public const string AudioService = "audio";
+		public const string ConnectivityService = "connectivity";
 		public const string InputMethodService = "input_method";
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string NotificationService = "notification";
@@ -26,31 +27,35 @@ namespace Android.Content
 
 		public virtual Context ApplicationContext { get { return Android.App.Application.Context; } }
 
-		public virtual AssetManager Assets { get { return null; } }
+		public virtual AssetManager Assets { get { return Android.App.ActivityThread.Assets; } }
 
-		public virtual ContentResolver ContentResolver { get { return null; } }
+		public virtual ContentResolver ContentResolver { get { return Android.App.ActivityThread.ContentResolver; } }
 
-		public virtual PackageManager PackageManager { get { return null; } }
+		public virtual PackageManager PackageManager { get { return Android.App.ActivityThread.PackageManager; } }
 
-		public virtual string PackageName { get { return null; } }
+		public virtual string PackageName { get { return Android.App.ActivityThread.PackageName; } }
 
-		public virtual Resources Resources { get { return null; } }
+		public virtual Resources Resources { get { return Android.App.ActivityThread.Resources; } }
 
 		public virtual bool BindService(Intent service, IServiceConnection conn, Bind flags) { return false; }
 
-		public virtual Java.Lang.Object GetSystemService(string name) { return null; }
+		public virtual Java.Lang.Object GetSystemService(string name) { return Android.App.ActivityThread.GetSystemService(this, name); }
 
-		public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter) { return null; }
+		public virtual Intent RegisterReceiver(BroadcastReceiver receiver, IntentFilter filter)
+		{
+			Android.App.ActivityThread.Receivers.Add(Tuple.Create(receiver, filter, this));
+			return null;
+		}
 
-		public virtual void SendBroadcast(Intent intent) { }
+		public virtual void SendBroadcast(Intent intent) { Android.App.ActivityThread.SendBroadcast(intent); }
 
-		public virtual void StartActivity(Intent intent) { }
+		public virtual void StartActivity(Intent intent) { Android.App.ActivityThread.StartActivity(this, intent, -1); }
 
 		public void StartActivity(Type type) { StartActivity(new Intent(this, type)); }
 
 		public virtual void UnbindService(IServiceConnection conn) { }
 
-		public virtual void UnregisterReceiver(BroadcastReceiver receiver) { }
+		public virtual void UnregisterReceiver(BroadcastReceiver receiver) { Android.App.ActivityThread.Receivers.RemoveAll(r => r.Item1 == receiver); }
 	}
 
 	public class ContextWrapper : Context

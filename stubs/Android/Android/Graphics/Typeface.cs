@@ -9,7 +9,12 @@ namespace Android.Graphics
 
 		internal string Asset { get; }
 
-		public static Typeface CreateFromAsset(AssetManager mgr, string path) { return new Typeface(path); }
+		public static Typeface CreateFromAsset(AssetManager mgr, string path)
+		{
+			if (!mgr.Exists(path))
+				throw new System.InvalidOperationException("native typeface cannot be made: " + path);
+			return new Typeface(path);
+		}
 	}
 
 	public enum TypefaceStyle

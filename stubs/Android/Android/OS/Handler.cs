@@ -1,18 +1,26 @@
-// Stand-in for Mono.Android's Android.OS.Handler (see README: stubs/Android).
+// Stand-in for Mono.Android's Android.OS.Handler (see README: stubs/Android): posts to its looper's queue.
 using System;
 
 namespace Android.OS
 {
 	public class Handler : Java.Lang.Object
 	{
-		public Handler() { }
+		readonly Looper looper;
 
-		public Handler(Looper looper) { }
+		public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper) { }
 
-		public bool Post(Action action) { return true; }
+		public Handler(Looper looper) { this.looper = looper; }
 
-		public bool PostDelayed(Action action, long delayMillis) { return true; }
+		public Looper Looper { get { return looper; } }
 
-		public void RemoveCallbacks(Action action) { }
+		public bool Post(Action action) { return PostDelayed(action, 0); }
+
+		public bool PostDelayed(Action action, long delayMillis)
+		{
+			looper.Enqueue(this, action, delayMillis);
+			return true;
+		}
+
+		public void RemoveCallbacks(Action action) { looper.Remove(this, action); }
 	}
 }

@@ -6,11 +6,12 @@ namespace Android.Views
 	public interface IMenu : IJavaObject
 	{
 		IMenuItem Add(string title);
+		IMenuItem GetItem(int index);
+		int Size();
 	}
 
 	public interface IMenuItem : IJavaObject
 	{
-		string TitleFormatted { get; }
 	}
 
 	public class MenuInflater : Java.Lang.Object

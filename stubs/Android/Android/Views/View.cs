@@ -14,6 +14,8 @@ namespace Android.Views
 	public partial class View : Java.Lang.Object
 	{
 		ViewTreeObserver viewTreeObserver;
+		ViewStates visibility;
+		ViewGroup.LayoutParams layoutParameters;
 
 		public View(Context context) { Context = context; }
 
@@ -23,15 +25,25 @@ namespace Android.Views
 
 		protected View(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
+		internal static View Focused { get; private set; }
+
 		public Context Context { get; }
 
 		public int Id { get; set; }
 
-		public virtual ViewStates Visibility { get; set; }
+		public virtual ViewStates Visibility
+		{
+			get { return visibility; }
+			set { visibility = value; RequestLayout(); }
+		}
 
 		public Java.Lang.Object Tag { get; set; }
 
-		public ViewGroup.LayoutParams LayoutParameters { get; set; }
+		public ViewGroup.LayoutParams LayoutParameters
+		{
+			get { return layoutParameters; }
+			set { layoutParameters = value; RequestLayout(); }
+		}
 
 		public IViewParent Parent { get; internal set; }
 
@@ -52,6 +64,8 @@ namespace Android.Views
 
 		public bool Enabled { get; set; } = true;
 
+		public bool IsFocused { get { return Focused == this; } }
+
 		public bool SaveEnabled { get; set; } = true;
 
 		public bool SaveFromParentEnabled { get; set; } = true;
@@ -60,7 +74,7 @@ namespace Android.Views
 
 		public int BackgroundResource { get; private set; }
 
-		public Color BackgroundColor { get; private set; }
+		public Color BackgroundColor { get { return (Background as ColorDrawable)?.Color ?? default(Color); } }
 
 		public int Left { get; internal set; }
 
@@ -90,7 +104,7 @@ namespace Android.Views
 
 		public int PaddingBottom { get; private set; }
 
-		public Handler Handler { get { return null; } }
+		public Handler Handler { get { return Looper.MainLooper == null ? null : Looper.MainLooper.MainHandler; } }
 
 		public IBinder WindowToken { get { return null; } }
 
@@ -117,9 +131,62 @@ namespace Android.Views
 			return true;
 		}
 
+		public virtual bool DispatchTouchEvent(MotionEvent e)
+		{
+			var touch = Touch;
+			if (touch != null && Enabled)
+			{
+				var args = new TouchEventArgs(true, e);
+				touch(this, args);
+				if (args.Handled)
+					return true;
+			}
+			var clickable = Clickable || Click != null;
+			if (clickable && Enabled && e.Action == MotionEventActions.Up)
+				PerformClick();
+			return clickable;
+		}
+
+		public virtual bool DispatchKeyEvent(KeyEvent e)
+		{
+			var handler = KeyPress;
+			if (handler == null)
+				return false;
+			var args = new KeyEventArgs(true, e.KeyCode, e);
+			handler(this, args);
+			return args.Handled;
+		}
+
+		public bool RequestFocus()
+		{
+			if (Focused == this || Visibility != ViewStates.Visible || !Enabled)
+				return Focused == this;
+			var previous = Focused;
+			Focused = this;
+			if (previous != null)
+				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs(false));
+			FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
+			return true;
+		}
+
+		public void ClearFocus()
+		{
+			if (Focused != this)
+				return;
+			Focused = null;
+			FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
+		}
+
 		public View FindViewById(int id) { return FindViewTraversal(id); }
 
-		public T FindViewById<T>(int id) where T : View { return FindViewById(id) as T; }
+		public T FindViewById<T>(int id) where T : View { return Cast<T>(FindViewById(id)); }
+
+		internal static T Cast<T>(View view) where T : View
+		{
+			if (view == null || view is T)
+				return (T)view;
+			throw new InvalidCastException("View " + (Android.Content.Res.ResourceTable.Name("Id", view.Id) ?? view.Id.ToString()) + " is a " + view.GetType().FullName + ", not a " + typeof(T).FullName + ".");
+		}
 
 		internal virtual View FindViewTraversal(int id) { return id == Id ? this : null; }
 
@@ -129,21 +196,72 @@ namespace Android.Views
 
 		public void PostInvalidateDelayed(long delayMilliseconds) { }
 
-		public void RequestLayout() { }
+		public void RequestLayout() { Android.App.ActivityThread.ScheduleTraversal(); }
 
-		public void Measure(int widthMeasureSpec, int heightMeasureSpec) { }
+		public void Measure(int widthMeasureSpec, int heightMeasureSpec)
+		{
+			var metrics = Android.App.ActivityThread.Resources?.DisplayMetrics;
+			int width = widthMeasureSpec < 0 && metrics != null ? metrics.WidthPixels : Math.Max(0, widthMeasureSpec);
+			int height = heightMeasureSpec < 0 && metrics != null ? metrics.HeightPixels : Math.Max(0, heightMeasureSpec);
+			if (Visibility == ViewStates.Gone)
+			{
+				MeasuredWidth = MeasuredHeight = 0;
+				return;
+			}
+			var lp = LayoutParameters ?? new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent);
+			int? exactWidth = lp.Width >= 0 ? lp.Width : lp.Width == ViewGroup.LayoutParams.MatchParent ? width : (int?)null;
+			int? exactHeight = lp.Height >= 0 ? lp.Height : lp.Height == ViewGroup.LayoutParams.MatchParent ? height : (int?)null;
+			var content = OnMeasureContent(exactWidth ?? width, exactHeight ?? height);
+			MeasuredWidth = exactWidth ?? Math.Min(width, content.Width + PaddingLeft + PaddingRight);
+			MeasuredHeight = exactHeight ?? Math.Min(height, content.Height + PaddingTop + PaddingBottom);
+		}
+
+		// The size of what the view shows inside its padding, given the room it has.
+		internal virtual System.Drawing.Size OnMeasureContent(int width, int height)
+		{
+			return Background is BitmapDrawable b && b.Bitmap != null ? new System.Drawing.Size(b.Bitmap.Width, b.Bitmap.Height) : System.Drawing.Size.Empty;
+		}
+
+		public void Layout(int l, int t, int r, int b)
+		{
+			int oldLeft = Left, oldTop = Top, oldRight = Right, oldBottom = Bottom;
+			Left = l;
+			Top = t;
+			Right = r;
+			Bottom = b;
+			OnLayoutChildren();
+			if (l != oldLeft || t != oldTop || r != oldRight || b != oldBottom)
+				LayoutChange?.Invoke(this, new LayoutChangeEventArgs(this, l, t, r, b, oldLeft, oldTop, oldRight, oldBottom));
+		}
+
+		internal virtual void OnLayoutChildren() { }
+
+		internal virtual void DispatchGlobalLayout()
+		{
+			if (viewTreeObserver != null)
+				viewTreeObserver.DispatchOnGlobalLayout();
+		}
 
 		protected virtual void OnDraw(Canvas canvas) { }
 
-		public bool Post(Action action) { return true; }
+		public bool Post(Action action) { return Handler.Post(action); }
 
-		public bool PostDelayed(Action action, long delayMillis) { return true; }
+		public bool PostDelayed(Action action, long delayMillis) { return Handler.PostDelayed(action, delayMillis); }
 
-		public void SetBackgroundColor(Color color) { BackgroundColor = color; Background = null; BackgroundResource = 0; }
+		public void SetBackgroundColor(Color color) { SetBackgroundDrawable(new ColorDrawable(color)); }
 
-		public void SetBackgroundDrawable(Drawable background) { Background = background; BackgroundResource = 0; }
+		public void SetBackgroundDrawable(Drawable background)
+		{
+			Background = background;
+			BackgroundResource = 0;
+			RequestLayout();
+		}
 
-		public void SetBackgroundResource(int resid) { BackgroundResource = resid; Background = null; }
+		public void SetBackgroundResource(int resid)
+		{
+			SetBackgroundDrawable(resid == 0 ? null : Resources.GetDrawable(resid));
+			BackgroundResource = resid;
+		}
 
 		public void SetPadding(int left, int top, int right, int bottom)
 		{
@@ -151,6 +269,7 @@ namespace Android.Views
 			PaddingTop = top;
 			PaddingRight = right;
 			PaddingBottom = bottom;
+			RequestLayout();
 		}
 
 		public void SetX(float x) { X = x; }

@@ -39,12 +39,14 @@ namespace Android.Views
 				children.Add(child);
 			else
 				children.Insert(index, child);
+			RequestLayout();
 		}
 
 		public virtual void RemoveView(View view)
 		{
 			if (children.Remove(view))
 				view.Parent = null;
+			RequestLayout();
 		}
 
 		public virtual void RemoveAllViews()
@@ -52,9 +54,73 @@ namespace Android.Views
 			foreach (var child in children)
 				child.Parent = null;
 			children.Clear();
+			RequestLayout();
 		}
 
-		internal virtual LayoutParams GenerateDefaultLayoutParams() { return new MarginLayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent); }
+		internal virtual LayoutParams GenerateDefaultLayoutParams() { return GenerateLayoutParams(LayoutParams.WrapContent, LayoutParams.WrapContent); }
+
+		internal virtual LayoutParams GenerateLayoutParams(int width, int height) { return new MarginLayoutParams(width, height); }
+
+		internal virtual bool Vertical { get { return false; } }
+
+		internal virtual bool Stacks { get { return false; } }
+
+		internal override System.Drawing.Size OnMeasureContent(int width, int height)
+		{
+			int innerWidth = width - PaddingLeft - PaddingRight, innerHeight = height - PaddingTop - PaddingBottom;
+			int w = 0, h = 0;
+			foreach (var child in children.ToArray())
+			{
+				var m = child.LayoutParameters as MarginLayoutParams;
+				int mw = m == null ? 0 : m.LeftMargin + m.RightMargin, mh = m == null ? 0 : m.TopMargin + m.BottomMargin;
+				if (Stacks && Vertical)
+				{
+					child.Measure(innerWidth - mw, Math.Max(0, innerHeight - h - mh));
+					w = Math.Max(w, child.MeasuredWidth + mw);
+					h += child.MeasuredHeight + mh;
+				}
+				else if (Stacks)
+				{
+					child.Measure(Math.Max(0, innerWidth - w - mw), innerHeight - mh);
+					w += child.MeasuredWidth + mw;
+					h = Math.Max(h, child.MeasuredHeight + mh);
+				}
+				else
+				{
+					child.Measure(innerWidth - mw, innerHeight - mh);
+					w = Math.Max(w, child.MeasuredWidth + mw);
+					h = Math.Max(h, child.MeasuredHeight + mh);
+				}
+			}
+			return new System.Drawing.Size(w, h);
+		}
+
+		internal override void OnLayoutChildren()
+		{
+			int x = PaddingLeft, y = PaddingTop;
+			foreach (var child in children.ToArray())
+			{
+				if (child.Visibility == ViewStates.Gone)
+				{
+					child.Layout(x, y, x, y);
+					continue;
+				}
+				var m = child.LayoutParameters as MarginLayoutParams;
+				int left = x + (m == null ? 0 : m.LeftMargin), top = y + (m == null ? 0 : m.TopMargin);
+				child.Layout(left, top, left + child.MeasuredWidth, top + child.MeasuredHeight);
+				if (Stacks && Vertical)
+					y = top + child.MeasuredHeight + (m == null ? 0 : m.BottomMargin);
+				else if (Stacks)
+					x = left + child.MeasuredWidth + (m == null ? 0 : m.RightMargin);
+			}
+		}
+
+		internal override void DispatchGlobalLayout()
+		{
+			base.DispatchGlobalLayout();
+			foreach (var child in children.ToArray())
+				child.DispatchGlobalLayout();
+		}
 
 		internal override View FindViewTraversal(int id)
 		{

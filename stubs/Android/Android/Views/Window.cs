@@ -1,5 +1,6 @@
 // Stand-in for Mono.Android's Android.Views.Window, IWindowManager, Display and WindowManagerFlags (see README: stubs/Android).
 using System;
+using Android.Content;
 using Android.Runtime;
 using Android.Util;
 using Android.Widget;
@@ -8,17 +9,39 @@ namespace Android.Views
 {
 	public class Window : Java.Lang.Object
 	{
+		readonly FrameLayout content;
+
+		internal Window(Context context)
+		{
+			Context = context;
+			DecorView = new FrameLayout(context) { LayoutParameters = new ViewGroup.LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent) };
+			content = new FrameLayout(context) { Id = Android.Resource.Id.Content };
+			((ViewGroup)DecorView).AddView(content);
+		}
+
+		public Context Context { get; }
+
 		public WindowManagerFlags Flags { get; private set; }
 
-		public View DecorView { get; internal set; }
+		public View DecorView { get; }
 
 		public void AddFlags(WindowManagerFlags flags) { Flags |= flags; }
 
 		public void ClearFlags(WindowManagerFlags flags) { Flags &= ~flags; }
 
-		public View FindViewById(int id) { return DecorView == null ? null : DecorView.FindViewById(id); }
+		public View FindViewById(int id) { return DecorView.FindViewById(id); }
 
-		public virtual void SetContentView(View view) { }
+		public void SetContentView(int layoutResID)
+		{
+			content.RemoveAllViews();
+			LayoutInflater.From(Context).Inflate(layoutResID, content, true);
+		}
+
+		public void SetContentView(View view)
+		{
+			content.RemoveAllViews();
+			content.AddView(view);
+		}
 	}
 
 	public interface IWindowManager : IJavaObject
@@ -28,7 +51,9 @@ namespace Android.Views
 
 	public class Display : Java.Lang.Object
 	{
-		internal DisplayMetrics Metrics { get; set; }
+		internal Display() { }
+
+		DisplayMetrics Metrics { get { return Android.App.ActivityThread.Resources.DisplayMetrics; } }
 
 		public int Height { get { return Metrics.HeightPixels; } }
 
@@ -44,6 +69,11 @@ namespace Android.Views
 			outMetrics.Xdpi = Metrics.Xdpi;
 			outMetrics.Ydpi = Metrics.Ydpi;
 		}
+	}
+
+	sealed class WindowManager : Java.Lang.Object, IWindowManager
+	{
+		public Display DefaultDisplay { get; } = new Display();
 	}
 
 	[Flags]

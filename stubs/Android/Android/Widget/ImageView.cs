@@ -1,4 +1,5 @@
 // Stand-in for Mono.Android's Android.Widget.ImageView and ImageButton (see README: stubs/Android).
+using System;
 using Android.Content;
 using Android.Graphics;
 using Android.Graphics.Drawables;
@@ -19,9 +20,23 @@ namespace Android.Widget
 
 		public void SetImageBitmap(Bitmap bm) { SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm)); }
 
-		public virtual void SetImageDrawable(Drawable drawable) { Drawable = drawable; ImageResource = 0; }
+		public virtual void SetImageDrawable(Drawable drawable)
+		{
+			Drawable = drawable;
+			ImageResource = 0;
+			RequestLayout();
+		}
 
-		public virtual void SetImageResource(int resId) { Drawable = null; ImageResource = resId; }
+		public virtual void SetImageResource(int resId)
+		{
+			SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId));
+			ImageResource = resId;
+		}
+
+		internal override System.Drawing.Size OnMeasureContent(int width, int height)
+		{
+			return Drawable == null ? base.OnMeasureContent(width, height) : new System.Drawing.Size(Math.Max(0, Drawable.IntrinsicWidth), Math.Max(0, Drawable.IntrinsicHeight));
+		}
 	}
 
 	public class ImageButton : ImageView

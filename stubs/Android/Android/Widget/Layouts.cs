@@ -18,6 +18,8 @@ namespace Android.Widget
 
 		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent); }
 
+		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height) { return new LayoutParams(width, height); }
+
 		public new class LayoutParams : MarginLayoutParams
 		{
 			public LayoutParams(int width, int height) : base(width, height) { }
@@ -32,6 +34,12 @@ namespace Android.Widget
 		public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public Orientation Orientation { get; set; }
+
+		internal override bool Stacks { get { return true; } }
+
+		internal override bool Vertical { get { return Orientation == Orientation.Vertical; } }
+
+		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return GenerateLayoutParams(Vertical ? ViewGroup.LayoutParams.MatchParent : ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
 	}
 
 	public enum Orientation
@@ -46,7 +54,7 @@ namespace Android.Widget
 
 		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.WrapContent, ViewGroup.LayoutParams.WrapContent); }
+		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height) { return new LayoutParams(width, height); }
 
 		public new class LayoutParams : MarginLayoutParams
 		{

@@ -49,9 +49,33 @@ namespace Android.Widget
 
 		public int MinLines { get; private set; }
 
-		public int LineCount { get { return text.Length() == 0 ? 0 : Text.Split('\n').Length; } }
+		public int LineCount { get { return Lines(Width > 0 ? Width - PaddingLeft - PaddingRight : int.MaxValue); } }
 
-		public int LineHeight { get { return (int)Math.Round(TextSize * 1.2f); } }
+		public int LineHeight { get { return (int)Math.Round(TextSizePixels * 1.2f); } }
+
+		float TextSizePixels { get { return Resources == null ? TextSize : TypedValue.ApplyDimension(TextSizeUnit, TextSize, Resources.DisplayMetrics); } }
+
+		float CharWidth { get { return TextSizePixels * 0.55f; } }
+
+		int Lines(int width)
+		{
+			if (text.Length() == 0)
+				return 0;
+			int lines = 0;
+			foreach (var line in Text.Split('\n'))
+				lines += Math.Max(1, (int)Math.Ceiling(line.Length * CharWidth / Math.Max(1, width)));
+			return lines;
+		}
+
+		internal override System.Drawing.Size OnMeasureContent(int width, int height)
+		{
+			var longest = 0;
+			foreach (var line in (text.Length() == 0 ? Hint ?? "" : Text).Split('\n'))
+				longest = Math.Max(longest, line.Length);
+			var innerWidth = width - PaddingLeft - PaddingRight;
+			var lines = Math.Max(MinLines, Math.Min(MaxLines, Math.Max(1, Lines(innerWidth))));
+			return new System.Drawing.Size((int)Math.Ceiling(Math.Min(innerWidth, longest * CharWidth)), lines * LineHeight);
+		}
 
 		public TextPaint Paint { get { return paint ?? (paint = new TextPaint()); } }
 
@@ -69,10 +93,15 @@ namespace Android.Widget
 		{
 			var before = this.text.Length();
 			this.text = text ?? new Java.Lang.CharSequence("");
+			RequestLayout();
 			TextChanged?.Invoke(this, new TextChangedEventArgs(this.text.ToString(), 0, before, this.text.Length()));
 		}
 
-		public void SetHint(int resid) { HintResource = resid; }
+		public void SetHint(int resid)
+		{
+			Hint = Resources.GetString(resid);
+			HintResource = resid;
+		}
 
 		public void SetMaxLines(int maxLines) { MaxLines = maxLines; }
 
@@ -82,7 +111,7 @@ namespace Android.Widget
 
 		public void SetTextColor(Color color) { CurrentTextColor = color; }
 
-		public void SetTextSize(ComplexUnitType unit, float size) { TextSizeUnit = unit; TextSize = size; }
+		public void SetTextSize(ComplexUnitType unit, float size) { TextSizeUnit = unit; TextSize = size; RequestLayout(); }
 
 		public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; TypefaceStyle = style; }
 

@@ -15,7 +15,7 @@ namespace Android.Widget
 
 		public static Toast MakeText(Context context, string text, ToastLength duration) { return new Toast(context, text, duration); }
 
-		public virtual void Show() { }
+		public virtual void Show() { Android.App.ActivityThread.Toasts.Add(this); }
 	}
 
 	public enum ToastLength

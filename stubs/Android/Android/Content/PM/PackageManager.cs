@@ -11,6 +11,11 @@ namespace Android.Content.PM
 		public abstract PackageInfo GetPackageInfo(string packageName, PackageInfoFlags flags);
 
 		public abstract IList<ResolveInfo> QueryIntentServices(Intent intent, PackageInfoFlags flags);
+
+		public class NameNotFoundException : Exception
+		{
+			public NameNotFoundException(string name) : base(name) { }
+		}
 	}
 
 	public class PackageInfo : Java.Lang.Object

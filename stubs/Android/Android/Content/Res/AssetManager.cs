@@ -9,6 +9,8 @@ namespace Android.Content.Res
 
 		internal AssetManager(string root) { this.root = root; }
 
+		internal bool Exists(string fileName) { return File.Exists(Path.Combine(root, fileName)); }
+
 		public Stream Open(string fileName) { return File.OpenRead(Path.Combine(root, fileName)); }
 	}
 }

@@ -1,4 +1,8 @@
-// Stand-in for Mono.Android's Android.Content.Res.Resources (see README: stubs/Android).
+// Stand-in for Mono.Android's Android.Content.Res.Resources (see README: stubs/Android): drawables are the PNG files
+// under <app base dir>/Resources/drawable, named as in the app's Resource.Drawable.
+using System;
+using System.IO;
+using Android.Graphics;
 using Android.Graphics.Drawables;
 using Android.Util;
 
@@ -6,12 +10,52 @@ namespace Android.Content.Res
 {
 	public class Resources : Java.Lang.Object
 	{
-		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { Density = 1, ScaledDensity = 1, DensityDpi = 160, Xdpi = 160, Ydpi = 160 };
+		const int StatusBarHeight = 17104896;
 
-		public virtual int GetDimensionPixelSize(int id) { return 0; }
+		internal Resources() { }
 
-		public virtual Drawable GetDrawable(int id) { return null; }
+		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { Density = 1, ScaledDensity = 1, DensityDpi = 160, Xdpi = 160, Ydpi = 160, WidthPixels = 720, HeightPixels = 1280 };
 
-		public virtual int GetIdentifier(string name, string defType, string defPackage) { return 0; }
+		public virtual int GetDimensionPixelSize(int id)
+		{
+			if (id == StatusBarHeight)
+				return (int)(25 * DisplayMetrics.Density);
+			throw new NotFoundException("Resource ID #0x" + id.ToString("x"));
+		}
+
+		public virtual Drawable GetDrawable(int id)
+		{
+			var name = ResourceTable.Name("Drawable", id);
+			if (id >> 24 == 1 && name != null)
+				return new BitmapDrawable(this, Bitmap.Create(48, 48)) { Name = name };
+			var file = ResourceTable.PathOf("drawable", id, ".png");
+			if (!File.Exists(file))
+				throw new NotFoundException("File res/drawable/" + System.IO.Path.GetFileName(file) + " from drawable resource ID #0x" + id.ToString("x"));
+			var bitmap = BitmapFactory.DecodeFile(file);
+			if (bitmap == null)
+				throw new NotFoundException("Resource is not a PNG: " + file);
+			return new BitmapDrawable(this, bitmap) { Name = ResourceTable.Name("Drawable", id) };
+		}
+
+		public virtual int GetIdentifier(string name, string defType, string defPackage)
+		{
+			if (defPackage == "android")
+				return name == "status_bar_height" && defType == "dimen" ? StatusBarHeight : 0;
+			var kind = defType == "dimen" ? "Dimension" : defType == "attr" ? "Attribute" : char.ToUpperInvariant(defType[0]) + defType.Substring(1);
+			return ResourceTable.Id(kind, name);
+		}
+
+		public string GetString(int id)
+		{
+			var name = ResourceTable.Name("String", id);
+			if (name == null)
+				throw new NotFoundException("String resource ID #0x" + id.ToString("x"));
+			return ResourceTable.Text("@string/" + name);
+		}
+
+		public class NotFoundException : Exception
+		{
+			public NotFoundException(string name) : base(name) { }
+		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Graphics.Drawables types: Drawable, BitmapDrawable, LayerDrawable, StateListDrawable (see README: stubs/Android).
+// Stand-in for Mono.Android's Android.Graphics.Drawables types: Drawable, BitmapDrawable, ColorDrawable, LayerDrawable, StateListDrawable (see README: stubs/Android).
 using System.Collections.Generic;
 using Android.Content.Res;
 using Android.Runtime;
@@ -59,6 +59,13 @@ namespace Android.Graphics.Drawables
 
 			public override Drawable NewDrawable() { return new BitmapDrawable(source.Bitmap) { Gravity = source.Gravity, Name = source.Name }; }
 		}
+	}
+
+	public class ColorDrawable : Drawable
+	{
+		public ColorDrawable(Color color) { Color = color; }
+
+		public Color Color { get; set; }
 	}
 
 	public class LayerDrawable : Drawable

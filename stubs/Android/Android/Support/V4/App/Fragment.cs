@@ -38,6 +38,12 @@ namespace Android.Support.V4.App
 
 		public Android.Views.View View { get; internal set; }
 
+		internal int State { get; set; }
+
+		internal bool FromLayout { get; set; }
+
+		internal LayoutInflater Inflater { get; set; }
+
 		public void StartActivity(Intent intent) { Activity.StartActivity(intent); }
 
 		public virtual void OnActivityCreated(Bundle savedInstanceState) { }

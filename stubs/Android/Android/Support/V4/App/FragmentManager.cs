@@ -1,33 +1,186 @@
-// Stand-in for Android Support v4's Android.Support.V4.App.FragmentManager and FragmentTransaction (see README: stubs/Android).
+// Stand-in for Android Support v4's Android.Support.V4.App.FragmentManager and FragmentTransaction (see README: stubs/Android):
+// one manager per activity; a commit runs on the next turn of the UI loop (or when the activity starts), as on Android.
 using System;
 using System.Collections.Generic;
+using System.Linq;
+using Android.Util;
+using Android.Views;
 
 namespace Android.Support.V4.App
 {
 	public class FragmentManager : Java.Lang.Object
 	{
+		internal const int Initializing = 0, Created = 1, ActivityCreated = 2, Started = 3, Resumed = 4;
+
 		internal readonly List<Fragment> Added = new List<Fragment>();
+		readonly List<FragmentTransaction> pending = new List<FragmentTransaction>();
+		bool executing;
 
 		internal FragmentManager(FragmentActivity activity) { Activity = activity; }
 
 		internal FragmentActivity Activity { get; }
 
+		internal int State { get; private set; }
+
 		public FragmentTransaction BeginTransaction() { return new FragmentTransaction(this); }
 
-		public Fragment FindFragmentById(int id)
+		public Fragment FindFragmentById(int id) { return Added.LastOrDefault(f => f.Id == id); }
+
+		public Fragment FindFragmentByTag(string tag) { return tag == null ? null : Added.LastOrDefault(f => f.Tag == tag); }
+
+		public bool ExecutePendingTransactions()
 		{
-			for (int i = Added.Count - 1; i >= 0; i--)
-				if (Added[i].Id == id)
-					return Added[i];
-			return null;
+			if (executing || pending.Count == 0)
+				return false;
+			executing = true;
+			try
+			{
+				while (pending.Count > 0)
+				{
+					var transaction = pending[0];
+					pending.RemoveAt(0);
+					transaction.Run();
+				}
+			}
+			finally
+			{
+				executing = false;
+			}
+			return true;
 		}
 
-		public Fragment FindFragmentByTag(string tag)
+		internal void Enqueue(FragmentTransaction transaction)
 		{
-			for (int i = Added.Count - 1; i >= 0; i--)
-				if (tag != null && Added[i].Tag == tag)
-					return Added[i];
-			return null;
+			pending.Add(transaction);
+			if (pending.Count == 1)
+				Android.App.ActivityThread.Main.Post(() => ExecutePendingTransactions());
+		}
+
+		internal void Dispatch(int state)
+		{
+			State = state;
+			foreach (var fragment in Added.ToArray())
+				MoveToState(fragment, state);
+		}
+
+		internal void Add(Fragment fragment, int containerId, string tag)
+		{
+			if (fragment.IsAdded)
+				throw new InvalidOperationException("Fragment already added: " + fragment);
+			fragment.Id = containerId;
+			if (tag != null)
+				fragment.Tag = tag;
+			Attach(fragment);
+			MoveToState(fragment, State);
+		}
+
+		void Attach(Fragment fragment)
+		{
+			fragment.Activity = Activity;
+			fragment.FragmentManager = this;
+			fragment.IsAdded = true;
+			Added.Add(fragment);
+		}
+
+		internal void Remove(Fragment fragment)
+		{
+			if (!Added.Remove(fragment))
+				return;
+			fragment.IsAdded = false;
+			MoveToState(fragment, Initializing);
+			fragment.IsHidden = false;
+			fragment.Tag = null;
+		}
+
+		internal void SetHidden(Fragment fragment, bool hidden)
+		{
+			if (fragment.IsHidden == hidden)
+				return;
+			fragment.IsHidden = hidden;
+			if (fragment.View != null)
+				fragment.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
+			fragment.OnHiddenChanged(hidden);
+		}
+
+		// A <fragment> element of a layout: the fragment is created, attached and given its view at once.
+		internal Android.Views.View Inflate(LayoutInflater inflater, string className, int id, string tag, IAttributeSet attrs)
+		{
+			var old = Added.FirstOrDefault(f => f.FromLayout && f.Id == id && id != 0);
+			if (old != null)
+				Remove(old);
+			var type = Android.App.ActivityThread.AppAssembly.GetType(className) ?? Type.GetType(className);
+			if (type == null)
+				throw new InvalidOperationException("Unable to instantiate fragment " + className + ": class not found");
+			var fragment = (Fragment)Activator.CreateInstance(type);
+			fragment.FromLayout = true;
+			fragment.Id = id;
+			fragment.Tag = tag;
+			fragment.Inflater = inflater;
+			fragment.OnInflate(Activity, attrs, null);
+			Attach(fragment);
+			MoveToState(fragment, Math.Max(State, Created));
+			if (fragment.View == null)
+				throw new InvalidOperationException("Fragment " + className + " did not create a view.");
+			if (fragment.View.Id == 0)
+				fragment.View.Id = id;
+			return fragment.View;
+		}
+
+		void MoveToState(Fragment f, int target)
+		{
+			if (f.State < Created && target >= Created)
+			{
+				f.State = Created;
+				f.OnAttach(Activity);
+				f.OnCreate(null);
+				var container = f.FromLayout ? null : Activity.FindViewById(f.Id) as ViewGroup;
+				if (!f.FromLayout && container == null)
+					throw new InvalidOperationException("No view found for id 0x" + f.Id.ToString("x") + " for fragment " + f);
+				f.View = f.OnCreateView(f.Inflater ?? LayoutInflater.From(Activity), container, null);
+				if (f.View != null)
+				{
+					if (container != null)
+						container.AddView(f.View);
+					if (f.IsHidden)
+						f.View.Visibility = ViewStates.Gone;
+				}
+			}
+			if (f.State < ActivityCreated && target >= ActivityCreated)
+			{
+				f.State = ActivityCreated;
+				f.OnActivityCreated(null);
+			}
+			if (f.State < Started && target >= Started)
+			{
+				f.State = Started;
+				f.OnStart();
+			}
+			if (f.State < Resumed && target >= Resumed)
+			{
+				f.State = Resumed;
+				f.OnResume();
+			}
+			if (f.State >= Resumed && target < Resumed)
+			{
+				f.State = Started;
+				f.OnPause();
+			}
+			if (f.State >= Started && target < Started)
+			{
+				f.State = ActivityCreated;
+				f.OnStop();
+			}
+			if (f.State >= Created && target < Created)
+			{
+				var view = f.View;
+				f.State = Initializing;
+				f.OnDestroyView();
+				if (view != null && view.Parent is ViewGroup parent)
+					parent.RemoveView(view);
+				f.View = null;
+				f.OnDestroy();
+				f.OnDetach();
+			}
 		}
 	}
 
@@ -35,25 +188,33 @@ namespace Android.Support.V4.App
 	{
 		public const int TransitFragmentFade = 4099;
 
-		internal readonly List<Op> Ops = new List<Op>();
+		readonly List<Action> ops = new List<Action>();
+		readonly FragmentManager manager;
+		bool committed;
 
-		internal FragmentTransaction(FragmentManager manager) { Manager = manager; }
-
-		internal FragmentManager Manager { get; }
+		internal FragmentTransaction(FragmentManager manager) { this.manager = manager; }
 
 		public FragmentTransaction Add(int containerViewId, Fragment fragment) { return Add(containerViewId, fragment, null); }
 
-		public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { return Record(OpKind.Add, containerViewId, fragment, tag); }
+		public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { return Op(() => manager.Add(fragment, containerViewId, tag)); }
 
-		public FragmentTransaction Hide(Fragment fragment) { return Record(OpKind.Hide, 0, fragment, null); }
+		public FragmentTransaction Hide(Fragment fragment) { return Op(() => manager.SetHidden(fragment, true)); }
 
-		public FragmentTransaction Remove(Fragment fragment) { return Record(OpKind.Remove, 0, fragment, null); }
+		public FragmentTransaction Remove(Fragment fragment) { return Op(() => manager.Remove(fragment)); }
 
 		public FragmentTransaction Replace(int containerViewId, Fragment fragment) { return Replace(containerViewId, fragment, null); }
 
-		public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) { return Record(OpKind.Replace, containerViewId, fragment, tag); }
+		public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag)
+		{
+			return Op(() => {
+				foreach (var other in manager.Added.Where(f => f.Id == containerViewId && f != fragment).ToArray())
+					manager.Remove(other);
+				if (!fragment.IsAdded)
+					manager.Add(fragment, containerViewId, tag);
+			});
+		}
 
-		public FragmentTransaction Show(Fragment fragment) { return Record(OpKind.Show, 0, fragment, null); }
+		public FragmentTransaction Show(Fragment fragment) { return Op(() => manager.SetHidden(fragment, false)); }
 
 		public FragmentTransaction DisallowAddToBackStack() { return this; }
 
@@ -61,24 +222,27 @@ namespace Android.Support.V4.App
 
 		public FragmentTransaction SetTransition(int transit) { return this; }
 
-		public int Commit() { return 0; }
+		public int Commit()
+		{
+			if (committed)
+				throw new InvalidOperationException("commit already called");
+			committed = true;
+			manager.Enqueue(this);
+			return -1;
+		}
 
 		public int CommitAllowingStateLoss() { return Commit(); }
 
-		FragmentTransaction Record(OpKind kind, int containerViewId, Fragment fragment, string tag)
+		internal void Run()
 		{
-			Ops.Add(new Op { Kind = kind, ContainerId = containerViewId, Fragment = fragment, Tag = tag });
-			return this;
+			foreach (var op in ops)
+				op();
 		}
 
-		internal enum OpKind { Add, Replace, Remove, Show, Hide }
-
-		internal sealed class Op
+		FragmentTransaction Op(Action op)
 		{
-			public OpKind Kind;
-			public int ContainerId;
-			public Fragment Fragment;
-			public string Tag;
+			ops.Add(op);
+			return this;
 		}
 	}
 }
