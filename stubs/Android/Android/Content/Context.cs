@@ -10,6 +10,7 @@ namespace Android.Content
 	public abstract partial class Context : Java.Lang.Object
 	{
 		public const string AudioService = "audio";
+		public const string ConnectivityService = "connectivity";
 		public const string InputMethodService = "input_method";
 		public const string LayoutInflaterService = "layout_inflater";
 		public const string NotificationService = "notification";
@@ -23,6 +24,9 @@ namespace Android.Content
 			: base(javaReference, transfer)
 		{
 		}
+
+		// the app's data folder is the device's HOME (Documents lies in it); Android creates the cache folder on demand
+		public virtual Java.IO.File CacheDir { get { return new Java.IO.File(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "cache")).FullName); } }
 
 		public virtual Context ApplicationContext { get { return Android.App.Application.Context; } }
 

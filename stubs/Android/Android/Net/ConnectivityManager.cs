@@ -1,0 +1,28 @@
+// Stand-in for Mono.Android's Android.Net.ConnectivityManager, NetworkInfo and ConnectivityType (see README: stubs/Android):
+// the device's network is WiFi, connected.
+namespace Android.Net
+{
+	public class ConnectivityManager : Java.Lang.Object
+	{
+		public const string ConnectivityAction = "android.net.conn.CONNECTIVITY_CHANGE";
+
+		internal ConnectivityManager() { }
+
+		public virtual NetworkInfo ActiveNetworkInfo { get { return new NetworkInfo(); } }
+	}
+
+	public class NetworkInfo : Java.Lang.Object
+	{
+		internal NetworkInfo() { }
+
+		public bool IsConnected { get { return true; } }
+
+		public ConnectivityType Type { get { return ConnectivityType.Wifi; } }
+	}
+
+	public enum ConnectivityType
+	{
+		Mobile = 0,
+		Wifi = 1,
+	}
+}

@@ -1,0 +1,10 @@
+// Stand-in for Mono.Android's Java.IO.File (see README: stubs/Android): a path, as Context.CacheDir returns it.
+namespace Java.IO
+{
+	public class File : Java.Lang.Object
+	{
+		public File(string pathname) { AbsolutePath = System.IO.Path.GetFullPath(pathname); }
+
+		public string AbsolutePath { get; }
+	}
+}
