@@ -1384,6 +1384,9 @@ namespace SyleNia
 			// aapt resource value: 0x7f0900ef
 			public const int headertextView = 2131296495;
 			
+			// aapt resource value: 0x7f09013b
+			public const int highlight = 2131296571;
+			
 			// aapt resource value: 0x7f09008c
 			public const int icon = 2131296396;
 			

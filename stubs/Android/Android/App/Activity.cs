@@ -9,7 +9,7 @@ using Android.Views;
 
 namespace Android.App
 {
-	public class Activity : ContextWrapper
+	public partial class Activity : ContextWrapper
 	{
 		public Activity() { }
 

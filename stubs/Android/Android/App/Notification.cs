@@ -28,6 +28,8 @@ namespace Android.App
 
 		internal bool IsBroadcast { get; }
 
+		public IntentSender IntentSender { get { return new IntentSender(Intent); } }
+
 		public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, false); }
 
 		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, true); }

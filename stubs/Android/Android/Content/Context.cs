@@ -53,7 +53,7 @@ namespace Android.Content
 		public virtual void UnregisterReceiver(BroadcastReceiver receiver) { }
 	}
 
-	public class ContextWrapper : Context
+	public partial class ContextWrapper : Context
 	{
 		public ContextWrapper() { }
 

@@ -75,6 +75,8 @@ namespace Android.Content
 	[Flags]
 	public enum ActivityFlags
 	{
+		ClearTask = 32768,
 		ClearWhenTaskReset = 524288,
+		NewTask = 268435456,
 	}
 }

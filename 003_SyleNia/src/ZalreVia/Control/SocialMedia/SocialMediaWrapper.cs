@@ -1,0 +1,6 @@
+namespace ZalreVia.Control.SocialMedia
+{
+	public class SocialMediaWrapper
+	{
+	}
+}

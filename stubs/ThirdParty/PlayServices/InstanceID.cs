@@ -1,0 +1,35 @@
+// Stand-in for Google Play services' GCM registration (Xamarin.GooglePlayServices.Gcm: InstanceID, GoogleCloudMessaging)
+// (see README: stubs/ThirdParty): hands out the device's registration token, derived from its Android id.
+using System;
+using System.Security.Cryptography;
+using System.Text;
+using Android.Content;
+using Android.Provider;
+
+namespace Android.Gms.Gcm
+{
+	public class GoogleCloudMessaging : Java.Lang.Object
+	{
+		public const string InstanceIdScope = "GCM";
+	}
+}
+
+namespace Android.Gms.Gcm.Iid
+{
+	public class InstanceID : Java.Lang.Object
+	{
+		readonly Context context;
+
+		InstanceID(Context context) { this.context = context; }
+
+		public static InstanceID GetInstance(Context context) { return new InstanceID(context); }
+
+		public string GetToken(string authorizedEntity, string scope)
+		{
+			var androidId = Settings.Secure.GetString(context.ContentResolver, Settings.Secure.AndroidId);
+			return "APA91b" + Convert.ToHexString(SHA256.HashData(Encoding.UTF8.GetBytes(androidId + "/" + authorizedEntity + "/" + scope)));
+		}
+
+		public void DeleteToken(string authorizedEntity, string scope) { }
+	}
+}
