@@ -11,7 +11,7 @@ using Android.Views;
 
 namespace Android.App
 {
-	public class Activity : ContextWrapper
+	public partial class Activity : ContextWrapper
 	{
 		const int Destroyed = -1, Created = 1, Started = 2, Resumed = 3;
 

@@ -61,7 +61,7 @@ namespace Android.Content
 		public virtual void UnregisterReceiver(BroadcastReceiver receiver) { Android.App.ActivityThread.Receivers.RemoveAll(r => r.Item1 == receiver); }
 	}
 
-	public class ContextWrapper : Context
+	public partial class ContextWrapper : Context
 	{
 		public ContextWrapper() { }
 
