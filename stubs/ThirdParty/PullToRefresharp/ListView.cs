@@ -16,5 +16,14 @@ namespace PullToRefresharp.Android.Widget
 		public event EventHandler RefreshActivated;
 
 		public void OnRefreshCompleted() { IsRefreshing = false; }
+
+		// The user's pull past the threshold (called by the device's "pull"): starts a refresh unless one runs.
+		public void Pull()
+		{
+			if (IsRefreshing)
+				return;
+			IsRefreshing = true;
+			RefreshActivated?.Invoke(this, EventArgs.Empty);
+		}
 	}
 }

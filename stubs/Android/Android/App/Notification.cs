@@ -2,20 +2,51 @@
 using System;
 using System.Collections.Generic;
 using Android.Content;
+using Android.Widget;
 
 namespace Android.App
 {
 	public class Notification : Java.Lang.Object
 	{
+		public bool AutoCancel { get; internal set; }
+
+		public PendingIntent ContentIntent { get; internal set; }
+
+		public RemoteViews ContentView { get; internal set; }
+
+		public int Icon { get; internal set; }
+
+		public bool Ongoing { get; internal set; }
+
+		public string TickerText { get; internal set; }
 	}
 
+	// The device's status bar: one set of shown notifications, whichever manager posted them.
 	public class NotificationManager : Java.Lang.Object
 	{
-		internal readonly Dictionary<int, Notification> Shown = new Dictionary<int, Notification>();
+		static readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
 
-		public void Cancel(int id) { Shown.Remove(id); }
+		// The shown notifications by id, for the device.
+		public static IDictionary<int, Notification> Shown
+		{
+			get
+			{
+				lock (shown)
+					return new Dictionary<int, Notification>(shown);
+			}
+		}
 
-		public void Notify(int id, Notification notification) { Shown[id] = notification; }
+		public void Cancel(int id)
+		{
+			lock (shown)
+				shown.Remove(id);
+		}
+
+		public void Notify(int id, Notification notification)
+		{
+			lock (shown)
+				shown[id] = notification;
+		}
 	}
 
 	public sealed class PendingIntent : Java.Lang.Object
@@ -31,6 +62,16 @@ namespace Android.App
 		public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, false); }
 
 		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, true); }
+
+		// Performs the operation as the app (a tap on a notification or one of its buttons): sends the broadcast or starts the activity.
+		public void Send()
+		{
+			var app = Application.Context ?? Context;
+			if (IsBroadcast)
+				app.SendBroadcast(Intent);
+			else
+				app.StartActivity(Intent);
+		}
 	}
 
 	[Flags]

@@ -1,19 +1,47 @@
 // Stand-in for Mono.Android's Android.Telephony.TelephonyManager, PhoneStateListener, CallState and PhoneStateListenerFlags (see README: stubs/Android).
+// The device's phone: one call state; listeners hear it on the UI thread when they register and when the device changes it.
 using System;
 using System.Collections.Generic;
+using Android.OS;
 
 namespace Android.Telephony
 {
 	public class TelephonyManager : Java.Lang.Object
 	{
-		internal readonly Dictionary<PhoneStateListener, PhoneStateListenerFlags> Listeners = new Dictionary<PhoneStateListener, PhoneStateListenerFlags>();
+		static readonly List<PhoneStateListener> listeners = new List<PhoneStateListener>();
+		static CallState callState;
 
 		public void Listen(PhoneStateListener listener, PhoneStateListenerFlags events)
 		{
-			if (events == PhoneStateListenerFlags.None)
-				Listeners.Remove(listener);
-			else
-				Listeners[listener] = events;
+			lock (listeners)
+			{
+				listeners.Remove(listener);
+				if ((events & PhoneStateListenerFlags.CallState) == 0)
+					return;
+				listeners.Add(listener);
+				Deliver(listener, callState, "");
+			}
+		}
+
+		// A call comes in (Ringing, with the caller's number), is taken (Offhook) or ends (Idle): called by the device.
+		public static void SetCallState(CallState state, string incomingNumber)
+		{
+			lock (listeners)
+			{
+				callState = state;
+				foreach (var listener in listeners)
+					Deliver(listener, state, state == CallState.Ringing ? incomingNumber ?? "" : "");
+			}
+		}
+
+		static void Deliver(PhoneStateListener listener, CallState state, string number)
+		{
+			new Handler(Looper.MainLooper).Post(() => {
+				lock (listeners)
+					if (!listeners.Contains(listener))
+						return;
+				listener.OnCallStateChanged(state, number);
+			});
 		}
 	}
 

@@ -3,12 +3,23 @@ namespace Android.Views
 {
 	public partial class View
 	{
+		ViewPropertyAnimator animator;
+
 		public Animations.Animation Animation { get; private set; }
 
-		public ViewPropertyAnimator Animate() { return new ViewPropertyAnimator(this); }
+		public ViewPropertyAnimator Animate() { return animator ?? (animator = new ViewPropertyAnimator(this)); }
 
-		public void ClearAnimation() { Animation = null; }
+		public void ClearAnimation()
+		{
+			var animation = Animation;
+			Animation = null;
+			animation?.Detach();
+		}
 
-		public void StartAnimation(Animations.Animation animation) { Animation = animation; }
+		public void StartAnimation(Animations.Animation animation)
+		{
+			Animation = animation;
+			animation.Start(this);
+		}
 	}
 }

@@ -1,5 +1,8 @@
 // Stand-in for Mono.Android's Android.Webkit.WebView, WebSettings, WebViewClient and WebChromeClient (see README: stubs/Android).
+// It fetches and renders nothing: it records the page (URL, or HTML and base URL) and the scripts run in it, and
+// calls its clients' page callbacks on the UI thread after each load.
 using System;
+using System.Collections.Generic;
 using Android.Content;
 using Android.Graphics;
 using Android.Util;
@@ -9,6 +12,11 @@ namespace Android.Webkit
 {
 	public class WebView : ViewGroup
 	{
+		readonly List<string> scripts = new List<string>();
+		WebViewClient webViewClient;
+		WebChromeClient webChromeClient;
+		int loads;
+
 		public WebView(Context context) : base(context) { }
 
 		public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -19,38 +27,80 @@ namespace Android.Webkit
 
 		public string BaseUrl { get; private set; }
 
+		public int Progress { get; private set; } = 100;
+
+		// The JavaScript run in the current page (javascript: URLs), in order.
+		public IList<string> Scripts { get { return scripts.AsReadOnly(); } }
+
 		public WebSettings Settings { get; } = new WebSettings();
 
 		public bool VerticalScrollBarEnabled { get; set; } = true;
 
-		internal WebViewClient WebViewClient { get; private set; }
-
-		internal WebChromeClient WebChromeClient { get; private set; }
-
 		public virtual void LoadData(string data, string mimeType, string encoding) { LoadDataWithBaseURL(null, data, mimeType, encoding, null); }
 
-		public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl) { BaseUrl = baseUrl; Data = data; Url = null; }
+		public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
+		{
+			BaseUrl = baseUrl;
+			Data = data;
+			Load(historyUrl ?? "about:blank");
+		}
 
-		public virtual void LoadUrl(string url) { Url = url; Data = null; }
+		public virtual void LoadUrl(string url)
+		{
+			if (url != null && url.StartsWith("javascript:", StringComparison.Ordinal))
+			{
+				if (Settings.JavaScriptEnabled)
+					scripts.Add(url.Substring("javascript:".Length));
+				return;
+			}
+			BaseUrl = null;
+			Data = null;
+			Load(url);
+		}
 
-		public void SetWebChromeClient(WebChromeClient client) { WebChromeClient = client; }
+		void Load(string url)
+		{
+			Url = url;
+			Progress = 0;
+			scripts.Clear();
+			int load = ++loads;
+			Post(() => {
+				if (load != loads || Handle == IntPtr.Zero)
+					return;
+				webViewClient?.OnPageStarted(this, url, null);
+				webViewClient?.OnLoadResource(this, url);
+				Progress = 100;
+				webChromeClient?.OnProgressChanged(this, 100);
+				webViewClient?.OnPageFinished(this, url);
+			});
+		}
 
-		public void SetWebViewClient(WebViewClient client) { WebViewClient = client; }
+		public void SetWebChromeClient(WebChromeClient client) { webChromeClient = client; }
 
-		public virtual void StopLoading() { }
+		public void SetWebViewClient(WebViewClient client) { webViewClient = client; }
+
+		public virtual void StopLoading()
+		{
+			if (Progress == 100)
+				return;
+			loads++;
+			Progress = 100;
+		}
 	}
 
 	public class WebSettings : Java.Lang.Object
 	{
+		TextSize textSize = TextSize.Normal;
+
 		internal WebSettings() { }
 
 		public bool JavaScriptEnabled { get; set; }
 
-		internal TextSize CurrentTextSize { get; private set; } = TextSize.Normal;
+		public TextSize GetTextSize() { return textSize; }
 
 		public void SetRenderPriority(RenderPriority priority) { }
 
-		public void SetTextSize(TextSize t) { CurrentTextSize = t; }
+		public void SetTextSize(TextSize t) { textSize = t; }
 
 		public enum RenderPriority
 		{

@@ -51,6 +51,16 @@ namespace Android.Widget
 
 		public event EventHandler<ItemClickEventArgs> ItemClick;
 
+		public int GetPositionForView(View view)
+		{
+			while (view != null && view.Parent != this)
+				view = view.Parent as View;
+			for (int i = 0; view != null && i < ChildCount; i++)
+				if (GetChildAt(i) == view)
+					return i;
+			return -1;
+		}
+
 		public bool PerformItemClick(View view, int position, long id)
 		{
 			var handler = ItemClick;
@@ -76,16 +86,71 @@ namespace Android.Widget
 
 	public class ListView : AdapterView
 	{
+		IListAdapter adapter;
+		View emptyView;
+		bool layoutPending;
+
 		public ListView(Context context) : base(context) { }
 
 		public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		public virtual IListAdapter Adapter { get; set; }
+		public virtual IListAdapter Adapter
+		{
+			get { return adapter; }
+			set
+			{
+				if (adapter is BaseAdapter old)
+					old.DataSetChanged -= OnDataSetChanged;
+				RemoveAllViews();
+				adapter = value;
+				if (adapter is BaseAdapter added)
+					added.DataSetChanged += OnDataSetChanged;
+				OnDataSetChanged(this, EventArgs.Empty);
+			}
+		}
 
-		public View EmptyView { get; set; }
+		public View EmptyView
+		{
+			get { return emptyView; }
+			set { emptyView = value; UpdateEmptyStatus(); }
+		}
 
 		public int SelectedItemPosition { get; private set; } = -1;
 
 		public virtual void SetSelection(int position) { SelectedItemPosition = position; }
+
+		void OnDataSetChanged(object sender, EventArgs e)
+		{
+			UpdateEmptyStatus();
+			if (layoutPending)
+				return;
+			layoutPending = true;
+			Post(LayoutRows);
+		}
+
+		bool HasAdapter { get { return adapter != null && adapter.Handle != IntPtr.Zero; } }
+
+		void UpdateEmptyStatus()
+		{
+			if (emptyView == null)
+				return;
+			bool empty = !HasAdapter || adapter.Count == 0;
+			emptyView.Visibility = empty ? ViewStates.Visible : ViewStates.Gone;
+			Visibility = empty ? ViewStates.Gone : ViewStates.Visible;
+		}
+
+		// Builds a row for every item; the row that stood at a position is handed back as its convertView.
+		void LayoutRows()
+		{
+			layoutPending = false;
+			var scrap = new View[ChildCount];
+			for (int i = 0; i < scrap.Length; i++)
+				scrap[i] = GetChildAt(i);
+			RemoveAllViews();
+			if (Handle == IntPtr.Zero || !HasAdapter)
+				return;
+			for (int i = 0, count = adapter.Count; i < count; i++)
+				AddView(adapter.GetView(i, i < scrap.Length ? scrap[i] : null, this));
+		}
 	}
 }

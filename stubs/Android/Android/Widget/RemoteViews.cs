@@ -1,4 +1,5 @@
-// Stand-in for Mono.Android's Android.Widget.RemoteViews (see README: stubs/Android).
+// Stand-in for Mono.Android's Android.Widget.RemoteViews (see README: stubs/Android): it records its layout, and per view id
+// the image resource and the click PendingIntent it was given.
 using System.Collections.Generic;
 using Android.App;
 
@@ -6,8 +7,8 @@ namespace Android.Widget
 {
 	public class RemoteViews : Java.Lang.Object
 	{
-		internal readonly Dictionary<int, int> ImageResources = new Dictionary<int, int>();
-		internal readonly Dictionary<int, PendingIntent> ClickIntents = new Dictionary<int, PendingIntent>();
+		readonly Dictionary<int, int> imageResources = new Dictionary<int, int>();
+		readonly Dictionary<int, PendingIntent> clickIntents = new Dictionary<int, PendingIntent>();
 
 		public RemoteViews(string packageName, int layoutId) { Package = packageName; LayoutId = layoutId; }
 
@@ -15,8 +16,12 @@ namespace Android.Widget
 
 		public string Package { get; }
 
-		public void SetImageViewResource(int viewId, int srcId) { ImageResources[viewId] = srcId; }
+		public IReadOnlyDictionary<int, int> ImageResources { get { return imageResources; } }
 
-		public void SetOnClickPendingIntent(int viewId, PendingIntent pendingIntent) { ClickIntents[viewId] = pendingIntent; }
+		public IReadOnlyDictionary<int, PendingIntent> ClickIntents { get { return clickIntents; } }
+
+		public void SetImageViewResource(int viewId, int srcId) { imageResources[viewId] = srcId; }
+
+		public void SetOnClickPendingIntent(int viewId, PendingIntent pendingIntent) { clickIntents[viewId] = pendingIntent; }
 	}
 }

@@ -1,4 +1,6 @@
 // Stand-in for Mono.Android's Android.Widget.VideoView and MediaController (see README: stubs/Android).
+// As on Android, the video view opens a new MediaPlayer for each source (and on Resume) and plays it once prepared
+// if Start was asked for; its events come from that player (sender: the MediaPlayer).
 using System;
 using Android.Content;
 using Android.Media;
@@ -10,6 +12,9 @@ namespace Android.Widget
 {
 	public class VideoView : View, MediaController.IMediaPlayerControl
 	{
+		bool targetPlaying;
+		int seekWhenPrepared;
+
 		public VideoView(Context context) : base(context) { }
 
 		public VideoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -22,13 +27,21 @@ namespace Android.Widget
 
 		public MediaController MediaController { get; private set; }
 
-		public virtual int BufferPercentage { get { return 0; } }
+		// The player of the current source, for the device.
+		public MediaPlayer Player { get; private set; }
 
-		public virtual int CurrentPosition { get { return 0; } }
+		bool InPlayback
+		{
+			get { return Player != null && Player.State >= MediaPlayer.PlayerState.Prepared && Player.State != MediaPlayer.PlayerState.Error && Player.State != MediaPlayer.PlayerState.End; }
+		}
 
-		public virtual int Duration { get { return -1; } }
+		public virtual int BufferPercentage { get { return Player == null ? 0 : 100; } }
 
-		public virtual bool IsPlaying { get; private set; }
+		public virtual int CurrentPosition { get { return InPlayback ? Player.CurrentPosition : 0; } }
+
+		public virtual int Duration { get { return InPlayback ? Player.Duration : -1; } }
+
+		public virtual bool IsPlaying { get { return InPlayback && Player.IsPlaying; } }
 
 		public event EventHandler Completion;
 
@@ -42,25 +55,99 @@ namespace Android.Widget
 
 		public virtual bool CanSeekForward() { return true; }
 
-		public virtual void Pause() { IsPlaying = false; }
+		public virtual void Pause()
+		{
+			if (InPlayback && Player.IsPlaying)
+				Player.Pause();
+			targetPlaying = false;
+		}
 
-		public virtual void Resume() { }
+		public virtual void Resume() { OpenVideo(); }
 
-		public virtual void SeekTo(int msec) { }
+		public virtual void SeekTo(int msec)
+		{
+			if (InPlayback)
+			{
+				Player.SeekTo(msec);
+				seekWhenPrepared = 0;
+			}
+			else
+				seekWhenPrepared = msec;
+		}
 
-		public void SetMediaController(MediaController controller) { MediaController = controller; }
+		public void SetMediaController(MediaController controller)
+		{
+			MediaController?.Hide();
+			MediaController = controller;
+			if (controller == null)
+				return;
+			controller.SetMediaPlayer(this);
+			controller.SetAnchorView(Parent as View ?? this);
+		}
 
-		public void SetVideoPath(string path) { VideoPath = path; }
+		public void SetVideoPath(string path)
+		{
+			VideoPath = path;
+			seekWhenPrepared = 0;
+			OpenVideo();
+		}
 
-		public void SetVideoURI(Android.Net.Uri uri) { VideoPath = uri == null ? null : uri.ToString(); }
+		public void SetVideoURI(Android.Net.Uri uri) { SetVideoPath(uri == null ? null : uri.ToString()); }
 
-		public virtual void Start() { IsPlaying = true; }
+		public virtual void Start()
+		{
+			if (InPlayback)
+				Player.Start();
+			targetPlaying = true;
+		}
 
-		public virtual void StopPlayback() { IsPlaying = false; }
+		public virtual void StopPlayback()
+		{
+			if (Player == null)
+				return;
+			Player.Stop();
+			Player.Release();
+			Player = null;
+			targetPlaying = false;
+		}
+
+		void OpenVideo()
+		{
+			if (VideoPath == null)
+				return;
+			Player?.Release();
+			var player = Player = new MediaPlayer { HasVideo = true };
+			player.Prepared += (sender, e) => {
+				Prepared?.Invoke(player, e);
+				if (player != Player)
+					return;
+				if (seekWhenPrepared != 0)
+					SeekTo(seekWhenPrepared);
+				if (targetPlaying)
+				{
+					Start();
+					MediaController?.Show(3000);
+				}
+			};
+			player.Completion += (sender, e) => {
+				targetPlaying = false;
+				MediaController?.Hide();
+				Completion?.Invoke(player, e);
+			};
+			player.Error += (sender, e) => {
+				targetPlaying = false;
+				MediaController?.Hide();
+				Error?.Invoke(player, e);
+			};
+			player.SetDataSource(VideoPath);
+			player.PrepareAsync();
+		}
 	}
 
 	public class MediaController : FrameLayout
 	{
+		int shown;
+
 		public MediaController(Context context) : base(context) { }
 
 		internal View AnchorView { get; private set; }
@@ -75,7 +162,17 @@ namespace Android.Widget
 
 		public virtual void SetMediaPlayer(IMediaPlayerControl player) { Player = player; }
 
-		public virtual void Show(int timeout) { IsShowing = true; }
+		// Shown for timeout ms (0: until Hide), as Android's controller fades out.
+		public virtual void Show(int timeout)
+		{
+			IsShowing = true;
+			int show = ++shown;
+			if (timeout != 0)
+				PostDelayed(() => {
+					if (show == shown && IsShowing)
+						Hide();
+				}, timeout);
+		}
 
 		public interface IMediaPlayerControl : IJavaObject
 		{

@@ -1,4 +1,5 @@
 // Stand-in for Mono.Android's Android.Views.Animations types: Animation, TranslateAnimation, Transformation, IInterpolator, LinearInterpolator (see README: stubs/Android).
+// A started animation is driven on the UI thread by ticks of its view: ApplyTransformation from 0 to 1 over Duration.
 using System;
 using Android.Runtime;
 
@@ -6,6 +7,12 @@ namespace Android.Views.Animations
 {
 	public abstract class Animation : Java.Lang.Object
 	{
+		readonly Transformation transformation = new Transformation();
+		View view;
+		long startTime;
+		int run, repeated;
+		bool started, ended;
+
 		protected Animation() { }
 
 		public long Duration { get; set; }
@@ -16,15 +23,84 @@ namespace Android.Views.Animations
 
 		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 
+		public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
+
+		public event EventHandler<AnimationStartEventArgs> AnimationStart;
+
 		protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
 
 		public virtual bool WillChangeBounds() { return true; }
 
-		internal void RaiseAnimationEnd() { AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this)); }
+		internal void Start(View target)
+		{
+			view = target;
+			started = ended = false;
+			repeated = 0;
+			int current = ++run;
+			target.Post(() => Tick(current));
+		}
+
+		// As Animation.detach on View.ClearAnimation: a running animation ends.
+		internal void Detach()
+		{
+			run++;
+			if (started && !ended)
+			{
+				ended = true;
+				AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+			}
+		}
+
+		void Tick(int current)
+		{
+			if (current != run || view.Animation != this || view.Handle == IntPtr.Zero)
+				return;
+			long now = Environment.TickCount64;
+			if (!started)
+			{
+				started = true;
+				startTime = now;
+				AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
+			}
+			float time = Duration <= 0 ? 1f : Math.Min(1f, (now - startTime) / (float)Duration);
+			ApplyTransformation(Interpolator != null ? Interpolator.GetInterpolation(time) : time == 1f ? 1f : (float)(Math.Cos((time + 1) * Math.PI) / 2 + 0.5), transformation);
+			if (current != run)
+				return;
+			if (time == 1f && (RepeatCount == -1 || repeated < RepeatCount))
+			{
+				repeated++;
+				startTime = now;
+				AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs(this));
+			}
+			else if (time == 1f)
+			{
+				ended = true;
+				AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+				if (view.Animation == this)
+					view.ClearAnimation();
+				return;
+			}
+			if (current == run)
+				view.PostDelayed(() => Tick(current), Math.Max(16, Duration / 60));
+		}
 
 		public partial class AnimationEndEventArgs : EventArgs
 		{
 			public AnimationEndEventArgs(Animation animation) { Animation = animation; }
+
+			public Animation Animation { get; }
+		}
+
+		public partial class AnimationRepeatEventArgs : EventArgs
+		{
+			public AnimationRepeatEventArgs(Animation animation) { Animation = animation; }
+
+			public Animation Animation { get; }
+		}
+
+		public partial class AnimationStartEventArgs : EventArgs
+		{
+			public AnimationStartEventArgs(Animation animation) { Animation = animation; }
 
 			public Animation Animation { get; }
 		}

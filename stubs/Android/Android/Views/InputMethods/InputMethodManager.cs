@@ -6,7 +6,14 @@ namespace Android.Views.InputMethods
 {
 	public sealed class InputMethodManager : Java.Lang.Object
 	{
-		public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { return false; }
+		// How often the app asked to hide the soft keyboard, for the device.
+		public int HideSoftInputRequests { get; private set; }
+
+		public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
+		{
+			HideSoftInputRequests++;
+			return false;
+		}
 	}
 
 	[Flags]

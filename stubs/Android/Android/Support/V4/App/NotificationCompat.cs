@@ -9,7 +9,7 @@ namespace Android.Support.V4.App
 	{
 		public class Builder : Java.Lang.Object
 		{
-			readonly CompatNotification notification = new CompatNotification();
+			readonly Notification notification = new Notification();
 
 			public Builder(Context context) { }
 
@@ -17,24 +17,15 @@ namespace Android.Support.V4.App
 
 			public Builder SetAutoCancel(bool autoCancel) { notification.AutoCancel = autoCancel; return this; }
 
-			public Builder SetContent(RemoteViews views) { notification.Content = views; return this; }
+			public Builder SetContent(RemoteViews views) { notification.ContentView = views; return this; }
 
 			public Builder SetContentIntent(PendingIntent intent) { notification.ContentIntent = intent; return this; }
 
 			public Builder SetOngoing(bool ongoing) { notification.Ongoing = ongoing; return this; }
 
-			public Builder SetSmallIcon(int icon) { notification.SmallIcon = icon; return this; }
+			public Builder SetSmallIcon(int icon) { notification.Icon = icon; return this; }
 
-			public Builder SetTicker(string tickerText) { notification.Ticker = tickerText; return this; }
-		}
-
-		internal sealed class CompatNotification : Notification
-		{
-			public bool AutoCancel, Ongoing;
-			public RemoteViews Content;
-			public PendingIntent ContentIntent;
-			public int SmallIcon;
-			public string Ticker;
+			public Builder SetTicker(string tickerText) { notification.TickerText = tickerText; return this; }
 		}
 	}
 }
