@@ -42,6 +42,7 @@ namespace Android.Support.V4.App
 				return;
 			transaction.CommitAllowingStateLoss();
 			transaction = null;
+			FragmentManager.ExecutePendingTransactions();
 		}
 
 		public override bool IsViewFromObject(Android.Views.View view, Java.Lang.Object @object) { return ((Fragment)@object).View == view; }
