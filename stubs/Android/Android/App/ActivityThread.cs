@@ -265,7 +265,7 @@ namespace Android.App
 				return info;
 			}
 
-			public override IList<ResolveInfo> QueryIntentServices(Intent intent, PackageInfoFlags flags) { return new List<ResolveInfo>(); }
+			public override IList<ResolveInfo> QueryIntentServices(Intent intent, PackageInfoFlags flags) { return Service.Query(intent); }
 		}
 	}
 }

@@ -25,6 +25,9 @@ namespace Android.Content
 		{
 		}
 
+		// the app's data folder is the device's HOME (Documents lies in it); Android creates the cache folder on demand
+		public virtual Java.IO.File CacheDir { get { return new Java.IO.File(System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "cache")).FullName); } }
+
 		public virtual Context ApplicationContext { get { return Android.App.Application.Context; } }
 
 		public virtual AssetManager Assets { get { return Android.App.ActivityThread.Assets; } }
@@ -58,7 +61,7 @@ namespace Android.Content
 		public virtual void UnregisterReceiver(BroadcastReceiver receiver) { Android.App.ActivityThread.Receivers.RemoveAll(r => r.Item1 == receiver); }
 	}
 
-	public class ContextWrapper : Context
+	public partial class ContextWrapper : Context
 	{
 		public ContextWrapper() { }
 
