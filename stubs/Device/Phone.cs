@@ -87,7 +87,8 @@ namespace Device
 					ItemClick(Find(pick[0]) as AdapterView ?? throw new Failure(pick[0] + " is not a list"), int.TryParse(pick[1], out var n) ? n : -1);
 					break;
 				case "pull":
-					Pull(Find(Args(rest, 1, "pull ID")[0]));
+					var pull = Args(rest, 1, "pull ID")[0];
+					(Find(pull) as PullToRefresharp.Android.Widget.ListView ?? throw new Failure(pull + " has no pull to refresh")).Pull();
 					break;
 				case "swipe":
 					var swipe = Args(rest, 2, "swipe ID left|right");
@@ -110,7 +111,7 @@ namespace Device
 					Host.SendBroadcast(intent);
 					break;
 				case "call":
-					SetCallState(rest == "ringing" ? CallState.Ringing : rest == "idle" ? CallState.Idle : throw new Failure("usage: call ringing|idle"));
+					TelephonyManager.SetCallState(rest == "ringing" ? CallState.Ringing : rest == "idle" ? CallState.Idle : throw new Failure("usage: call ringing|idle"), "");
 					break;
 				case "network":
 					Host.NetworkConnected = rest == "on" ? true : rest == "off" ? false : throw new Failure("usage: network on|off");
@@ -281,26 +282,10 @@ namespace Device
 					return;
 				if (view.Parent is AdapterView list)
 				{
-					ItemClick(list, IndexOf(list, view));
-					return;
-				}
-				if (view.Parent is TabWidget tabs)
-				{
-					var host = tabs.Parent;
-					while (!(host is TabHost))
-						host = host.Parent;
-					((TabHost)host).CurrentTab = IndexOf(tabs, view);
+					ItemClick(list, list.GetPositionForView(view));
 					return;
 				}
 			}
-		}
-
-		static int IndexOf(ViewGroup group, View child)
-		{
-			for (var i = 0; i < group.ChildCount; i++)
-				if (group.GetChildAt(i) == child)
-					return i;
-			return -1;
 		}
 
 		static void ItemClick(AdapterView list, int position)
@@ -317,9 +302,7 @@ namespace Device
 			{
 				if (view is ViewPager pager)
 				{
-					var next = pager.CurrentItem + (left ? 1 : -1);
-					if (pager.Adapter != null && next >= 0 && next < pager.Adapter.Count)
-						pager.SetCurrentItem(next, true);
+					pager.Swipe(left);
 					return;
 				}
 				if (Stroke(view, left ? -300 : 300))
@@ -340,20 +323,7 @@ namespace Device
 			return true;
 		}
 
-		#region host entry points the Android stand-in does not have yet (by name; adjust after merging `behaviour`)
-		static void Pull(View list)
-		{
-			var pull = list.GetType().GetMethod("Pull", Type.EmptyTypes) ?? throw new Failure(Host.IdName(list.Id) + " has no pull to refresh");
-			pull.Invoke(list, null);
-		}
-
-		static void SetCallState(CallState state)
-		{
-			var method = typeof(TelephonyManager).GetMethod("SetCallState") ?? throw new Failure("the device has no telephony yet");
-			var manager = Android.App.Application.Context.GetSystemService(Context.TelephonyService);
-			method.Invoke(method.IsStatic ? null : manager, method.GetParameters().Length == 2 ? new object[] { state, "" } : new object[] { state });
-		}
-
+		#region what AndroidHost.Host does not offer: the network switched off before boot, the UI queue's posted messages
 		static void SwitchNetworkBeforeBoot(bool connected)
 		{
 			typeof(Host).Assembly.GetType("Android.App.ActivityThread").GetProperty("NetworkConnected", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, connected);
