@@ -215,6 +215,9 @@ namespace Device
 				case ImageView image when image.Drawable != null:
 					return " (" + (Host.DrawableName(image.Drawable) ?? "image") + ")";
 			}
+			var painted = Host.Painted(view);
+			if (painted > 0)
+				return " [painted " + Math.Round(painted * 100) + "%]";
 			return Host.DrawableName(view.Background) is string background ? " (" + background + ")" : "";
 		}
 

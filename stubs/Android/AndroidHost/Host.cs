@@ -79,6 +79,16 @@ namespace AndroidHost
 		// The name in the app's Resource.Drawable of a drawable from resources, or null.
 		public static string DrawableName(Drawable drawable) { return (drawable as BitmapDrawable)?.Name; }
 
+		// The share of its width that a view drawing itself paints when drawn now (0 when it paints nothing).
+		public static float Painted(View view)
+		{
+			return Run(() => {
+				var canvas = new Android.Graphics.Canvas(view.Width, view.Height);
+				view.Draw(canvas);
+				return view.Width > 0 ? canvas.PaintedRight / view.Width : 0;
+			});
+		}
+
 		// The name in the app's Resource.Id of a view id, or null.
 		public static string IdName(int id) { return ResourceTable.Name("Id", id); }
 

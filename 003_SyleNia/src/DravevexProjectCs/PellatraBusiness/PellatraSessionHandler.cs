@@ -148,8 +148,8 @@ namespace ZalreVia
 
 					if (code.Equals ("T_100")) {
 
-						source.SetResult (true);
 						ResetData ();
+						source.SetResult (true);
 					
 					} else {
 						source.SetResult (false);

@@ -1,32 +1,54 @@
-// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing.
+// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing, but keeps how far
+// across it paint was laid (DrawPaint within the clip), so the host can tell what a self-drawing view shows.
+using System;
+using System.Collections.Generic;
+
 namespace Android.Graphics
 {
 	public class Canvas : Java.Lang.Object
 	{
-		public Canvas(Bitmap bitmap) { Bitmap = bitmap; }
+		RectF clip;
+		readonly Stack<RectF> saved = new Stack<RectF>();
 
-		internal Canvas(int width, int height) { Width = width; Height = height; }
+		public Canvas(Bitmap bitmap) : this(bitmap.Width, bitmap.Height) { Bitmap = bitmap; }
+
+		internal Canvas(int width, int height) { Width = width; Height = height; clip = new RectF(0, 0, width, height); }
 
 		internal Bitmap Bitmap { get; }
+
+		// The right edge of the painted area, 0 when nothing was painted.
+		internal float PaintedRight { get; private set; }
 
 		public int Height { get; }
 
 		public int Width { get; }
 
-		public bool ClipRect(RectF rect) { return true; }
+		public bool ClipRect(RectF rect)
+		{
+			clip = new RectF(Math.Max(clip.Left, rect.Left), Math.Max(clip.Top, rect.Top), Math.Min(clip.Right, rect.Right), Math.Min(clip.Bottom, rect.Bottom));
+			return clip.Right > clip.Left && clip.Bottom > clip.Top;
+		}
 
 		public void DrawBitmap(Bitmap bitmap, Rect src, Rect dst, Paint paint) { }
 
 		public void DrawColor(Color color, PorterDuff.Mode mode) { }
 
-		public void DrawPaint(Paint paint) { }
+		public void DrawPaint(Paint paint)
+		{
+			if (clip.Right > clip.Left && clip.Bottom > clip.Top)
+				PaintedRight = Math.Max(PaintedRight, clip.Right);
+		}
 
 		public void DrawRect(RectF rect, Paint paint) { }
 
 		public void DrawText(string text, float x, float y, Paint paint) { }
 
-		public void Restore() { }
+		public void Restore() { clip = saved.Pop(); }
 
-		public int Save() { return 1; }
+		public int Save()
+		{
+			saved.Push(clip);
+			return saved.Count;
+		}
 	}
 }

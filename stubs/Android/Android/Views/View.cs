@@ -244,6 +244,8 @@ namespace Android.Views
 
 		protected virtual void OnDraw(Canvas canvas) { }
 
+		internal void Draw(Canvas canvas) { OnDraw(canvas); }
+
 		public bool Post(Action action) { return Handler.Post(action); }
 
 		public bool PostDelayed(Action action, long delayMillis) { return Handler.PostDelayed(action, delayMillis); }
