@@ -114,12 +114,12 @@ namespace ZalreVia.Control
 		public DateTime CommMessageShownLastTime
 		{
 			get { return LocalProperties.ContainsKey(COMM_MSG_KEY) && LocalProperties[COMM_MSG_KEY] is DateTime ? (DateTime)LocalProperties[COMM_MSG_KEY] : DateTime.MinValue; }
-			set { LocalProperties [COMM_MSG_KEY] = value; }
+			set { LocalProperties [COMM_MSG_KEY] = value; SaveData(); }
 		}
 		public int CommMessageShownLastMsg
 		{
 			get { return LocalProperties.ContainsKey(COMM_MSG_ID_KEY) ? (int)LocalProperties[COMM_MSG_ID_KEY] : 0; }
-			set { LocalProperties [COMM_MSG_ID_KEY] = value; }
+			set { LocalProperties [COMM_MSG_ID_KEY] = value; SaveData(); }
 		}
 		
 		private string GetUnencodedReceiptID()
@@ -294,7 +294,7 @@ namespace ZalreVia.Control
 		{
 			Android.App.Application.SynchronizationContext.Post(_ => {
 				var alert = new AlertDialog.Builder(AppLogic.Instance.CurrentActivity);
-				alert.SetMessage ( Instance.GlobalConfig.GetStrings().GetString("noBackendError"));
+				alert.SetMessage ( Instance.GlobalConfig == null ? "Der Dienst ist zurzeit nicht erreichbar." : Instance.GlobalConfig.GetStrings().GetString("noBackendError"));
 				alert.SetPositiveButton ("ok", (obj, events) => {
 					AppLogic.Instance.CurrentActivity.Finish();
 				});
@@ -521,6 +521,8 @@ namespace ZalreVia.Control
 			Android.App.Application.SynchronizationContext.Post(__ => {
 				if (!reachable)
 				{
+					if (OfflineAlert != null && OfflineAlert.IsShowing)
+						return;
 					OfflineAlert = Android.App.ProgressDialog.Show(Instance.CurrentActivity, string.Empty, Instance.ErrorMessager[StringsSettings.ERROR_KEY_NO_INTERNET_CONNECTION], true, true, (obj, events) =>
 						{
 							OfflineAlert.Dismiss();

@@ -153,10 +153,18 @@ namespace Backend
 
 		Response Push(Request request)
 		{
-			string device = null;
-			try { device = JsonDocument.Parse(request["request"]).RootElement.GetProperty("device").GetString(); }
+			string device = null, app = null;
+			var sandbox = false;
+			try
+			{
+				var registration = JsonDocument.Parse(request["request"]).RootElement;
+				device = registration.GetProperty("device").GetString();
+				app = registration.GetProperty("app").GetString();
+				sandbox = registration.TryGetProperty("sandbox", out var flag) && flag.GetBoolean();
+			}
 			catch (Exception) { }
-			if (string.IsNullOrEmpty(device))
+			// the production service of the app CA_AND; a sandbox registration sent to it is refused
+			if (string.IsNullOrEmpty(device) || app != "CA_AND" || sandbox)
 				return Json(new { msg = "ERROR" });
 			lock (pushTokens) pushTokens.Add(device);
 			return Json(new { msg = "OK" });

@@ -157,8 +157,9 @@ namespace Device
 
 		static string Screen()
 		{
-			var activity = Host.CurrentActivity ?? throw new Failure("no activity");
-			var text = new StringBuilder(activity.GetType().FullName).AppendLine();
+			var opened = Host.ExternalIntents.LastOrDefault() is Intent intent ? "opened " + intent.Action + " " + intent.Data : null;
+			var activity = Host.CurrentActivity ?? throw new Failure(opened == null ? "no activity" : "no activity; " + opened);
+			var text = new StringBuilder(activity.GetType().FullName).AppendLine((activity.Window.Flags & WindowManagerFlags.Fullscreen) != 0 ? " [fullscreen]" : "");
 			Tree(text, activity.Window);
 			foreach (var dialog in Host.Dialogs)
 			{
@@ -170,6 +171,8 @@ namespace Device
 					text.Append("menu").AppendLine(Quote(item.ToString()));
 			if (Host.LastToast is Toast toast)
 				text.Append("toast").AppendLine(Quote(toast.Text));
+			if (opened != null)
+				text.AppendLine(opened);
 			return text.ToString();
 		}
 

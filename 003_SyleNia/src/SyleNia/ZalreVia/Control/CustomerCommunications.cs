@@ -85,7 +85,12 @@ namespace ZalreVia.Control
 
 		public override int GetHashCode()
 		{
-			return (Title ?? string.Empty).GetHashCode() ^ (Message ?? string.Empty).GetHashCode() ^ StartTime.GetHashCode() ^ EndTime.GetHashCode();
+			return StableHash(Title) ^ StableHash(Message) ^ StartTime.GetHashCode() ^ EndTime.GetHashCode();
+		}
+
+		static int StableHash(string text)
+		{
+			return BitConverter.ToInt32(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(text ?? string.Empty)), 0);
 		}
 
 		void Parse()
