@@ -170,6 +170,8 @@ namespace Device
 					text.Append("menu").AppendLine(Quote(item.ToString()));
 			if (Host.LastToast is Toast toast)
 				text.Append("toast").AppendLine(Quote(toast.Text));
+			if (Host.ExternalIntents.LastOrDefault() is Intent intent)
+				text.Append("intent ").AppendLine(Describe(intent));
 			return text.ToString();
 		}
 
@@ -211,11 +213,18 @@ namespace Device
 				case TextView label:
 					return Quote(label.Text);
 				case WebView web:
-					return web.Data != null ? Quote(Excerpt(web.Data)) : web.Url == null ? "" : " " + web.Url;
+					return (web.Data != null ? Quote(Excerpt(web.Data)) : web.Url == null ? "" : " " + web.Url) + (web.Scripts.Count == 0 ? "" : " [script " + web.Scripts.Count + ": " + Excerpt(web.Scripts.Last()) + "]");
 				case ImageView image when image.Drawable != null:
 					return " (" + (Host.DrawableName(image.Drawable) ?? "image") + ")";
 			}
-			return Host.DrawableName(view.Background) is string background ? " (" + background + ")" : "";
+			return Host.DrawableName(view.Background) is string background ? " (" + background + ")" : Quote(Host.DrawnText(view));
+		}
+
+		// The last intent for another app: its action, type, data and extras (a chooser's target intent in braces).
+		static string Describe(Intent intent)
+		{
+			return intent.Action + (intent.Type == null ? "" : " " + intent.Type) + (intent.Data == null ? "" : " " + intent.Data)
+				+ string.Concat(Host.Extras(intent).Select(e => " " + e.Key.Replace("android.intent.extra.", "") + "=" + (e.Value is Intent target ? "{" + Describe(target) + "}" : Quote(e.Value?.ToString()).Trim())));
 		}
 
 		static string Quote(string text)

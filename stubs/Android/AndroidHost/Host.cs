@@ -70,6 +70,9 @@ namespace AndroidHost
 		// Intents for other apps (browser, market, share chooser) the app has started.
 		public static IReadOnlyList<Intent> ExternalIntents { get { return Run(() => ActivityThread.ExternalIntents.ToList()); } }
 
+		// The extras of an intent (a chooser carries its target intent among them).
+		public static IReadOnlyDictionary<string, object> Extras(Intent intent) { return intent.Extras; }
+
 		// Exceptions that reached the UI loop ("the app crashed").
 		public static IReadOnlyList<Exception> Errors { get { return Run(() => ActivityThread.Errors.ToList()); } }
 
@@ -78,6 +81,9 @@ namespace AndroidHost
 
 		// The name in the app's Resource.Drawable of a drawable from resources, or null.
 		public static string DrawableName(Drawable drawable) { return (drawable as BitmapDrawable)?.Name; }
+
+		// The texts a view draws on its canvas (a custom view's OnDraw), space-separated.
+		public static string DrawnText(View view) { return Run(view.DrawnText); }
 
 		// The name in the app's Resource.Id of a view id, or null.
 		public static string IdName(int id) { return ResourceTable.Name("Id", id); }

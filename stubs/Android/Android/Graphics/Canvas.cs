@@ -1,4 +1,4 @@
-// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing.
+// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing and keeps the texts drawn on it.
 namespace Android.Graphics
 {
 	public class Canvas : Java.Lang.Object
@@ -23,7 +23,9 @@ namespace Android.Graphics
 
 		public void DrawRect(RectF rect, Paint paint) { }
 
-		public void DrawText(string text, float x, float y, Paint paint) { }
+		internal readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
+
+		public void DrawText(string text, float x, float y, Paint paint) { Texts.Add(text); }
 
 		public void Restore() { }
 

@@ -244,6 +244,14 @@ namespace Android.Views
 
 		protected virtual void OnDraw(Canvas canvas) { }
 
+		// The texts the view draws itself, in drawing order.
+		internal string DrawnText()
+		{
+			var canvas = new Canvas(Width, Height);
+			OnDraw(canvas);
+			return string.Join(" ", canvas.Texts);
+		}
+
 		public bool Post(Action action) { return Handler.Post(action); }
 
 		public bool PostDelayed(Action action, long delayMillis) { return Handler.PostDelayed(action, delayMillis); }

@@ -83,5 +83,12 @@ namespace Android.Widget
 		public HorizontalScrollView(Context context) : base(context) { }
 
 		public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+		// Its content is measured as wide as it wants to be, as Android measures it along the scroll axis
+		internal override System.Drawing.Size OnMeasureContent(int width, int height)
+		{
+			var content = base.OnMeasureContent(int.MaxValue / 2, height);
+			return new System.Drawing.Size(Math.Min(width, content.Width), content.Height);
+		}
 	}
 }
