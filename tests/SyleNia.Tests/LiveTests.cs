@@ -143,6 +143,14 @@ namespace SyleNia.Tests
 			Assert.Equal(new[] { "Tennis: ATP-Turnier, Halbfinale", "Tennis: ATP-Turnier, Finale" }, Titles(screen));
 			Assert.Contains("ImageButton @id/filterbutton (top_bar_filter_on)", screen);
 
+			// the details pages go through the filtered events, and the filter stays when they close
+			Assert.Equal("", device.Run("tap Tennis: ATP-Turnier, Finale"));
+			Assert.Contains("TextView @id/details_title \"Tennis: ATP-Turnier, Finale\"", device.WaitFor("[page 1]", Load));
+			Assert.Equal("", device.Run("tap details_close_button"));
+			screen = device.WaitFor("headerLayout", Load);
+			Assert.Equal("live_gradient_bar_live|Tennis|", Header(screen));
+			Assert.Equal(2, Titles(screen).Length);
+
 			Assert.Equal("", device.Run("tap filterbutton"));
 			Assert.Equal(new[] { "Alle Live-Events", "Fußball", "Tennis *", "Formel 1", "Handball" }, Filters(device.WaitFor("ListView @id/filterlistView1", Load)));
 			Assert.Equal("", device.Run("tap Alle Live-Events"));
