@@ -157,7 +157,7 @@ namespace Device
 
 		static string Screen()
 		{
-			var opened = Host.ExternalIntents.LastOrDefault() is Intent intent ? "opened " + intent.Action + " " + intent.Data : null;
+			var opened = Host.ExternalIntents.LastOrDefault() is Intent intent ? "intent " + Describe(intent) : null;
 			var activity = Host.CurrentActivity ?? throw new Failure(opened == null ? "no activity" : "no activity; " + opened);
 			var text = new StringBuilder(activity.GetType().FullName).AppendLine((activity.Window.Flags & WindowManagerFlags.Fullscreen) != 0 ? " [fullscreen]" : "");
 			Tree(text, activity.Window);
@@ -214,14 +214,21 @@ namespace Device
 				case TextView label:
 					return Quote(label.Text);
 				case WebView web:
-					return web.Data != null ? Quote(Excerpt(web.Data)) : web.Url == null ? "" : " " + web.Url;
+					return (web.Data != null ? Quote(Excerpt(web.Data)) : web.Url == null ? "" : " " + web.Url) + (web.Scripts.Count == 0 ? "" : " [script " + web.Scripts.Count + ": " + Excerpt(web.Scripts.Last()) + "]");
 				case ImageView image when image.Drawable != null:
 					return " (" + (Host.DrawableName(image.Drawable) ?? "image") + ")";
 			}
 			var painted = Host.Painted(view);
 			if (painted > 0)
 				return " [painted " + Math.Round(painted * 100) + "%]";
-			return Host.DrawableName(view.Background) is string background ? " (" + background + ")" : "";
+			return Host.DrawableName(view.Background) is string background ? " (" + background + ")" : Quote(Host.DrawnText(view));
+		}
+
+		// The last intent for another app: its action, type, data and extras (a chooser's target intent in braces).
+		static string Describe(Intent intent)
+		{
+			return intent.Action + (intent.Type == null ? "" : " " + intent.Type) + (intent.Data == null ? "" : " " + intent.Data)
+				+ string.Concat(Host.Extras(intent).Select(e => " " + e.Key.Replace("android.intent.extra.", "") + "=" + (e.Value is Intent target ? "{" + Describe(target) + "}" : Quote(e.Value?.ToString()).Trim())));
 		}
 
 		static string Quote(string text)

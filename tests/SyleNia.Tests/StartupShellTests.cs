@@ -77,7 +77,7 @@ namespace SyleNia.Tests
 				return;
 			Assert.Contains(Label("labelForcedUpdate"), screen);
 			Assert.Equal("", device.Run("tap " + Label("buttonGotoAppStore")));
-			Assert.Equal("error: no activity; opened android.intent.action.VIEW " + Label("buttonForcedUpdateLink_DE") + "\n", device.Run("screen"));
+			Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label("buttonForcedUpdateLink_DE") + "\n", device.Run("screen"));
 		}
 
 		// The customer message of textMessages.xml, shown from yesterday to tomorrow (times that stay the same all day).
@@ -107,7 +107,7 @@ namespace SyleNia.Tests
 			using var second = DeviceHost.Boot(server, data);
 			second.WaitFor(Label("labelCustomerCommunicationTitle"), Start);
 			Assert.Equal("", second.Run("tap " + Label("buttonActionButton1")));
-			Assert.Equal("error: no activity; opened android.intent.action.VIEW " + Label("buttonActionURL_DE") + "\n", second.Run("screen"));
+			Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label("buttonActionURL_DE") + "\n", second.Run("screen"));
 		}
 
 		[Theory]

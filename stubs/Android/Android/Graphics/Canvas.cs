@@ -1,5 +1,5 @@
-// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing, but keeps how far
-// across it paint was laid (DrawPaint within the clip), so the host can tell what a self-drawing view shows.
+// Stand-in for Mono.Android's Android.Graphics.Canvas (see README: stubs/Android): it draws nothing, but keeps the texts
+// drawn on it and how far across it paint was laid (DrawPaint within the clip), so the host can tell what a self-drawing view shows.
 using System;
 using System.Collections.Generic;
 
@@ -41,7 +41,9 @@ namespace Android.Graphics
 
 		public void DrawRect(RectF rect, Paint paint) { }
 
-		public void DrawText(string text, float x, float y, Paint paint) { }
+		internal readonly List<string> Texts = new List<string>();
+
+		public void DrawText(string text, float x, float y, Paint paint) { Texts.Add(text); }
 
 		public void Restore() { clip = saved.Pop(); }
 

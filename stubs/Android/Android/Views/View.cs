@@ -246,6 +246,14 @@ namespace Android.Views
 
 		internal void Draw(Canvas canvas) { OnDraw(canvas); }
 
+		// The texts the view draws itself, in drawing order.
+		internal string DrawnText()
+		{
+			var canvas = new Canvas(Width, Height);
+			OnDraw(canvas);
+			return string.Join(" ", canvas.Texts);
+		}
+
 		public bool Post(Action action) { return Handler.Post(action); }
 
 		public bool PostDelayed(Action action, long delayMillis) { return Handler.PostDelayed(action, delayMillis); }
