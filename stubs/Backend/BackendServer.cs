@@ -9,6 +9,7 @@ using System.Net.Security;
 using System.Net.Sockets;
 using System.Text;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Threading.Tasks;
 
 namespace Backend
@@ -45,6 +46,9 @@ namespace Backend
 
 		public void Start()
 		{
+			// the servers stand apart from the phone: the app's blocking requests must not starve this in-process backend of pool threads
+			ThreadPool.GetMinThreads(out var workers, out var completions);
+			ThreadPool.SetMinThreads(Math.Max(workers, 64), completions);
 			listener.Start();
 			_ = AcceptAll();
 		}
