@@ -196,6 +196,10 @@ namespace Device
 				text.Append(" [tab ").Append(host.CurrentTab).Append(']');
 			if (view is ViewPager pager)
 				text.Append(" [page ").Append(pager.CurrentItem).Append(']');
+			if (view is SeekBar seek)
+				text.Append(" [").Append(seek.Progress).Append('/').Append(seek.Max).Append(']');
+			if (view is VideoView { IsPlaying: true })
+				text.Append(" [playing]");
 			text.AppendLine();
 			if (view is ViewGroup group)
 				for (var i = 0; i < group.ChildCount; i++)
@@ -212,6 +216,8 @@ namespace Device
 					return Quote(label.Text);
 				case WebView web:
 					return web.Data != null ? Quote(Excerpt(web.Data)) : web.Url == null ? "" : " " + web.Url;
+				case VideoView video when video.VideoPath != null:
+					return " " + video.VideoPath;
 				case ImageView image when image.Drawable != null:
 					return " (" + (Host.DrawableName(image.Drawable) ?? "image") + ")";
 			}

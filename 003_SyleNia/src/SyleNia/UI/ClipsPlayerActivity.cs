@@ -467,8 +467,9 @@ namespace SyleNia.UI
 
                     if (VideoView != null)
                     {
-                        VideoView.Start();
+                        VideoView.SetVideoPath(videoUrl);
                     }
+                    myEntry = AppLogic.Instance.GlobalCache.GetTopClips().FirstOrDefault(e => (e as TopClipsEntry).AssetId == intent.GetIntExtra(EXTRA_ASSET_ID, -1)) as TopClipsEntry;
 
 
                     if (AppLogic.Instance.GlobalConfig.IsFennoniaActive())

@@ -35,6 +35,16 @@ namespace Android.Widget
 
 		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;
 
+		// The thumb follows the finger: progress from its x position across the bar.
+		public override bool DispatchTouchEvent(MotionEvent e)
+		{
+			if (!Enabled)
+				return false;
+			if (Width > 0)
+				SetProgress((int)Math.Round(Max * e.X / Width), true);
+			return true;
+		}
+
 		internal override void SetProgress(int value, bool fromUser)
 		{
 			var old = Progress;

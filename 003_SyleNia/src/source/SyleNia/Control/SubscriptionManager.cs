@@ -9,9 +9,13 @@ namespace ZalreVia.Control
 	{
 		public IInAppPurchaseManager InAppPurchaseManager { get; set; }
 
+		// A subscription the store verifies keeps its purchase as the receipt the token service is shown
 		public bool IsSubscribed()
 		{
-			return InAppPurchaseManager != null && InAppPurchaseManager.VerifySubscription(AppLogic.Instance.GlobalConfig.GetIOSProduct());
+			var subscribed = InAppPurchaseManager != null && InAppPurchaseManager.VerifySubscription(AppLogic.Instance.GlobalConfig.GetIOSProduct());
+			if (subscribed && AppLogic.Instance.ReceiptId.Length == 0)
+				InAppPurchaseManager.PerformRestore(receipt => AppLogic.Instance.ReceiptId = receipt, null);
+			return subscribed;
 		}
 
 		public void Subscribe(Action<bool> done)

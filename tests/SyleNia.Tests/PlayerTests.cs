@@ -1,0 +1,178 @@
+// The player bar: live TV, live radio with its audio bar and notification, the social pages (jobs J4, J5).
+using System;
+using System.Linq;
+using System.Text.RegularExpressions;
+using System.Threading;
+using Backend;
+using Device;
+using Xunit;
+
+namespace SyleNia.Tests
+{
+	[Collection("HOME")]
+	public class PlayerTests
+	{
+		const int Start = 20000;
+		const string Licence = "in Ihrem Land leider nicht verfügbar";
+
+		// A backend of the test's own: the purchase it records cannot be taken back.
+		internal static BackendServer Server(bool licensed, bool purchased)
+		{
+			var server = new BackendServer();
+			server.Start();
+			server.LicensedRegion = licensed;
+			if (purchased)
+				server.RecordPurchase(BackendServer.ProductId);
+			return server;
+		}
+
+		// The main screen, through the EULA on a first start.
+		internal static DeviceHost MainScreen(BackendServer server, string data = null)
+		{
+			var device = DeviceHost.Boot(server, data);
+			if (data == null)
+			{
+				device.WaitFor("@id/btn_accept", Start);
+				device.Run("tap btn_accept");
+			}
+			device.WaitFor("SyleNia.MainActivity", Start);
+			return device;
+		}
+
+		internal static string Until(DeviceHost device, Func<string, bool> shown, string what)
+		{
+			var end = Environment.TickCount64 + Start;
+			while (true)
+			{
+				var screen = device.Run("screen");
+				Assert.DoesNotContain("crash:", screen);
+				if (shown(screen))
+					return screen;
+				if (Environment.TickCount64 > end)
+					throw new TimeoutException(what + " not shown; the screen:\n" + screen);
+				Thread.Sleep(100);
+			}
+		}
+
+		internal static void Until(Func<bool> done, string what)
+		{
+			var end = Environment.TickCount64 + Start;
+			while (!done())
+			{
+				Assert.True(Environment.TickCount64 < end, "timed out: " + what);
+				Thread.Sleep(100);
+			}
+		}
+
+		// The settings tab lists the contact form only to subscribers; then back to the first tab.
+		internal static void Subscribed(DeviceHost device)
+		{
+			Tab(device, "Einstellungen", 4);
+			device.WaitFor("\"Kontakt\"", Start);
+			Tab(device, "Newsroom", 0);
+		}
+
+		// The tabs take taps again 300 ms after a change.
+		internal static void Tab(DeviceHost device, string name, int index)
+		{
+			device.Run("wait 400");
+			device.Run("tap " + name);
+			device.WaitFor("[tab " + index + "]", Start);
+		}
+
+		[Fact]
+		public void LiveTvForASubscriberPlaysWithALiveTokenAndCloseStopsIt()
+		{
+			using var server = Server(true, true);
+			using var device = MainScreen(server);
+			Subscribed(device);
+			device.Run("tap videoButton");
+			var screen = Until(device, s => s.Contains("[playing]") && s.Contains("play_video_button_live_hover_active_small"), "the playing video pane");
+			Assert.Matches(@"@id/videoView1 http://127\.0\.0\.1:\d+/http://www\.streaming\.example/live/ca_tv/master\.m3u8\?hdnea=", screen);
+			var token = server.Requests.Single(r => r.Path.EndsWith("/token"));
+			Assert.Contains("type=LIVE", token.Query);
+			Assert.Contains("receipt=%7B", token.Query);
+
+			device.Run("tap videoView1");
+			Assert.Equal("", device.Run("tap close_video"));
+			Until(device, s => !s.Contains("@id/video_player_pane") && s.Contains("play_video_button_live_hover_big"), "the closed pane");
+		}
+
+		[Fact]
+		public void LiveButtonsWithoutSubscriptionOpenTheSettingsTab()
+		{
+			using var server = Server(true, false);
+			using var device = MainScreen(server);
+			foreach (var button in new[] { "videoButton", "audioButton" })
+			{
+				Tab(device, "Newsroom", 0);
+				device.Run("tap " + button);
+				device.WaitFor("[tab 4]", Start);
+			}
+			Assert.DoesNotContain(server.Requests, r => r.Path.EndsWith("/token"));
+		}
+
+		[Fact]
+		public void GeoBlockRefusalShowsTheLicenceMessage()
+		{
+			using var server = Server(false, true);
+			using var device = MainScreen(server);
+			Subscribed(device);
+			foreach (var button in new[] { "videoButton", "audioButton" })
+			{
+				device.Run("tap " + button);
+				device.WaitFor(Licence, Start);
+				device.Run("tap Schließen");
+			}
+			Assert.DoesNotContain("@id/video_player_pane", device.Run("screen"));
+			Assert.DoesNotContain(server.Requests, r => r.Path.EndsWith(".m3u8"));
+		}
+
+		[Fact]
+		public void RadioShowsTheAudioBarWhoseButtonsVolumeAndNotificationWork()
+		{
+			using var server = Server(true, true);
+			using var device = MainScreen(server);
+			Subscribed(device);
+			device.Run("tap audioButton");
+			device.WaitFor("(IcMediaPause)", Start);
+			Assert.Contains(server.Requests, r => r.Path == "/live/ca_radio/audio.m3u8" && r.Query.StartsWith("hdnea="));
+
+			device.Run("tap playPauseAudioButton");
+			device.WaitFor("(IcMediaPlay)", Start);
+			device.Run("broadcast de.sky.livenews.buttonclicked button=play_pause");
+			device.WaitFor("(IcMediaPause)", Start);
+
+			device.Run("swipe volumeBar right");
+			var volume = Regex.Match(device.Run("screen"), @"@id/volumeBar \[(\d+)/15\]").Groups[1].Value;
+			Assert.True(int.Parse(volume) > 8, "volume " + volume);
+			Until(device, s => !s.Contains("@id/audio_bar"), "the bar hidden after 6 s");
+			device.Run("tap audioButton");
+			device.WaitFor("@id/volumeBar [" + volume + "/15]", Start);
+
+			device.Run("broadcast de.sky.livenews.buttonclicked button=stop");
+			Until(device, s => !s.Contains("@id/audio_bar") && s.Contains("play_audio_button_live_hover_big"), "the radio stopped");
+		}
+
+		[Fact]
+		public void ShareButtonTogglesThePaneAndEachButtonOpensItsPageUntilTheTabChanges()
+		{
+			using var server = Server(true, false);
+			using var device = MainScreen(server);
+			device.Run("tap social_button");
+			Assert.Contains("(social_share_button_hover)", device.WaitFor("@id/twitter_button", Start));
+			device.Run("tap social_button");
+			Assert.DoesNotContain("@id/twitter_button", device.Run("screen"));
+
+			device.Run("tap social_button");
+			device.Run("tap twitter_button");
+			device.WaitFor("@id/web_view https://twitter.example/livenews_sport", Start);
+			device.Run("tap social_button");
+			device.Run("tap facebook_button");
+			device.WaitFor("@id/web_view https://facebook.example/livenews.sport", Start);
+
+			Tab(device, "Clips & News", 1);
+			Until(device, s => !s.Contains("@id/web_view"), "the page removed");
+		}
+	}
+}

@@ -1,0 +1,101 @@
+// Subscription and customer login (job J6). The bar's buttons and login dialog stay hidden, as the app has them: a
+// customer's login stored by an earlier version logs in again at each start, and Google Play's purchases decide the rest.
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Backend;
+using Device;
+using Xunit;
+using static SyleNia.Tests.PlayerTests;
+
+namespace SyleNia.Tests
+{
+	[Collection("HOME")]
+	public class SubscriptionTests
+	{
+		const int Start = 20000;
+
+		static string Data(string password)
+		{
+			var data = Directory.CreateTempSubdirectory("sylenia-").FullName;
+			Directory.CreateDirectory(Path.Combine(data, "Documents"));
+			File.WriteAllText(Settings(data), "<?xml version=\"1.0\" encoding=\"utf-8\"?><plist version=\"1.0\"><dict><key>first_time_bootup</key><false/>"
+				+ "<key>CUSTOMER_NAME</key><string>4711</string><key>PASSWORD</key><string>" + password + "</string><key>SESSION</key><string>S0</string></dict></plist>");
+			return data;
+		}
+
+		static string Settings(string data) { return Path.Combine(data, "Documents", "settings_new.plist"); }
+
+		static string Session(string data)
+		{
+			return Regex.Match(File.ReadAllText(Settings(data)), @"<key>SESSION</key>\s*<string>(\w+)</string>").Groups[1].Value;
+		}
+
+		static string SettingsTab(DeviceHost device, string shown)
+		{
+			Tab(device, "Einstellungen", 4);
+			var screen = device.WaitFor(shown, Start);
+			Assert.DoesNotContain("@id/loginButton", screen);
+			Assert.DoesNotContain("@id/subscribebutton", screen);
+			return screen;
+		}
+
+		[Fact]
+		public void StoredLoginLogsInAtStartAndAgainAfterKillingItsRunningSession()
+		{
+			using var server = Server(true, false);
+			server.AddCustomer("4711", "geheim");
+			var data = Data("geheim");
+			string first;
+			using (var device = MainScreen(server, data))
+			{
+				Until(() => Session(data) != "S0", "the session stored");
+				first = Session(data);
+				Assert.Contains("Ihr Abo ist aktiv", SettingsTab(device, "\"Logout\""));
+			}
+			using (var device = MainScreen(server, data))
+			{
+				Until(() => Session(data) != first, "the new session stored");
+				SettingsTab(device, "\"Logout\"");
+			}
+			Assert.Contains(server.Requests, r => r.Path.EndsWith("/session/kill") && r.Query.Contains("pellatraSessionId=" + first));
+			Directory.Delete(data, true);
+		}
+
+		[Fact]
+		public void WrongPasswordChangesNothing()
+		{
+			using var server = Server(true, false);
+			server.AddCustomer("4711", "geheim");
+			var data = Data("falsch");
+			using (var device = MainScreen(server, data))
+			{
+				Until(() => server.Requests.Any(r => r.Path.EndsWith("/session")), "the login");
+				device.Run("wait 500");
+				Assert.DoesNotContain("\"Logout\"", SettingsTab(device, "Kein aktives Abo"));
+			}
+			Assert.Equal("S0", Session(data));
+			Directory.Delete(data, true);
+		}
+
+		[Fact]
+		public void UnpaidGooglePlayLeavesTheAppUnsubscribedARecordedPurchaseSubscribesIt()
+		{
+			using var server = Server(true, false);
+			var data = Directory.CreateTempSubdirectory("sylenia-").FullName;
+			using (var device = DeviceHost.Boot(server, data))
+			{
+				device.WaitFor("@id/btn_accept", Start);
+				device.Run("tap btn_accept");
+				Until(() => server.Requests.Any(r => r.Host == "play.googleapis.example"), "the purchases looked up");
+				device.Run("wait 500");
+				SettingsTab(device, "Kein aktives Abo");
+			}
+			server.RecordPurchase(BackendServer.ProductId);
+			using (var device = MainScreen(server, data))
+				Subscribed(device);
+			Assert.Contains("receipt_id", File.ReadAllText(Settings(data)));
+			Directory.Delete(data, true);
+		}
+	}
+}
