@@ -19,6 +19,7 @@ namespace SyleNia.Tests
 			server.Start();
 			// a subscriber, so that the video button starts the live stream and the player pane resizes
 			server.RecordPurchase(BackendServer.ProductId);
+			server.LicensedRegion = true;
 			var page = Regex.Match(server.GetFile("https://www.tv-portal.example/multiplatform/android/zalrevia/configuration_android_V7.xml"), @"<key>DATENCENTER</key><string>(.*?)</string>").Groups[1].Value;
 			using var device = DeviceHost.Boot(server);
 			device.WaitFor("Akzeptieren", Load);

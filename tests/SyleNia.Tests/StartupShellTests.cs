@@ -229,10 +229,11 @@ namespace SyleNia.Tests
 			Assert.Single(server.PushTokens);
 		}
 
+		// a purchase without a stored receipt: verified (one lookup), then kept as the receipt (two more)
 		[Theory]
 		[InlineData(false, false, 2)]
 		[InlineData(false, true, 1)]
-		[InlineData(true, false, 1)]
+		[InlineData(true, false, 3)]
 		public void WithoutSessionGooglePlayDecidesAndRestoreIsTriedWithoutReceipt(bool purchase, bool receipt, int lookups)
 		{
 			if (purchase)
