@@ -167,7 +167,6 @@ namespace SyleNia.Tests
 			Assert.Equal("http://www.media-host.example/101.jpg", first.DetailImageURL);
 			Assert.Equal("http://www.media-host.example/101_preview.jpg", first.PreviewImageURL);
 			Assert.Equal("http://www.media-host.example/icon.png", first.CategoryIconURL);
-			Assert.Equal("7", first.ItemCategoryID);
 			Assert.Equal("PROSPECT USER", first.ContentSubscription);
 			Assert.True(first.IsHighlight);
 			Assert.False(entries[1].IsHighlight);

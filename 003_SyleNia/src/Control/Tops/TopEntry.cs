@@ -12,7 +12,7 @@ namespace ZalreVia.Control.Tops
 
 	// One element of "listing.listing.item" of the video portal's listing JSON, keys: id (number), title,
 	// published and created ("yyyy-MM-ddTHH:mm:ss", local time), teaser, body, image, preview_image,
-	// category_icon, item_category_id, content_subscription ("PROSPECT USER" | "SUBSCRIBED USER"), highlight (bool)
+	// category_icon, content_subscription ("PROSPECT USER" | "SUBSCRIBED USER"), highlight (bool)
 	public class TopEntry
 	{
 		public enum TopEntryType
@@ -35,7 +35,6 @@ namespace ZalreVia.Control.Tops
 			DetailImageURL = item.Value<string>("image");
 			PreviewImageURL = item.Value<string>("preview_image");
 			CategoryIconURL = item.Value<string>("category_icon");
-			ItemCategoryID = item.Value<string>("item_category_id");
 			ContentSubscription = item.Value<string>("content_subscription");
 			IsHighlight = item.Value<bool>("highlight");
 		}
@@ -63,8 +62,6 @@ namespace ZalreVia.Control.Tops
 		public string PreviewImageURL { get; private set; }
 
 		public string CategoryIconURL { get; private set; }
-
-		public string ItemCategoryID { get; private set; }
 
 		public string ContentSubscription { get; private set; }
 

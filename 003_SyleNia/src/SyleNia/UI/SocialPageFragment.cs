@@ -29,12 +29,6 @@ namespace SyleNia.UI
 			return view;
 		}
 
-		public override void OnDestroyView()
-		{
-			base.OnDestroyView();
-			webView = null;
-		}
-
 		public override void Resume()
 		{
 			Refresh();

@@ -31,7 +31,7 @@ namespace SyleNia.UI
 		public const String BANDWIDTH_CHECK_FRAGMENT_TAG = "bandwidth_check_fragment";
 
 		public const int INDEX_LOOP = 4;
-		public enum MenuTab { NEWSROOM, CLIPS_NEWS, LIVE, DATACENTER, SETTINGS }
+		public enum MenuTab { SETTINGS = 4 }
 
 		public DetailsPageFragment DetailPageFragment{ get; private set; }
 		public FilterOverlayFragment FilterFragment{ get; private set; }
