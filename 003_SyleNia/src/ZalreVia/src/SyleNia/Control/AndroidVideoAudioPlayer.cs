@@ -341,7 +341,7 @@ namespace ZalreVia.Control
 		{
 			if ((int)Android.OS.Build.VERSION.SdkInt > 17) {
 				var mediaController = AppLogic.Instance.CurrentActivity as FragmentActivity;
-				var fragmentLineup = mediaController.SupportFragmentManager.FindFragmentById (2131296361);
+				var fragmentLineup = mediaController.SupportFragmentManager.FindFragmentById (SyleNia.Resource.Id.anchor_video_view);
 				var customMediaController = (VideoView.Tag as CustomMediaController);
 				customMediaController.SetAnchorView (fragmentLineup.View);
 			}
