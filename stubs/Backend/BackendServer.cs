@@ -78,11 +78,6 @@ namespace Backend
 			lock (files) files[KeyOf(url)] = content;
 		}
 
-		public void RemoveFile(string url)
-		{
-			SetFile(url, null);
-		}
-
 		/// <summary>The template served at the URL (before placeholders are expanded), or null.</summary>
 		public string GetFile(string url)
 		{

@@ -59,9 +59,6 @@ namespace AndroidHost
 		// The activity on top of the back stack (the one the user sees), or null when the app has no activity left.
 		public static Activity CurrentActivity { get { return Run(() => ActivityThread.Top); } }
 
-		// The root of the current activity's view tree.
-		public static View CurrentView { get { return Run(() => ActivityThread.Top?.Window.DecorView); } }
-
 		// The dialogs shown over the current activity, the last on top; an AlertDialog's buttons are GetButton(-1|-2|-3).
 		public static IReadOnlyList<Dialog> Dialogs { get { return Run(() => ActivityThread.Dialogs.Where(d => d.Context == ActivityThread.Top || d.Context is Application).ToList()); } }
 
@@ -97,9 +94,6 @@ namespace AndroidHost
 
 		// The name in the app's Resource.Id of a view id, or null.
 		public static string IdName(int id) { return ResourceTable.Name("Id", id); }
-
-		// The id in the app's Resource.Id of a name, or 0.
-		public static int Id(string name) { return ResourceTable.Id("Id", name); }
 
 		// The back key: closes the open menu, cancels the top dialog if it is cancelable, else goes to the activity.
 		public static void Back()

@@ -7,8 +7,6 @@ namespace PullToRefresharp.Android.Widget
 {
 	public class ListView : global::Android.Widget.ListView
 	{
-		public ListView(Context context) : base(context) { }
-
 		public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public bool IsRefreshing { get; private set; }

@@ -111,8 +111,6 @@ namespace System.Json
 		public static explicit operator string(JsonValue value) { return value == null ? null : (string) ((JsonPrimitive) value).Value; }
 		public static explicit operator int(JsonValue value) { return Convert.ToInt32(Primitive(value), NumberFormatInfo.InvariantInfo); }
 		public static explicit operator long(JsonValue value) { return Convert.ToInt64(Primitive(value), NumberFormatInfo.InvariantInfo); }
-		public static explicit operator bool(JsonValue value) { return Convert.ToBoolean(Primitive(value), NumberFormatInfo.InvariantInfo); }
-		public static explicit operator double(JsonValue value) { return Convert.ToDouble(Primitive(value), NumberFormatInfo.InvariantInfo); }
 
 		static object Primitive(JsonValue value)
 		{

@@ -48,10 +48,6 @@ namespace Android.App
 
 		internal int RequestCode { get; private set; } = -1;
 
-		internal Result ResultCode { get; private set; } = Result.Canceled;
-
-		internal Intent ResultData { get; private set; }
-
 		internal void Attach(Intent intent, Activity caller, int requestCode)
 		{
 			Intent = intent;
@@ -90,16 +86,6 @@ namespace Android.App
 		public void RunOnUiThread(Java.Lang.IRunnable action) { RunOnUiThread(action.Run); }
 
 		public virtual void SetContentView(int layoutResID) { Window.SetContentView(layoutResID); }
-
-		public virtual void SetContentView(View view) { Window.SetContentView(view); }
-
-		public void SetResult(Result resultCode) { SetResult(resultCode, null); }
-
-		public void SetResult(Result resultCode, Intent data)
-		{
-			ResultCode = resultCode;
-			ResultData = data;
-		}
 
 		public virtual void StartActivityForResult(Intent intent, int requestCode) { ActivityThread.StartActivity(this, intent, requestCode); }
 
@@ -193,7 +179,6 @@ namespace Android.App
 	public enum Result
 	{
 		Canceled = 0,
-		FirstUser = 1,
 		Ok = -1,
 	}
 }

@@ -24,6 +24,5 @@ namespace Android.App
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
 	public sealed class ApplicationAttribute : Attribute
 	{
-		public string Label { get; set; }
 	}
 }

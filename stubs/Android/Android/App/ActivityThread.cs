@@ -162,7 +162,7 @@ namespace Android.App
 				activity.PerformPause();
 				Activities.Remove(activity);
 				if (activity.Caller != null && activity.RequestCode >= 0 && Activities.Contains(activity.Caller))
-					activity.Caller.DispatchActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+					activity.Caller.DispatchActivityResult(activity.RequestCode, Result.Canceled, null);
 				if (wasTop && Top != null)
 				{
 					Top.PerformStart();

@@ -96,9 +96,6 @@ namespace Android.App
 			}
 		}
 
-		// whichButton: -1 positive, -2 negative, -3 neutral (DialogInterface.BUTTON_*).
-		public Button GetButton(int whichButton) { return whichButton <= -1 && whichButton >= -3 ? buttons[-1 - whichButton] : null; }
-
 		internal void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
 		{
 			var button = buttons[-1 - which] = new Button(Context) { Text = text };

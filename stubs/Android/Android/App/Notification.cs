@@ -26,16 +26,6 @@ namespace Android.App
 	{
 		static readonly Dictionary<int, Notification> shown = new Dictionary<int, Notification>();
 
-		// The shown notifications by id, for the device.
-		public static IDictionary<int, Notification> Shown
-		{
-			get
-			{
-				lock (shown)
-					return new Dictionary<int, Notification>(shown);
-			}
-		}
-
 		public void Cancel(int id)
 		{
 			lock (shown)
@@ -64,16 +54,6 @@ namespace Android.App
 		public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, false); }
 
 		public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) { return new PendingIntent(context, intent, true); }
-
-		// Performs the operation as the app (a tap on a notification or one of its buttons): sends the broadcast or starts the activity.
-		public void Send()
-		{
-			var app = Application.Context ?? Context;
-			if (IsBroadcast)
-				app.SendBroadcast(Intent);
-			else
-				app.StartActivity(Intent);
-		}
 	}
 
 	[Flags]

@@ -50,8 +50,6 @@ namespace Android.Content
 			return null;
 		}
 
-		public virtual void SendBroadcast(Intent intent) { Android.App.ActivityThread.SendBroadcast(intent); }
-
 		public virtual void StartActivity(Intent intent) { Android.App.ActivityThread.StartActivity(this, intent, -1); }
 
 		public void StartActivity(Type type) { StartActivity(new Intent(this, type)); }

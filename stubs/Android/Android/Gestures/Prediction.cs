@@ -3,7 +3,5 @@ namespace Android.Gestures
 {
 	public class Prediction : Java.Lang.Object
 	{
-		public string Name;
-		public double Score;
 	}
 }

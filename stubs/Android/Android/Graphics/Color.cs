@@ -9,14 +9,6 @@ namespace Android.Graphics
 
 		public Color(int r, int g, int b, int a) { color = (a & 0xFF) << 24 | (r & 0xFF) << 16 | (g & 0xFF) << 8 | b & 0xFF; }
 
-		public byte A { get { return (byte)(color >> 24); } }
-
-		public byte R { get { return (byte)(color >> 16); } }
-
-		public byte G { get { return (byte)(color >> 8); } }
-
-		public byte B { get { return (byte)color; } }
-
 		public static Color Black { get { return new Color(unchecked((int)0xFF000000)); } }
 
 		public static Color Transparent { get { return new Color(0); } }
@@ -26,8 +18,6 @@ namespace Android.Graphics
 		public static Color Argb(int alpha, int red, int green, int blue) { return new Color(red, green, blue, alpha); }
 
 		public static Color Rgb(int red, int green, int blue) { return new Color(red, green, blue, 255); }
-
-		public int ToArgb() { return color; }
 
 		public static implicit operator int(Color color) { return color.color; }
 

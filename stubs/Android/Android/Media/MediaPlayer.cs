@@ -28,16 +28,6 @@ namespace Android.Media
 				players.Add(this);
 		}
 
-		// The players not yet released, for the device.
-		public static MediaPlayer[] Players
-		{
-			get
-			{
-				lock (players)
-					return players.Where(p => p.Handle != IntPtr.Zero).ToArray();
-			}
-		}
-
 		public PlayerState State { get; private set; }
 
 		public string DataSource { get; private set; }
@@ -322,7 +312,6 @@ namespace Android.Media
 
 	public enum MediaInfo
 	{
-		Unknown = 1,
 		BufferingStart = 701,
 		BufferingEnd = 702,
 	}
@@ -330,6 +319,5 @@ namespace Android.Media
 	public enum MediaError
 	{
 		Unknown = 1,
-		ServerDied = 100,
 	}
 }

@@ -15,20 +15,13 @@ namespace Android.Net
 	{
 		internal NetworkInfo() { }
 
-		public bool IsAvailable { get { return true; } }
-
 		public bool IsConnected { get { return true; } }
 
-		public bool IsConnectedOrConnecting { get { return true; } }
-
 		public ConnectivityType Type { get { return ConnectivityType.Wifi; } }
-
-		public string TypeName { get { return "WIFI"; } }
 	}
 
 	public enum ConnectivityType
 	{
-		Mobile = 0,
 		Wifi = 1,
 	}
 }

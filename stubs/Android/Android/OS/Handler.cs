@@ -7,11 +7,7 @@ namespace Android.OS
 	{
 		readonly Looper looper;
 
-		public Handler() : this(Looper.MyLooper() ?? Looper.MainLooper) { }
-
 		public Handler(Looper looper) { this.looper = looper; }
-
-		public Looper Looper { get { return looper; } }
 
 		public bool Post(Action action) { return PostDelayed(action, 0); }
 

@@ -11,8 +11,6 @@ namespace Android.Text
 
 		public SpannableString(string source) { text = source ?? ""; }
 
-		public char CharAt(int index) { return text[index]; }
-
 		public int Length() { return text.Length; }
 
 		public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }

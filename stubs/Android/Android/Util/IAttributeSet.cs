@@ -3,9 +3,5 @@ namespace Android.Util
 {
 	public interface IAttributeSet : Android.Runtime.IJavaObject
 	{
-		int AttributeCount { get; }
-		string GetAttributeName(int index);
-		string GetAttributeValue(int index);
-		string GetAttributeValue(string namespaceURI, string name);
 	}
 }

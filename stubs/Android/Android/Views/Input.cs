@@ -3,17 +3,12 @@ namespace Android.Views
 {
 	public class KeyEvent : Java.Lang.Object
 	{
-		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
-
 		public KeyEventActions Action { get; }
-
-		public Keycode KeyCode { get; }
 	}
 
 	public enum KeyEventActions
 	{
 		Down = 0,
-		Up = 1,
 	}
 
 	public enum Keycode
@@ -30,10 +25,6 @@ namespace Android.Views
 		public long DownTime { get; private set; }
 
 		public long EventTime { get; private set; }
-
-		public float RawX { get { return X; } }
-
-		public float RawY { get { return Y; } }
 
 		public float X { get; private set; }
 

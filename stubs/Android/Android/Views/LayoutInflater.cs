@@ -23,8 +23,6 @@ namespace Android.Views
 
 		public static LayoutInflater From(Context context) { return new LayoutInflater(context); }
 
-		public virtual View Inflate(int resource, ViewGroup root) { return Inflate(resource, root, root != null); }
-
 		public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
 		{
 			var element = XDocument.Load(Android.Content.Res.ResourceTable.PathOf("layout", resource, ".xml")).Root;
@@ -165,14 +163,6 @@ namespace Android.Views
 		readonly List<XAttribute> attributes;
 
 		public AttributeSet(XElement element) { attributes = element.Attributes().Where(a => !a.IsNamespaceDeclaration).ToList(); }
-
-		public int AttributeCount { get { return attributes.Count; } }
-
-		public string GetAttributeName(int index) { return attributes[index].Name.LocalName; }
-
-		public string GetAttributeValue(int index) { return attributes[index].Value; }
-
-		public string GetAttributeValue(string namespaceURI, string name) { return (string)attributes.FirstOrDefault(a => a.Name == XName.Get(name, namespaceURI ?? "")); }
 
 		// The value of the attribute with this local name, in whatever namespace; null if absent.
 		internal string Value(string name)

@@ -64,8 +64,6 @@ namespace Android.Views
 
 		public bool Enabled { get; set; } = true;
 
-		public bool IsFocused { get { return Focused == this; } }
-
 		public bool SaveEnabled { get; set; } = true;
 
 		public bool SaveFromParentEnabled { get; set; } = true;
@@ -73,8 +71,6 @@ namespace Android.Views
 		public Drawable Background { get; private set; }
 
 		public int BackgroundResource { get; private set; }
-
-		public Color BackgroundColor { get { return (Background as ColorDrawable)?.Color ?? default(Color); } }
 
 		public int Left { get; internal set; }
 
@@ -147,16 +143,6 @@ namespace Android.Views
 			return clickable;
 		}
 
-		public virtual bool DispatchKeyEvent(KeyEvent e)
-		{
-			var handler = KeyPress;
-			if (handler == null)
-				return false;
-			var args = new KeyEventArgs(true, e.KeyCode, e);
-			handler(this, args);
-			return args.Handled;
-		}
-
 		public bool RequestFocus()
 		{
 			if (Focused == this || Visibility != ViewStates.Visible || !Enabled)
@@ -167,14 +153,6 @@ namespace Android.Views
 				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs(false));
 			FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
 			return true;
-		}
-
-		public void ClearFocus()
-		{
-			if (Focused != this)
-				return;
-			Focused = null;
-			FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
 		}
 
 		public View FindViewById(int id) { return FindViewTraversal(id); }
@@ -189,8 +167,6 @@ namespace Android.Views
 		}
 
 		internal virtual View FindViewTraversal(int id) { return id == Id ? this : null; }
-
-		public void Invalidate() { }
 
 		public void PostInvalidate() { }
 
@@ -295,8 +271,6 @@ namespace Android.Views
 
 		public partial class KeyEventArgs : EventArgs
 		{
-			public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
-
 			public KeyEvent Event { get; }
 
 			public bool Handled { get; set; }

@@ -15,8 +15,6 @@ namespace Android.Views
 
 		protected ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		protected ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
-
 		protected ViewGroup(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		public int ChildCount { get { return children.Count; } }
@@ -24,8 +22,6 @@ namespace Android.Views
 		public View GetChildAt(int index) { return index >= 0 && index < children.Count ? children[index] : null; }
 
 		public virtual void AddView(View child) { AddView(child, -1, child.LayoutParameters ?? GenerateDefaultLayoutParams()); }
-
-		public virtual void AddView(View child, int index) { AddView(child, index, child.LayoutParameters ?? GenerateDefaultLayoutParams()); }
 
 		public virtual void AddView(View child, LayoutParams @params) { AddView(child, -1, @params); }
 
@@ -143,8 +139,6 @@ namespace Android.Views
 
 			public LayoutParams(int width, int height) { Width = width; Height = height; }
 
-			public LayoutParams(LayoutParams source) : this(source.Width, source.Height) { }
-
 			public int Height { get; set; }
 
 			public int Width { get; set; }
@@ -153,8 +147,6 @@ namespace Android.Views
 		public partial class MarginLayoutParams : LayoutParams
 		{
 			public MarginLayoutParams(int width, int height) : base(width, height) { }
-
-			public MarginLayoutParams(LayoutParams source) : base(source) { }
 
 			public int BottomMargin { get; set; }
 

@@ -17,8 +17,6 @@ namespace Android.Webkit
 		WebChromeClient webChromeClient;
 		int loads;
 
-		public WebView(Context context) : base(context) { }
-
 		public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public string Url { get; private set; }
@@ -96,26 +94,19 @@ namespace Android.Webkit
 
 		public bool JavaScriptEnabled { get; set; }
 
-		public TextSize GetTextSize() { return textSize; }
-
 		public void SetRenderPriority(RenderPriority priority) { }
 
 		public void SetTextSize(TextSize t) { textSize = t; }
 
 		public enum RenderPriority
 		{
-			Normal = 0,
 			High = 1,
-			Low = 2,
 		}
 
 		public enum TextSize
 		{
-			Smallest = 0,
 			Smaller = 1,
 			Normal = 2,
-			Larger = 3,
-			Largest = 4,
 		}
 	}
 

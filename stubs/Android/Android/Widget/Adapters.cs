@@ -10,7 +10,6 @@ namespace Android.Widget
 	public interface IAdapter : IJavaObject
 	{
 		int Count { get; }
-		Java.Lang.Object GetItem(int position);
 		long GetItemId(int position);
 		View GetView(int position, View convertView, ViewGroup parent);
 	}
@@ -21,8 +20,6 @@ namespace Android.Widget
 
 	public abstract class BaseAdapter : Java.Lang.Object, IListAdapter
 	{
-		protected BaseAdapter() { }
-
 		public abstract int Count { get; }
 
 		internal event EventHandler DataSetChanged;
@@ -89,8 +86,6 @@ namespace Android.Widget
 		IListAdapter adapter;
 		View emptyView;
 		bool layoutPending;
-
-		public ListView(Context context) : base(context) { }
 
 		public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 

@@ -14,8 +14,6 @@ namespace Android.Widget
 
 	public class EditText : TextView
 	{
-		public EditText(Context context) : base(context) { }
-
 		public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
@@ -24,8 +22,6 @@ namespace Android.Widget
 		bool isChecked;
 
 		protected CompoundButton(Context context) : base(context) { }
-
-		protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public bool Checked
 		{
@@ -52,7 +48,5 @@ namespace Android.Widget
 	public class RadioButton : CompoundButton
 	{
 		public RadioButton(Context context) : base(context) { }
-
-		public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 }

@@ -10,8 +10,6 @@ namespace Android.Widget
 {
 	public class ImageView : View
 	{
-		public ImageView(Context context) : base(context) { }
-
 		public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public Drawable Drawable { get; private set; }
@@ -41,8 +39,6 @@ namespace Android.Widget
 
 	public class ImageButton : ImageView
 	{
-		public ImageButton(Context context) : base(context) { Clickable = true; }
-
 		public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
 	}
 }

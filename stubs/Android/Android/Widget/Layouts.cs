@@ -14,8 +14,6 @@ namespace Android.Widget
 
 		public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-		protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
-
 		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent); }
 
 		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height) { return new LayoutParams(width, height); }
@@ -50,8 +48,6 @@ namespace Android.Widget
 
 	public class RelativeLayout : ViewGroup
 	{
-		public RelativeLayout(Context context) : base(context) { }
-
 		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height) { return new LayoutParams(width, height); }
@@ -73,15 +69,11 @@ namespace Android.Widget
 
 	public class ScrollView : FrameLayout
 	{
-		public ScrollView(Context context) : base(context) { }
-
 		public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
 	public class HorizontalScrollView : FrameLayout
 	{
-		public HorizontalScrollView(Context context) : base(context) { }
-
 		public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		// Its content is measured as wide as it wants to be, as Android measures it along the scroll axis

@@ -29,8 +29,6 @@ namespace Android.Widget
 
 	public class SeekBar : ProgressBar
 	{
-		public SeekBar(Context context) : base(context) { }
-
 		public SeekBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public event EventHandler<ProgressChangedEventArgs> ProgressChanged;

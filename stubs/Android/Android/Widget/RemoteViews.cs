@@ -16,10 +16,6 @@ namespace Android.Widget
 
 		public string Package { get; }
 
-		public IReadOnlyDictionary<int, int> ImageResources { get { return imageResources; } }
-
-		public IReadOnlyDictionary<int, PendingIntent> ClickIntents { get { return clickIntents; } }
-
 		public void SetImageViewResource(int viewId, int srcId) { imageResources[viewId] = srcId; }
 
 		public void SetOnClickPendingIntent(int viewId, PendingIntent pendingIntent) { clickIntents[viewId] = pendingIntent; }

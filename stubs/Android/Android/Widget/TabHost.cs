@@ -14,8 +14,6 @@ namespace Android.Widget
 		FrameLayout tabContent;
 		int currentTab = -1;
 
-		public TabHost(Context context) : base(context) { }
-
 		public TabHost(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public int CurrentTab
@@ -32,8 +30,6 @@ namespace Android.Widget
 				TabChanged?.Invoke(this, new TabChangeEventArgs(tabs[value].Tag));
 			}
 		}
-
-		public string CurrentTabTag { get { return currentTab == -1 ? null : tabs[currentTab].Tag; } }
 
 		public TabWidget TabWidget { get { return tabWidget; } }
 
@@ -104,8 +100,6 @@ namespace Android.Widget
 
 	public class TabWidget : LinearLayout
 	{
-		public TabWidget(Context context) : base(context) { }
-
 		public TabWidget(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 }

@@ -29,8 +29,6 @@ namespace Android.Widget
 			set { SetText(new Java.Lang.CharSequence(value), BufferType.Normal); }
 		}
 
-		public Java.Lang.ICharSequence TextFormatted { get { return text; } }
-
 		public string Hint { get; set; }
 
 		public int HintResource { get; private set; }
@@ -118,8 +116,6 @@ namespace Android.Widget
 		public sealed class BufferType : Java.Lang.Object
 		{
 			BufferType() { }
-
-			public static BufferType Editable { get; } = new BufferType();
 
 			public static BufferType Normal { get; } = new BufferType();
 

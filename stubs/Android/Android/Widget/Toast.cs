@@ -21,6 +21,5 @@ namespace Android.Widget
 	public enum ToastLength
 	{
 		Short = 0,
-		Long = 1,
 	}
 }

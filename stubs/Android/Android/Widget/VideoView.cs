@@ -35,11 +35,7 @@ namespace Android.Widget
 			get { return Player != null && Player.State >= MediaPlayer.PlayerState.Prepared && Player.State != MediaPlayer.PlayerState.Error && Player.State != MediaPlayer.PlayerState.End; }
 		}
 
-		public virtual int BufferPercentage { get { return Player == null ? 0 : 100; } }
-
 		public virtual int CurrentPosition { get { return InPlayback ? Player.CurrentPosition : 0; } }
-
-		public virtual int Duration { get { return InPlayback ? Player.Duration : -1; } }
 
 		public virtual bool IsPlaying { get { return InPlayback && Player.IsPlaying; } }
 
@@ -176,13 +172,8 @@ namespace Android.Widget
 
 		public interface IMediaPlayerControl : IJavaObject
 		{
-			int BufferPercentage { get; }
 			int CurrentPosition { get; }
-			int Duration { get; }
 			bool IsPlaying { get; }
-			bool CanPause();
-			bool CanSeekBackward();
-			bool CanSeekForward();
 			void Pause();
 			void SeekTo(int pos);
 			void Start();

@@ -16,11 +16,6 @@ namespace Java.Lang
 			this.value = value;
 		}
 
-		public bool BooleanValue()
-		{
-			return value;
-		}
-
 		public override bool Equals(object obj)
 		{
 			return obj is Boolean other && other.value == value;

@@ -6,7 +6,6 @@ namespace Java.Lang
 	[Register("java/lang/CharSequence", "", "Java.Lang.ICharSequenceInvoker")]
 	public interface ICharSequence : IJavaObject
 	{
-		char CharAt(int index);
 		int Length();
 	}
 
@@ -14,7 +13,6 @@ namespace Java.Lang
 	{
 		readonly string value;
 		public CharSequence(string value) { this.value = value ?? ""; }
-		public char CharAt(int index) { return value[index]; }
 		public int Length() { return value.Length; }
 		public override string ToString() { return value; }
 	}

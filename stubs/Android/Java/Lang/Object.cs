@@ -110,16 +110,6 @@ namespace Java.Lang
 			return (int)((Boxed)value).Value;
 		}
 
-		public static implicit operator Object(string value)
-		{
-			return value == null ? null : new Boxed(value);
-		}
-
-		public static explicit operator string(Object value)
-		{
-			return value == null ? null : value.ToString();
-		}
-
 		/// <summary>A managed value carried as a Java object (what Java.Lang.Integer / String are to Xamarin).</summary>
 		sealed class Boxed : Object
 		{

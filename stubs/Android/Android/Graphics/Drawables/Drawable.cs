@@ -24,7 +24,6 @@ namespace Android.Graphics.Drawables
 
 		public interface ICallback : IJavaObject
 		{
-			void InvalidateDrawable(Drawable who);
 		}
 
 		public abstract class ConstantState : Java.Lang.Object
@@ -73,8 +72,6 @@ namespace Android.Graphics.Drawables
 		readonly Drawable[] layers;
 
 		public LayerDrawable(Drawable[] layers) { this.layers = layers; }
-
-		internal IReadOnlyList<Drawable> Layers { get { return layers; } }
 
 		public void SetLayerInset(int index, int l, int t, int r, int b) { }
 	}

@@ -13,8 +13,6 @@ namespace Android.Views.Animations
 		int run, repeated;
 		bool started, ended;
 
-		protected Animation() { }
-
 		public long Duration { get; set; }
 
 		public IInterpolator Interpolator { get; set; }

@@ -19,7 +19,5 @@ namespace Android.Views.InputMethods
 	[Flags]
 	public enum HideSoftInputFlags
 	{
-		None = 0,
-		ImplicitOnly = 1,
 	}
 }

@@ -3,6 +3,5 @@ namespace Javax.Xml.Datatype
 {
 	public sealed class DatatypeConstants : Java.Lang.Object
 	{
-		public const int Equal = 0;
 	}
 }

@@ -28,9 +28,7 @@ namespace Android.Support.V4.App
 
 		public bool IsAdded { get; internal set; }
 
-		public bool IsHidden { get; internal set; }
-
-		public bool IsVisible { get { return IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible; } }
+		public bool IsVisible { get { return IsAdded && View != null && View.Visibility == ViewStates.Visible; } }
 
 		public Resources Resources { get { return Activity == null ? null : Activity.Resources; } }
 

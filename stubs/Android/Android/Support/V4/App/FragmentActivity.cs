@@ -8,8 +8,6 @@ namespace Android.Support.V4.App
 	{
 		FragmentManager fragmentManager;
 
-		public FragmentActivity() { }
-
 		public FragmentManager SupportFragmentManager { get { return fragmentManager ?? (fragmentManager = new FragmentManager(this)); } }
 
 		internal override void MoveFragments(int fragmentState)
@@ -32,7 +30,7 @@ namespace Android.Support.V4.App
 		{
 			var show = base.OnCreateOptionsMenu(menu);
 			foreach (var fragment in SupportFragmentManager.Added.ToArray())
-				if (fragment.HasOptionsMenu && !fragment.IsHidden)
+				if (fragment.HasOptionsMenu)
 				{
 					fragment.OnCreateOptionsMenu(menu, new MenuInflater());
 					fragment.OnPrepareOptionsMenu(menu);
@@ -46,7 +44,7 @@ namespace Android.Support.V4.App
 			if (base.OnOptionsItemSelected(item))
 				return true;
 			foreach (var fragment in SupportFragmentManager.Added.ToArray())
-				if (fragment.HasOptionsMenu && !fragment.IsHidden && fragment.OnOptionsItemSelected(item))
+				if (fragment.HasOptionsMenu && fragment.OnOptionsItemSelected(item))
 					return true;
 			return false;
 		}

@@ -88,18 +88,7 @@ namespace Android.Support.V4.App
 				return;
 			fragment.IsAdded = false;
 			MoveToState(fragment, Initializing);
-			fragment.IsHidden = false;
 			fragment.Tag = null;
-		}
-
-		internal void SetHidden(Fragment fragment, bool hidden)
-		{
-			if (fragment.IsHidden == hidden)
-				return;
-			fragment.IsHidden = hidden;
-			if (fragment.View != null)
-				fragment.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-			fragment.OnHiddenChanged(hidden);
 		}
 
 		// A <fragment> element of a layout: the fragment is created, attached and given its view at once.
@@ -137,13 +126,8 @@ namespace Android.Support.V4.App
 				if (!f.FromLayout && container == null)
 					throw new InvalidOperationException("No view found for id 0x" + f.Id.ToString("x") + " for fragment " + f);
 				f.View = f.OnCreateView(f.Inflater ?? LayoutInflater.From(Activity), container, null);
-				if (f.View != null)
-				{
-					if (container != null)
-						container.AddView(f.View);
-					if (f.IsHidden)
-						f.View.Visibility = ViewStates.Gone;
-				}
+				if (f.View != null && container != null)
+					container.AddView(f.View);
 			}
 			if (f.State < ActivityCreated && target >= ActivityCreated)
 			{
@@ -198,8 +182,6 @@ namespace Android.Support.V4.App
 
 		public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) { return Op(() => manager.Add(fragment, containerViewId, tag)); }
 
-		public FragmentTransaction Hide(Fragment fragment) { return Op(() => manager.SetHidden(fragment, true)); }
-
 		public FragmentTransaction Remove(Fragment fragment) { return Op(() => manager.Remove(fragment)); }
 
 		public FragmentTransaction Replace(int containerViewId, Fragment fragment) { return Replace(containerViewId, fragment, null); }
@@ -213,8 +195,6 @@ namespace Android.Support.V4.App
 					manager.Add(fragment, containerViewId, tag);
 			});
 		}
-
-		public FragmentTransaction Show(Fragment fragment) { return Op(() => manager.SetHidden(fragment, false)); }
 
 		public FragmentTransaction DisallowAddToBackStack() { return this; }
 

@@ -50,10 +50,5 @@ namespace Android.Support.V4.App
 
 	public abstract class FragmentPagerAdapter : PagerAdapter
 	{
-		protected FragmentPagerAdapter(FragmentManager fm) { FragmentManager = fm; }
-
-		internal FragmentManager FragmentManager { get; }
-
-		public abstract Fragment GetItem(int position);
 	}
 }
