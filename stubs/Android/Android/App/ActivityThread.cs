@@ -49,7 +49,7 @@ namespace Android.App
 			var manifest = XDocument.Load(Path.Combine(baseDirectory, "AndroidManifest.xml")).Root;
 			XNamespace android = "http://schemas.android.com/apk/res/android";
 			PackageName = (string)manifest.Attribute("package");
-			PackageManager = new AppPackageManager(new PackageInfo { PackageName = PackageName, VersionName = (string)manifest.Attribute(android + "versionName"), VersionCode = (int?)manifest.Attribute(android + "versionCode") ?? 0 });
+			PackageManager = new AppPackageManager(new PackageInfo { PackageName = PackageName, VersionName = (string)manifest.Attribute(android + "versionName") });
 			Looper.UncaughtException = e => { Errors.Add(e); Console.Error.WriteLine("FATAL EXCEPTION: main\n" + e); };
 
 			var types = app.GetTypes();

@@ -13,11 +13,7 @@ namespace Android.Content
 
 	public sealed class ComponentName : Java.Lang.Object
 	{
-		public ComponentName(string pkg, string cls) { PackageName = pkg; ClassName = cls; }
-
-		public string ClassName { get; }
-
-		public string PackageName { get; }
+		public ComponentName(string pkg, string cls) { }
 	}
 
 	[Flags]

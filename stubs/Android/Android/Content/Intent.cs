@@ -29,8 +29,6 @@ namespace Android.Content
 
 		public ActivityFlags Flags { get; set; }
 
-		public string Package { get; private set; }
-
 		public string Type { get; private set; }
 
 		internal System.Type Component { get; set; }
@@ -50,7 +48,7 @@ namespace Android.Content
 			return v is int i ? i : int.TryParse(v as string, out i) ? i : defaultValue;
 		}
 
-		public Intent SetPackage(string packageName) { Package = packageName; return this; }
+		public Intent SetPackage(string packageName) { return this; }
 
 		public Intent SetType(string type) { Type = type; return this; }
 

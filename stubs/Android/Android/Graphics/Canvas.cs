@@ -10,16 +10,12 @@ namespace Android.Graphics
 		RectF clip;
 		readonly Stack<RectF> saved = new Stack<RectF>();
 
-		public Canvas(Bitmap bitmap) : this(bitmap.Width, bitmap.Height) { Bitmap = bitmap; }
+		public Canvas(Bitmap bitmap) : this(bitmap.Width, bitmap.Height) { }
 
-		internal Canvas(int width, int height) { Width = width; Height = height; clip = new RectF(0, 0, width, height); }
-
-		internal Bitmap Bitmap { get; }
+		internal Canvas(int width, int height) { Width = width; clip = new RectF(0, 0, width, height); }
 
 		// The right edge of the painted area, 0 when nothing was painted.
 		internal float PaintedRight { get; private set; }
-
-		public int Height { get; }
 
 		public int Width { get; }
 

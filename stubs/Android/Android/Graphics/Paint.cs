@@ -7,7 +7,7 @@ namespace Android.Graphics
 	{
 		public Paint() { }
 
-		public Paint(PaintFlags flags) { Flags = flags; }
+		public Paint(PaintFlags flags) { }
 
 		public int Alpha { get; set; } = 255;
 
@@ -15,15 +15,11 @@ namespace Android.Graphics
 
 		public Color Color { get; set; }
 
-		public PaintFlags Flags { get; set; }
-
 		public Shader Shader { get; private set; }
 
 		public float StrokeWidth { get; set; }
 
 		public float TextSize { get; set; } = 12;
-
-		public Typeface Typeface { get; private set; }
 
 		public void ClearShadowLayer() { }
 
@@ -33,7 +29,7 @@ namespace Android.Graphics
 
 		public void SetStyle(Style style) { }
 
-		public Typeface SetTypeface(Typeface typeface) { Typeface = typeface; return typeface; }
+		public Typeface SetTypeface(Typeface typeface) { return typeface; }
 
 		public Xfermode SetXfermode(Xfermode xfermode) { return xfermode; }
 

@@ -5,15 +5,13 @@ namespace Android.Graphics
 {
 	public class Typeface : Java.Lang.Object
 	{
-		Typeface(string asset) { Asset = asset; }
-
-		internal string Asset { get; }
+		Typeface() { }
 
 		public static Typeface CreateFromAsset(AssetManager mgr, string path)
 		{
 			if (!mgr.Exists(path))
 				throw new System.InvalidOperationException("native typeface cannot be made: " + path);
-			return new Typeface(path);
+			return new Typeface();
 		}
 	}
 

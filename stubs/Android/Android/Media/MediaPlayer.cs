@@ -15,24 +15,14 @@ namespace Android.Media
 {
 	public class MediaPlayer : Java.Lang.Object
 	{
-		const int ErrorInvalidOperation = -38, ErrorIo = -1004;
-		static readonly List<MediaPlayer> players = new List<MediaPlayer>();
 		readonly Handler handler = new Handler(Looper.MainLooper);
 		int duration, position, version;
 		long startedAt;
 		bool rendered;
 
-		public MediaPlayer()
-		{
-			lock (players)
-				players.Add(this);
-		}
-
 		public PlayerState State { get; private set; }
 
 		public string DataSource { get; private set; }
-
-		public Stream AudioStreamType { get; private set; }
 
 		internal bool HasVideo { get; set; }
 
@@ -77,7 +67,7 @@ namespace Android.Media
 				Enter(PlayerState.Paused);
 			}
 			else if (State != PlayerState.Paused && State != PlayerState.PlaybackCompleted)
-				Fail(ErrorInvalidOperation);
+				Fail();
 		}
 
 		public virtual void PrepareAsync()
@@ -92,14 +82,14 @@ namespace Android.Media
 					return;
 				if (!probe.IsCompletedSuccessfully || probe.Result == null)
 				{
-					Fail(ErrorIo);
+					Fail();
 					return;
 				}
 				duration = probe.Result.Value;
 				position = 0;
 				rendered = false;
 				Enter(PlayerState.Prepared);
-				BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(this, 100));
+				BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(100));
 				Prepared?.Invoke(this, EventArgs.Empty);
 			}));
 		}
@@ -107,8 +97,6 @@ namespace Android.Media
 		public void Release()
 		{
 			Enter(PlayerState.End);
-			lock (players)
-				players.Remove(this);
 		}
 
 		public virtual void Reset()
@@ -122,7 +110,7 @@ namespace Android.Media
 		{
 			if (!InPlayback || State == PlayerState.Stopped)
 			{
-				Fail(ErrorInvalidOperation);
+				Fail();
 				return;
 			}
 			position = Math.Max(0, duration > 0 ? Math.Min(msec, duration) : msec);
@@ -130,7 +118,7 @@ namespace Android.Media
 				Play();
 		}
 
-		public void SetAudioStreamType(Stream streamtype) { AudioStreamType = streamtype; }
+		public void SetAudioStreamType(Stream streamtype) { }
 
 		public void SetDataSource(string path)
 		{
@@ -146,7 +134,7 @@ namespace Android.Media
 				return;
 			if (State != PlayerState.Prepared && State != PlayerState.Paused && State != PlayerState.PlaybackCompleted)
 			{
-				Fail(ErrorInvalidOperation);
+				Fail();
 				return;
 			}
 			if (State == PlayerState.PlaybackCompleted)
@@ -158,7 +146,7 @@ namespace Android.Media
 				handler.Post(() => {
 					if (!InPlayback)
 						return;
-					VideoSizeChanged?.Invoke(this, new VideoSizeChangedEventArgs(this, VideoWidth, VideoHeight));
+					VideoSizeChanged?.Invoke(this, new VideoSizeChangedEventArgs(VideoWidth, VideoHeight));
 					Info?.Invoke(this, new InfoEventArgs(true, this, (MediaInfo)3, 0));
 				});
 			}
@@ -167,7 +155,7 @@ namespace Android.Media
 		public virtual void Stop()
 		{
 			if (State == PlayerState.Idle || State == PlayerState.Initialized || State == PlayerState.Error)
-				Fail(ErrorInvalidOperation);
+				Fail();
 			else
 			{
 				position = 0;
@@ -198,7 +186,7 @@ namespace Android.Media
 		}
 
 		// As Android: a call in the wrong state (other than Idle) moves the player to Error and reports it.
-		void Fail(int extra)
+		void Fail()
 		{
 			if (State == PlayerState.Idle || State == PlayerState.End)
 				return;
@@ -207,7 +195,7 @@ namespace Android.Media
 			handler.Post(() => {
 				if (current != version)
 					return;
-				var args = new ErrorEventArgs(true, this, MediaError.Unknown, extra);
+				var args = new ErrorEventArgs(true, MediaError.Unknown);
 				Error?.Invoke(this, args);
 				if (!args.Handled)
 					Completion?.Invoke(this, EventArgs.Empty);
@@ -265,46 +253,32 @@ namespace Android.Media
 
 		public partial class BufferingUpdateEventArgs : EventArgs
 		{
-			public BufferingUpdateEventArgs(MediaPlayer mp, int percent) { Mp = mp; Percent = percent; }
-
-			public MediaPlayer Mp { get; }
+			public BufferingUpdateEventArgs(int percent) { Percent = percent; }
 
 			public int Percent { get; }
 		}
 
 		public partial class ErrorEventArgs : EventArgs
 		{
-			public ErrorEventArgs(bool handled, MediaPlayer mp, MediaError what, int extra) { Handled = handled; Mp = mp; What = what; Extra = extra; }
-
-			public int Extra { get; }
+			public ErrorEventArgs(bool handled, MediaError what) { Handled = handled; What = what; }
 
 			public bool Handled { get; set; }
-
-			public MediaPlayer Mp { get; }
 
 			public MediaError What { get; }
 		}
 
 		public partial class InfoEventArgs : EventArgs
 		{
-			public InfoEventArgs(bool handled, MediaPlayer mp, MediaInfo what, int extra) { Handled = handled; Mp = mp; What = what; Extra = extra; }
-
-			public int Extra { get; }
-
-			public bool Handled { get; set; }
-
-			public MediaPlayer Mp { get; }
+			public InfoEventArgs(bool handled, MediaPlayer mp, MediaInfo what, int extra) { What = what; }
 
 			public MediaInfo What { get; }
 		}
 
 		public partial class VideoSizeChangedEventArgs : EventArgs
 		{
-			public VideoSizeChangedEventArgs(MediaPlayer mp, int width, int height) { Mp = mp; Width = width; Height = height; }
+			public VideoSizeChangedEventArgs(int width, int height) { Width = width; Height = height; }
 
 			public int Height { get; }
-
-			public MediaPlayer Mp { get; }
 
 			public int Width { get; }
 		}

@@ -51,7 +51,8 @@ namespace Android.OS
 		{
 			lock (queue)
 			{
-				var message = new Message { When = Now + Math.Max(0, delayMillis), Sequence = sequence++, Owner = owner, Callback = callback };
+				var message = new Message { When = Now + Math.Max(0, delayMillis), Owner = owner, Callback = callback };
+				sequence++;
 				int i = queue.Count;
 				while (i > 0 && queue[i - 1].When > message.When)
 					i--;
@@ -114,7 +115,7 @@ namespace Android.OS
 
 		sealed class Message
 		{
-			public long When, Sequence;
+			public long When;
 			public Handler Owner;
 			public Action Callback;
 		}

@@ -16,12 +16,10 @@ namespace Android.Runtime
 			: this(name)
 		{
 			Signature = signature;
-			Connector = connector;
 		}
 
 		public string Name { get; }
 		public string Signature { get; set; }
-		public string Connector { get; set; }
 		public bool DoNotGenerateAcw { get; set; }
 	}
 }

@@ -30,20 +30,5 @@ namespace Android.Text
 
 	public class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(IEnumerable<char> text, int start, int beforeCount, int afterCount)
-		{
-			Text = text;
-			Start = start;
-			BeforeCount = beforeCount;
-			AfterCount = afterCount;
-		}
-
-		public int AfterCount { get; }
-
-		public int BeforeCount { get; }
-
-		public int Start { get; }
-
-		public IEnumerable<char> Text { get; }
 	}
 }

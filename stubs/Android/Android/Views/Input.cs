@@ -22,8 +22,6 @@ namespace Android.Views
 
 		public MotionEventActions Action { get; private set; }
 
-		public long DownTime { get; private set; }
-
 		public long EventTime { get; private set; }
 
 		public float X { get; private set; }
@@ -32,7 +30,7 @@ namespace Android.Views
 
 		public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState)
 		{
-			return new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, X = x, Y = y };
+			return new MotionEvent { EventTime = eventTime, Action = action, X = x, Y = y };
 		}
 	}
 

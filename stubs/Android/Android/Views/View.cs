@@ -70,8 +70,6 @@ namespace Android.Views
 
 		public Drawable Background { get; private set; }
 
-		public int BackgroundResource { get; private set; }
-
 		public int Left { get; internal set; }
 
 		public int Top { get; internal set; }
@@ -87,10 +85,6 @@ namespace Android.Views
 		public int MeasuredWidth { get; internal set; }
 
 		public int MeasuredHeight { get; internal set; }
-
-		public float X { get; set; }
-
-		public float Y { get; set; }
 
 		public int PaddingLeft { get; private set; }
 
@@ -150,8 +144,8 @@ namespace Android.Views
 			var previous = Focused;
 			Focused = this;
 			if (previous != null)
-				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs(false));
-			FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
+				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs());
+			FocusChange?.Invoke(this, new FocusChangeEventArgs());
 			return true;
 		}
 
@@ -207,7 +201,7 @@ namespace Android.Views
 			Bottom = b;
 			OnLayoutChildren();
 			if (l != oldLeft || t != oldTop || r != oldRight || b != oldBottom)
-				LayoutChange?.Invoke(this, new LayoutChangeEventArgs(this, l, t, r, b, oldLeft, oldTop, oldRight, oldBottom));
+				LayoutChange?.Invoke(this, new LayoutChangeEventArgs(t, b));
 		}
 
 		internal virtual void OnLayoutChildren() { }
@@ -239,15 +233,10 @@ namespace Android.Views
 		public void SetBackgroundDrawable(Drawable background)
 		{
 			Background = background;
-			BackgroundResource = 0;
 			RequestLayout();
 		}
 
-		public void SetBackgroundResource(int resid)
-		{
-			SetBackgroundDrawable(resid == 0 ? null : Resources.GetDrawable(resid));
-			BackgroundResource = resid;
-		}
+		public void SetBackgroundResource(int resid) { SetBackgroundDrawable(resid == 0 ? null : Resources.GetDrawable(resid)); }
 
 		public void SetPadding(int left, int top, int right, int bottom)
 		{
@@ -258,15 +247,12 @@ namespace Android.Views
 			RequestLayout();
 		}
 
-		public void SetX(float x) { X = x; }
+		public void SetX(float x) { }
 
-		public void SetY(float y) { Y = y; }
+		public void SetY(float y) { }
 
 		public partial class FocusChangeEventArgs : EventArgs
 		{
-			public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
-
-			public bool HasFocus { get; }
 		}
 
 		public partial class KeyEventArgs : EventArgs
@@ -280,28 +266,10 @@ namespace Android.Views
 
 		public partial class LayoutChangeEventArgs : EventArgs
 		{
-			public LayoutChangeEventArgs(View v, int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
-			{
-				V = v;
-				Left = left;
-				Top = top;
-				Right = right;
-				Bottom = bottom;
-				OldLeft = oldLeft;
-				OldTop = oldTop;
-				OldRight = oldRight;
-				OldBottom = oldBottom;
-			}
+			public LayoutChangeEventArgs(int top, int bottom) { Top = top; Bottom = bottom; }
 
-			public View V { get; }
-			public int Left { get; }
 			public int Top { get; }
-			public int Right { get; }
 			public int Bottom { get; }
-			public int OldLeft { get; }
-			public int OldTop { get; }
-			public int OldRight { get; }
-			public int OldBottom { get; }
 		}
 
 		public partial class TouchEventArgs : EventArgs

@@ -23,8 +23,6 @@ namespace Android.Webkit
 
 		public string Data { get; private set; }
 
-		public string BaseUrl { get; private set; }
-
 		public int Progress { get; private set; } = 100;
 
 		// The JavaScript run in the current page (javascript: URLs), in order.
@@ -38,7 +36,6 @@ namespace Android.Webkit
 
 		public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
 		{
-			BaseUrl = baseUrl;
 			Data = data;
 			Load(historyUrl ?? "about:blank");
 		}
@@ -51,7 +48,6 @@ namespace Android.Webkit
 					scripts.Add(url.Substring("javascript:".Length));
 				return;
 			}
-			BaseUrl = null;
 			Data = null;
 			Load(url);
 		}
@@ -88,15 +84,13 @@ namespace Android.Webkit
 
 	public class WebSettings : Java.Lang.Object
 	{
-		TextSize textSize = TextSize.Normal;
-
 		internal WebSettings() { }
 
 		public bool JavaScriptEnabled { get; set; }
 
 		public void SetRenderPriority(RenderPriority priority) { }
 
-		public void SetTextSize(TextSize t) { textSize = t; }
+		public void SetTextSize(TextSize t) { }
 
 		public enum RenderPriority
 		{

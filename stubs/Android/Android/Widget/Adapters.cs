@@ -42,8 +42,6 @@ namespace Android.Widget
 
 	public abstract class AdapterView : ViewGroup
 	{
-		protected AdapterView(Context context) : base(context) { }
-
 		protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public event EventHandler<ItemClickEventArgs> ItemClick;
@@ -63,21 +61,15 @@ namespace Android.Widget
 			var handler = ItemClick;
 			if (handler == null)
 				return false;
-			handler(this, new ItemClickEventArgs(this, view, position, id));
+			handler(this, new ItemClickEventArgs(position));
 			return true;
 		}
 
 		public partial class ItemClickEventArgs : EventArgs
 		{
-			public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
-
-			public long Id { get; }
-
-			public AdapterView Parent { get; }
+			public ItemClickEventArgs(int position) { Position = position; }
 
 			public int Position { get; }
-
-			public View View { get; }
 		}
 	}
 
@@ -110,9 +102,7 @@ namespace Android.Widget
 			set { emptyView = value; UpdateEmptyStatus(); }
 		}
 
-		public int SelectedItemPosition { get; private set; } = -1;
-
-		public virtual void SetSelection(int position) { SelectedItemPosition = position; }
+		public virtual void SetSelection(int position) { }
 
 		void OnDataSetChanged(object sender, EventArgs e)
 		{

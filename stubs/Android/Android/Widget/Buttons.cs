@@ -31,7 +31,7 @@ namespace Android.Widget
 				if (isChecked == value)
 					return;
 				isChecked = value;
-				CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+				CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
 			}
 		}
 
@@ -39,9 +39,6 @@ namespace Android.Widget
 
 		public partial class CheckedChangeEventArgs : EventArgs
 		{
-			public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-
-			public bool IsChecked { get; }
 		}
 	}
 

@@ -14,22 +14,15 @@ namespace Android.Widget
 
 		public Drawable Drawable { get; private set; }
 
-		public int ImageResource { get; private set; }
-
 		public void SetImageBitmap(Bitmap bm) { SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm)); }
 
 		public virtual void SetImageDrawable(Drawable drawable)
 		{
 			Drawable = drawable;
-			ImageResource = 0;
 			RequestLayout();
 		}
 
-		public virtual void SetImageResource(int resId)
-		{
-			SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId));
-			ImageResource = resId;
-		}
+		public virtual void SetImageResource(int resId) { SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId)); }
 
 		internal override System.Drawing.Size OnMeasureContent(int width, int height)
 		{

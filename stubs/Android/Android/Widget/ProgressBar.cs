@@ -48,18 +48,16 @@ namespace Android.Widget
 			var old = Progress;
 			base.SetProgress(value, fromUser);
 			if (old != Progress)
-				ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(this, Progress, fromUser));
+				ProgressChanged?.Invoke(this, new ProgressChangedEventArgs(Progress, fromUser));
 		}
 
 		public partial class ProgressChangedEventArgs : EventArgs
 		{
-			public ProgressChangedEventArgs(SeekBar seekBar, int progress, bool fromUser) { SeekBar = seekBar; Progress = progress; FromUser = fromUser; }
+			public ProgressChangedEventArgs(int progress, bool fromUser) { Progress = progress; FromUser = fromUser; }
 
 			public bool FromUser { get; }
 
 			public int Progress { get; }
-
-			public SeekBar SeekBar { get; }
 		}
 	}
 }

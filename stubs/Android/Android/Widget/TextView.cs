@@ -31,17 +31,9 @@ namespace Android.Widget
 
 		public string Hint { get; set; }
 
-		public int HintResource { get; private set; }
-
-		public Color CurrentTextColor { get; private set; } = Color.Black;
-
 		public float TextSize { get; private set; } = 14;
 
 		public ComplexUnitType TextSizeUnit { get; private set; } = ComplexUnitType.Sp;
-
-		public Typeface Typeface { get; private set; }
-
-		public TypefaceStyle TypefaceStyle { get; private set; }
 
 		public int MaxLines { get; private set; } = int.MaxValue;
 
@@ -92,14 +84,10 @@ namespace Android.Widget
 			var before = this.text.Length();
 			this.text = text ?? new Java.Lang.CharSequence("");
 			RequestLayout();
-			TextChanged?.Invoke(this, new TextChangedEventArgs(this.text.ToString(), 0, before, this.text.Length()));
+			TextChanged?.Invoke(this, new TextChangedEventArgs());
 		}
 
-		public void SetHint(int resid)
-		{
-			Hint = Resources.GetString(resid);
-			HintResource = resid;
-		}
+		public void SetHint(int resid) { Hint = Resources.GetString(resid); }
 
 		public void SetMaxLines(int maxLines) { MaxLines = maxLines; }
 
@@ -107,11 +95,11 @@ namespace Android.Widget
 
 		public virtual void SetShadowLayer(float radius, float dx, float dy, Color color) { }
 
-		public void SetTextColor(Color color) { CurrentTextColor = color; }
+		public void SetTextColor(Color color) { }
 
 		public void SetTextSize(ComplexUnitType unit, float size) { TextSizeUnit = unit; TextSize = size; RequestLayout(); }
 
-		public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; TypefaceStyle = style; }
+		public void SetTypeface(Typeface tf, TypefaceStyle style) { }
 
 		public sealed class BufferType : Java.Lang.Object
 		{

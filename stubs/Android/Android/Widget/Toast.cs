@@ -5,15 +5,11 @@ namespace Android.Widget
 {
 	public class Toast : Java.Lang.Object
 	{
-		Toast(Context context, string text, ToastLength duration) { Context = context; Text = text; Duration = duration; }
-
-		public Context Context { get; }
-
-		public ToastLength Duration { get; }
+		Toast(string text) { Text = text; }
 
 		public string Text { get; }
 
-		public static Toast MakeText(Context context, string text, ToastLength duration) { return new Toast(context, text, duration); }
+		public static Toast MakeText(Context context, string text, ToastLength duration) { return new Toast(text); }
 
 		public virtual void Show() { Android.App.ActivityThread.Toasts.Add(this); }
 	}

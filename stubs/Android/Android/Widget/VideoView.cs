@@ -146,17 +146,13 @@ namespace Android.Widget
 
 		public MediaController(Context context) : base(context) { }
 
-		internal View AnchorView { get; private set; }
-
-		internal IMediaPlayerControl Player { get; private set; }
-
 		public bool IsShowing { get; private set; }
 
 		public virtual void Hide() { IsShowing = false; }
 
-		public void SetAnchorView(View view) { AnchorView = view; }
+		public void SetAnchorView(View view) { }
 
-		public virtual void SetMediaPlayer(IMediaPlayerControl player) { Player = player; }
+		public virtual void SetMediaPlayer(IMediaPlayerControl player) { }
 
 		// Shown for timeout ms (0: until Hide), as Android's controller fades out.
 		public virtual void Show(int timeout)

@@ -21,7 +21,6 @@ namespace Android.Content.PM
 	public class PackageInfo : Java.Lang.Object
 	{
 		public string PackageName;
-		public int VersionCode;
 		public string VersionName;
 	}
 

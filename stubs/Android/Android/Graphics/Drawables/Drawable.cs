@@ -8,19 +8,15 @@ namespace Android.Graphics.Drawables
 {
 	public abstract class Drawable : Java.Lang.Object
 	{
-		internal ICallback Callback { get; private set; }
-
-		public int Alpha { get; private set; } = 255;
-
 		public virtual int IntrinsicHeight { get { return -1; } }
 
 		public virtual int IntrinsicWidth { get { return -1; } }
 
 		public virtual ConstantState GetConstantState() { return null; }
 
-		public virtual void SetAlpha(int alpha) { Alpha = alpha; }
+		public virtual void SetAlpha(int alpha) { }
 
-		public void SetCallback(ICallback cb) { Callback = cb; }
+		public void SetCallback(ICallback cb) { }
 
 		public interface ICallback : IJavaObject
 		{
@@ -62,16 +58,12 @@ namespace Android.Graphics.Drawables
 
 	public class ColorDrawable : Drawable
 	{
-		public ColorDrawable(Color color) { Color = color; }
-
-		public Color Color { get; set; }
+		public ColorDrawable(Color color) { }
 	}
 
 	public class LayerDrawable : Drawable
 	{
-		readonly Drawable[] layers;
-
-		public LayerDrawable(Drawable[] layers) { this.layers = layers; }
+		public LayerDrawable(Drawable[] layers) { }
 
 		public void SetLayerInset(int index, int l, int t, int r, int b) { }
 	}

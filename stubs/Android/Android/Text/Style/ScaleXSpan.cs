@@ -3,8 +3,6 @@ namespace Android.Text.Style
 {
 	public class ScaleXSpan : Java.Lang.Object
 	{
-		public ScaleXSpan(float proportion) { ScaleX = proportion; }
-
-		public float ScaleX { get; }
+		public ScaleXSpan(float proportion) { }
 	}
 }

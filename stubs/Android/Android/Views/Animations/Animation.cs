@@ -45,7 +45,7 @@ namespace Android.Views.Animations
 			if (started && !ended)
 			{
 				ended = true;
-				AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+				AnimationEnd?.Invoke(this, new AnimationEndEventArgs());
 			}
 		}
 
@@ -58,7 +58,7 @@ namespace Android.Views.Animations
 			{
 				started = true;
 				startTime = now;
-				AnimationStart?.Invoke(this, new AnimationStartEventArgs(this));
+				AnimationStart?.Invoke(this, new AnimationStartEventArgs());
 			}
 			float time = Duration <= 0 ? 1f : Math.Min(1f, (now - startTime) / (float)Duration);
 			ApplyTransformation(Interpolator != null ? Interpolator.GetInterpolation(time) : time == 1f ? 1f : (float)(Math.Cos((time + 1) * Math.PI) / 2 + 0.5), transformation);
@@ -68,12 +68,12 @@ namespace Android.Views.Animations
 			{
 				repeated++;
 				startTime = now;
-				AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs(this));
+				AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs());
 			}
 			else if (time == 1f)
 			{
 				ended = true;
-				AnimationEnd?.Invoke(this, new AnimationEndEventArgs(this));
+				AnimationEnd?.Invoke(this, new AnimationEndEventArgs());
 				if (view.Animation == this)
 					view.ClearAnimation();
 				return;
@@ -84,40 +84,20 @@ namespace Android.Views.Animations
 
 		public partial class AnimationEndEventArgs : EventArgs
 		{
-			public AnimationEndEventArgs(Animation animation) { Animation = animation; }
-
-			public Animation Animation { get; }
 		}
 
 		public partial class AnimationRepeatEventArgs : EventArgs
 		{
-			public AnimationRepeatEventArgs(Animation animation) { Animation = animation; }
-
-			public Animation Animation { get; }
 		}
 
 		public partial class AnimationStartEventArgs : EventArgs
 		{
-			public AnimationStartEventArgs(Animation animation) { Animation = animation; }
-
-			public Animation Animation { get; }
 		}
 	}
 
 	public class TranslateAnimation : Animation
 	{
-		public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta)
-		{
-			FromXDelta = fromXDelta;
-			ToXDelta = toXDelta;
-			FromYDelta = fromYDelta;
-			ToYDelta = toYDelta;
-		}
-
-		internal float FromXDelta { get; }
-		internal float ToXDelta { get; }
-		internal float FromYDelta { get; }
-		internal float ToYDelta { get; }
+		public TranslateAnimation(float fromXDelta, float toXDelta, float fromYDelta, float toYDelta) { }
 	}
 
 	public class Transformation : Java.Lang.Object

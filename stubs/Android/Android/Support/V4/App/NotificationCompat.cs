@@ -9,23 +9,21 @@ namespace Android.Support.V4.App
 	{
 		public class Builder : Java.Lang.Object
 		{
-			readonly Notification notification = new Notification();
-
 			public Builder(Context context) { }
 
-			public Notification Build() { return notification; }
+			public Notification Build() { return new Notification(); }
 
-			public Builder SetAutoCancel(bool autoCancel) { notification.AutoCancel = autoCancel; return this; }
+			public Builder SetAutoCancel(bool autoCancel) { return this; }
 
-			public Builder SetContent(RemoteViews views) { notification.ContentView = views; return this; }
+			public Builder SetContent(RemoteViews views) { return this; }
 
-			public Builder SetContentIntent(PendingIntent intent) { notification.ContentIntent = intent; return this; }
+			public Builder SetContentIntent(PendingIntent intent) { return this; }
 
-			public Builder SetOngoing(bool ongoing) { notification.Ongoing = ongoing; return this; }
+			public Builder SetOngoing(bool ongoing) { return this; }
 
-			public Builder SetSmallIcon(int icon) { notification.Icon = icon; return this; }
+			public Builder SetSmallIcon(int icon) { return this; }
 
-			public Builder SetTicker(string tickerText) { notification.TickerText = tickerText; return this; }
+			public Builder SetTicker(string tickerText) { return this; }
 		}
 	}
 }

@@ -90,7 +90,7 @@ namespace Android.Support.V4.View
 			if (!populatePending)
 				Populate();
 			if (selected)
-				PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+				PageSelected?.Invoke(this, new PageSelectedEventArgs());
 		}
 
 		void Populate()
@@ -153,9 +153,6 @@ namespace Android.Support.V4.View
 
 		public partial class PageSelectedEventArgs : EventArgs
 		{
-			public PageSelectedEventArgs(int position) { Position = position; }
-
-			public int Position { get; }
 		}
 	}
 
