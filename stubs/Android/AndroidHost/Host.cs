@@ -20,7 +20,7 @@ namespace AndroidHost
 	{
 		static IMenu openMenu;
 
-		// Starts the UI thread, creates the app's Application (the [Application] class, or its Application subclass) and
+		// Starts the UI thread, creates the app's Application (its [Application] class) and
 		// starts the MainLauncher activity. baseDirectory holds AndroidManifest.xml, Resources/ and Assets/.
 		public static void Boot(Assembly app, string baseDirectory)
 		{
@@ -59,7 +59,7 @@ namespace AndroidHost
 		// The activity on top of the back stack (the one the user sees), or null when the app has no activity left.
 		public static Activity CurrentActivity { get { return Run(() => ActivityThread.Top); } }
 
-		// The dialogs shown over the current activity, the last on top; an AlertDialog's buttons are GetButton(-1|-2|-3).
+		// The dialogs shown over the current activity, the last on top.
 		public static IReadOnlyList<Dialog> Dialogs { get { return Run(() => ActivityThread.Dialogs.Where(d => d.Context == ActivityThread.Top || d.Context is Application).ToList()); } }
 
 		public static Toast LastToast { get { return Run(() => ActivityThread.Toasts.LastOrDefault()); } }

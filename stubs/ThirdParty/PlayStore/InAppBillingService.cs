@@ -1,7 +1,6 @@
 // Stand-in for the Google Play Store app's in-app billing service (AIDL com.android.vending.billing.IInAppBillingService,
 // API 3) and its purchase screen (see README: stubs/ThirdParty): it answers unpaid: a purchase flow ends cancelled, and the
 // owned purchases are those Google Play's server (the backend) reports.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Http;

@@ -53,10 +53,7 @@ namespace Android.App
 			Looper.UncaughtException = e => { Errors.Add(e); Console.Error.WriteLine("FATAL EXCEPTION: main\n" + e); };
 
 			var types = app.GetTypes();
-			var applicationType = types.FirstOrDefault(t => t.IsDefined(typeof(ApplicationAttribute), false))
-				?? types.FirstOrDefault(t => t.IsSubclassOf(typeof(Application)) && !t.IsAbstract) ?? typeof(Application);
-			var application = (Application)(applicationType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(applicationType)
-				: Activator.CreateInstance(applicationType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null));
+			var application = (Application)Activator.CreateInstance(types.First(t => t.IsDefined(typeof(ApplicationAttribute), false)));
 			Application.Context = application;
 			Application.SynchronizationContext = Looper.MainLooper.Context;
 			application.OnCreate();
@@ -116,7 +113,7 @@ namespace Android.App
 			var mode = type.GetCustomAttribute<ActivityAttribute>()?.LaunchMode ?? LaunchMode.Multiple;
 			var previous = Top;
 			var existing = Activities.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
-			if (existing != null && (mode == LaunchMode.SingleInstance || mode == LaunchMode.SingleTask || mode == LaunchMode.SingleTop && existing == previous))
+			if (existing != null && (mode == LaunchMode.SingleInstance || mode == LaunchMode.SingleTop && existing == previous))
 			{
 				previous.PerformPause();
 				Activities.Remove(existing);

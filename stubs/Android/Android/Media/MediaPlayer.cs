@@ -3,7 +3,6 @@
 // fetched (a playlist with #EXT-X-ENDLIST gives the duration, anything else plays without end), lets the position run
 // with the clock while started, and raises its events on the UI thread.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;

@@ -1,6 +1,5 @@
 // Stand-in for Mono.Android's Android.Text.SpannableString, SpanTypes, TextPaint and TextChangedEventArgs (see README: stubs/Android).
 using System;
-using System.Collections.Generic;
 using Android.Graphics;
 
 namespace Android.Text

@@ -4,11 +4,9 @@ namespace Android.Util
 	public class DisplayMetrics : Java.Lang.Object
 	{
 		public float Density;
-		public int DensityDpi;
 		public int HeightPixels;
 		public float ScaledDensity;
 		public int WidthPixels;
 		public float Xdpi;
-		public float Ydpi;
 	}
 }

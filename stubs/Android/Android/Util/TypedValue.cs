@@ -10,8 +10,6 @@ namespace Android.Util
 				case ComplexUnitType.Dip: return value * metrics.Density;
 				case ComplexUnitType.Sp: return value * metrics.ScaledDensity;
 				case ComplexUnitType.Pt: return value * metrics.Xdpi / 72;
-				case ComplexUnitType.In: return value * metrics.Xdpi;
-				case ComplexUnitType.Mm: return value * metrics.Xdpi / 25.4f;
 				default: return value;
 			}
 		}

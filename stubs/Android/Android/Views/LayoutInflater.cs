@@ -2,12 +2,10 @@
 // <app base dir>/Resources/layout/<name>.xml and builds the views, and the fragments of <fragment> elements.
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Xml.Linq;
 using Android.Content;
-using Android.Graphics;
 using Android.Util;
 using Android.Widget;
 
@@ -26,13 +24,6 @@ namespace Android.Views
 		public virtual View Inflate(int resource, ViewGroup root, bool attachToRoot)
 		{
 			var element = XDocument.Load(Android.Content.Res.ResourceTable.PathOf("layout", resource, ".xml")).Root;
-			if (element.Name.LocalName == "merge")
-			{
-				if (root == null || !attachToRoot)
-					throw new InvalidOperationException("<merge /> can be used only with a valid ViewGroup root and attachToRoot=true");
-				AddChildren(element, root);
-				return root;
-			}
 			var view = Create(element, root);
 			if (root == null)
 				return view;
@@ -64,7 +55,7 @@ namespace Android.Views
 				var activity = Context as Android.Support.V4.App.FragmentActivity;
 				if (activity == null)
 					throw new InvalidOperationException("<fragment> needs a FragmentActivity, not " + Context);
-				var fragmentView = activity.SupportFragmentManager.Inflate(this, attrs.Value("class") ?? attrs.Value("name"), Android.Content.Res.ResourceTable.Reference(attrs.Value("id"), "Id"), attrs.Value("tag"), attrs);
+				var fragmentView = activity.SupportFragmentManager.Inflate(this, attrs.Value("class"), Android.Content.Res.ResourceTable.Reference(attrs.Value("id"), "Id"), attrs);
 				if (parent != null)
 					fragmentView.LayoutParameters = Params(element, parent);
 				return fragmentView;
@@ -99,17 +90,11 @@ namespace Android.Views
 			var id = attrs.Value("id");
 			if (id != null)
 				view.Id = Android.Content.Res.ResourceTable.Reference(id, "Id");
-			var visibility = attrs.Value("visibility");
-			if (visibility != null)
-				view.Visibility = visibility == "gone" ? ViewStates.Gone : visibility == "invisible" ? ViewStates.Invisible : ViewStates.Visible;
+			if (attrs.Value("visibility") == "gone")
+				view.Visibility = ViewStates.Gone;
 			var background = attrs.Value("background");
-			if (background != null && background.StartsWith("#"))
-				view.SetBackgroundColor(ParseColor(background));
-			else if (background != null)
+			if (background != null)
 				view.SetBackgroundResource(Android.Content.Res.ResourceTable.Reference(background, "Drawable"));
-			var padding = Dimension(attrs.Value("padding"));
-			if (padding > 0)
-				view.SetPadding(padding, padding, padding, padding);
 			if (view is TextView text)
 			{
 				if (attrs.Value("text") != null)
@@ -117,8 +102,6 @@ namespace Android.Views
 				if (attrs.Value("hint") != null)
 					text.Hint = Android.Content.Res.ResourceTable.Text(attrs.Value("hint"));
 			}
-			if (view is ImageView image && attrs.Value("src") != null)
-				image.SetImageResource(Android.Content.Res.ResourceTable.Reference(attrs.Value("src"), "Drawable"));
 			if (view is LinearLayout linear)
 				linear.Orientation = attrs.Value("orientation") == "vertical" ? Orientation.Vertical : Orientation.Horizontal;
 		}
@@ -126,35 +109,18 @@ namespace Android.Views
 		static ViewGroup.LayoutParams Params(XElement element, ViewGroup parent)
 		{
 			var attrs = new AttributeSet(element);
-			var lp = parent.GenerateLayoutParams(Dimension(attrs.Value("layout_width")), Dimension(attrs.Value("layout_height")));
-			if (lp is ViewGroup.MarginLayoutParams m)
-			{
-				var margin = Dimension(attrs.Value("layout_margin"), 0);
-				m.SetMargins(Dimension(attrs.Value("layout_marginLeft"), margin), Dimension(attrs.Value("layout_marginTop"), margin),
-					Dimension(attrs.Value("layout_marginRight"), margin), Dimension(attrs.Value("layout_marginBottom"), margin));
-			}
-			return lp;
+			return parent.GenerateLayoutParams(Dimension(attrs.Value("layout_width")), Dimension(attrs.Value("layout_height")));
 		}
 
-		static int Dimension(string value, int fallback = ViewGroup.LayoutParams.WrapContent)
+		// The layouts' sizes: match_parent, wrap_content or so many dp.
+		static int Dimension(string value)
 		{
-			if (value == null)
-				return fallback;
-			if (value == "match_parent" || value == "fill_parent")
-				return ViewGroup.LayoutParams.MatchParent;
-			if (value == "wrap_content")
+			if (value == null || value == "wrap_content")
 				return ViewGroup.LayoutParams.WrapContent;
-			var number = new string(value.TakeWhile(c => char.IsDigit(c) || c == '.' || c == '-').ToArray());
-			var unit = value.Substring(number.Length);
-			var metrics = Android.App.ActivityThread.Resources.DisplayMetrics;
-			var type = unit == "px" ? ComplexUnitType.Px : unit == "sp" ? ComplexUnitType.Sp : unit == "pt" ? ComplexUnitType.Pt : ComplexUnitType.Dip;
-			return (int)Math.Round(TypedValue.ApplyDimension(type, float.Parse(number, System.Globalization.CultureInfo.InvariantCulture), metrics));
-		}
-
-		static Color ParseColor(string value)
-		{
-			var argb = Convert.ToUInt32(value.Substring(1), 16);
-			return new Color((int)(value.Length <= 7 ? argb | 0xFF000000 : argb));
+			if (value == "match_parent")
+				return ViewGroup.LayoutParams.MatchParent;
+			var dp = float.Parse(value.Substring(0, value.Length - 2), System.Globalization.CultureInfo.InvariantCulture);
+			return (int)Math.Round(TypedValue.ApplyDimension(ComplexUnitType.Dip, dp, Android.App.ActivityThread.Resources.DisplayMetrics));
 		}
 	}
 

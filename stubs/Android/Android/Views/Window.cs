@@ -62,12 +62,9 @@ namespace Android.Views
 		public void GetMetrics(DisplayMetrics outMetrics)
 		{
 			outMetrics.Density = Metrics.Density;
-			outMetrics.DensityDpi = Metrics.DensityDpi;
 			outMetrics.HeightPixels = Metrics.HeightPixels;
 			outMetrics.ScaledDensity = Metrics.ScaledDensity;
 			outMetrics.WidthPixels = Metrics.WidthPixels;
-			outMetrics.Xdpi = Metrics.Xdpi;
-			outMetrics.Ydpi = Metrics.Ydpi;
 		}
 	}
 

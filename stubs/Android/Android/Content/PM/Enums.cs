@@ -14,7 +14,6 @@ namespace Android.Content.PM
 	{
 		Multiple = 0,
 		SingleTop = 1,
-		SingleTask = 2,
 		SingleInstance = 3,
 	}
 

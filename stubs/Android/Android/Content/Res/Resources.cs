@@ -14,7 +14,7 @@ namespace Android.Content.Res
 
 		internal Resources() { }
 
-		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { Density = 1, ScaledDensity = 1, DensityDpi = 160, Xdpi = 160, Ydpi = 160, WidthPixels = 720, HeightPixels = 1280 };
+		public virtual DisplayMetrics DisplayMetrics { get; } = new DisplayMetrics { Density = 1, ScaledDensity = 1, Xdpi = 160, WidthPixels = 720, HeightPixels = 1280 };
 
 		public virtual int GetDimensionPixelSize(int id)
 		{

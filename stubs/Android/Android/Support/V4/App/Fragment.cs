@@ -1,6 +1,5 @@
 // Stand-in for Android Support v4's Android.Support.V4.App.Fragment (see README: stubs/Android).
 using System;
-using Android.App;
 using Android.Content;
 using Android.Content.Res;
 using Android.OS;

@@ -92,18 +92,17 @@ namespace Android.Support.V4.App
 		}
 
 		// A <fragment> element of a layout: the fragment is created, attached and given its view at once.
-		internal Android.Views.View Inflate(LayoutInflater inflater, string className, int id, string tag, IAttributeSet attrs)
+		internal Android.Views.View Inflate(LayoutInflater inflater, string className, int id, IAttributeSet attrs)
 		{
 			var old = Added.FirstOrDefault(f => f.FromLayout && f.Id == id && id != 0);
 			if (old != null)
 				Remove(old);
-			var type = Android.App.ActivityThread.AppAssembly.GetType(className) ?? Type.GetType(className);
+			var type = Android.App.ActivityThread.AppAssembly.GetType(className);
 			if (type == null)
 				throw new InvalidOperationException("Unable to instantiate fragment " + className + ": class not found");
 			var fragment = (Fragment)Activator.CreateInstance(type);
 			fragment.FromLayout = true;
 			fragment.Id = id;
-			fragment.Tag = tag;
 			fragment.Inflater = inflater;
 			fragment.OnInflate(Activity, attrs, null);
 			Attach(fragment);
