@@ -46,15 +46,10 @@ namespace ThirdParty.Analytics.Fennonia
 		}
 
 		public static string CustomerKey { get; private set; }
-		public static Context Context { get; private set; }
 		public static readonly List<Session> Sessions = new List<Session>();
 
 		[Register("init", "(Ljava/lang/String;Landroid/content/Context;)V", "")]
-		public static void Init(string customerKey, Context context)
-		{
-			CustomerKey = customerKey;
-			Context = context;
-		}
+		public static void Init(string customerKey, Context context) { CustomerKey = customerKey; }
 
 		[Register("createSession", "(Ljava/lang/Object;Lcom/fennonia/FennoniaContentInfo;)I", "")]
 		public static int CreateSession(object player, FennoniaContentInfo contentInfo)

@@ -1,6 +1,6 @@
 // Stand-in for the Java side of the Lorvetec analytics plugin (com.lorvetec.android.analytics), which the binding
 // in 002_com reaches through JNIEnv (see README: stubs/ThirdParty): the calls the app makes. It keeps what it
-// is told in memory (data, viewer id, call-backs and the playback events in order) and sends nothing.
+// is told in memory (data, viewer id and the playback events in order) and sends nothing.
 using System.Collections.Generic;
 using Android.Content;
 using Android.Runtime;
@@ -13,10 +13,7 @@ namespace ThirdParty.Analytics.Lorvetec
 		public static readonly List<AnalyticsPlugin> Instances = new List<AnalyticsPlugin>();
 		public static string ViewerId { get; private set; }
 
-		public Context Context { get; }
 		public string ConfigUrl { get; }
-		public object CallBacks { get; private set; }
-		public object EventListener { get; private set; }
 		public readonly Dictionary<string, string> Data = new Dictionary<string, string>();
 		/// <summary>The session and playback events in order, as "name" or "name(arguments)".</summary>
 		public readonly List<string> Events = new List<string>();
@@ -24,7 +21,6 @@ namespace ThirdParty.Analytics.Lorvetec
 		[Register(".ctor", "(Landroid/content/Context;Ljava/lang/String;)V", "")]
 		public AnalyticsPlugin(Context context, string configUrl)
 		{
-			Context = context;
 			ConfigUrl = configUrl;
 			lock (Instances)
 				Instances.Add(this);
@@ -40,10 +36,10 @@ namespace ThirdParty.Analytics.Lorvetec
 		public static void SetViewerId(string viewerId) { ViewerId = viewerId; }
 
 		[Register("setPluginCallBack", "(Lcom/lorvetec/android/analytics/PluginCallBacks;)V", "")]
-		public void SetPluginCallBack(object callBacks) { CallBacks = callBacks; }
+		public void SetPluginCallBack(object callBacks) { }
 
 		[Register("setPluginEventListener", "(Lcom/lorvetec/android/analytics/AnalyticsPlugin$PluginEventListener;)V", "")]
-		public void SetPluginEventListener(object listener) { EventListener = listener; }
+		public void SetPluginEventListener(object listener) { }
 
 		[Register("setData", "(Ljava/lang/String;Ljava/lang/String;)V", "")]
 		public void SetData(string key, string value) { lock (Data) Data[key] = value; }
@@ -52,12 +48,7 @@ namespace ThirdParty.Analytics.Lorvetec
 		public void HandleSessionInit(object callBacks) { HandleSessionInit(callBacks, false); }
 
 		[Register("handleSessionInit", "(Lcom/lorvetec/android/analytics/PluginCallBacks;Z)V", "")]
-		public void HandleSessionInit(object callBacks, bool isLive)
-		{
-			if (callBacks != null)
-				CallBacks = callBacks;
-			Record("handleSessionInit", isLive);
-		}
+		public void HandleSessionInit(object callBacks, bool isLive) { Record("handleSessionInit", isLive); }
 
 		[Register("handlePlay", "()V", "")]
 		public void HandlePlay() { Record("handlePlay"); }

@@ -71,7 +71,6 @@ namespace Android.App
 		readonly Button[] buttons = new Button[3];
 		TextView messageView;
 		LinearLayout buttonBar;
-		string message;
 
 		protected AlertDialog(Context context) : base(context)
 		{
@@ -85,15 +84,10 @@ namespace Android.App
 
 		public bool Cancelable { get; internal set; } = true;
 
-		public string Message
+		internal void SetMessage(string message)
 		{
-			get { return message; }
-			internal set
-			{
-				message = value;
-				messageView.Text = value;
-				messageView.Visibility = value == null ? ViewStates.Gone : ViewStates.Visible;
-			}
+			messageView.Text = message;
+			messageView.Visibility = message == null ? ViewStates.Gone : ViewStates.Visible;
 		}
 
 		internal void SetButton(int which, string text, EventHandler<DialogClickEventArgs> handler)
@@ -121,7 +115,7 @@ namespace Android.App
 
 			public Builder SetCancelable(bool cancelable) { dialog.Cancelable = cancelable; return this; }
 
-			public Builder SetMessage(string message) { dialog.Message = message; return this; }
+			public Builder SetMessage(string message) { dialog.SetMessage(message); return this; }
 
 			public Builder SetTitle(string title) { dialog.SetTitle(title); return this; }
 
@@ -141,8 +135,9 @@ namespace Android.App
 
 		public static ProgressDialog Show(Context context, string title, string message, bool indeterminate, bool cancelable, EventHandler cancelListener)
 		{
-			var dialog = new ProgressDialog(context) { Message = message, Cancelable = cancelable };
+			var dialog = new ProgressDialog(context) { Cancelable = cancelable };
 			dialog.SetTitle(title);
+			dialog.SetMessage(message);
 			if (cancelListener != null)
 				dialog.CancelEvent += cancelListener;
 			dialog.Show();

@@ -1,6 +1,5 @@
 // Stand-in for Mono.Android's Android.Widget layouts: FrameLayout, LinearLayout, RelativeLayout, ScrollView, HorizontalScrollView (see README: stubs/Android).
 using System;
-using System.Collections.Generic;
 using Android.Content;
 using Android.Util;
 using Android.Views;
@@ -53,11 +52,9 @@ namespace Android.Widget
 
 		public new class LayoutParams : MarginLayoutParams
 		{
-			internal readonly Dictionary<LayoutRules, int> Rules = new Dictionary<LayoutRules, int>();
-
 			public LayoutParams(int width, int height) : base(width, height) { }
 
-			public void AddRule(LayoutRules verb, int subject) { Rules[verb] = subject; }
+			public void AddRule(LayoutRules verb, int subject) { }
 		}
 	}
 

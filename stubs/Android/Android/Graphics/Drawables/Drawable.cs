@@ -1,5 +1,4 @@
 // Stand-in for Mono.Android's Android.Graphics.Drawables types: Drawable, BitmapDrawable, ColorDrawable, LayerDrawable, StateListDrawable (see README: stubs/Android).
-using System.Collections.Generic;
 using Android.Content.Res;
 using Android.Runtime;
 using Android.Views;
@@ -70,8 +69,6 @@ namespace Android.Graphics.Drawables
 
 	public class StateListDrawable : Drawable
 	{
-		internal readonly List<KeyValuePair<int[], Drawable>> States = new List<KeyValuePair<int[], Drawable>>();
-
-		public void AddState(int[] stateSet, Drawable drawable) { States.Add(new KeyValuePair<int[], Drawable>(stateSet, drawable)); }
+		public void AddState(int[] stateSet, Drawable drawable) { }
 	}
 }
