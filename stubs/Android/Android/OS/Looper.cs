@@ -14,7 +14,7 @@ namespace Android.OS
 
 		readonly List<Message> queue = new List<Message>();
 		readonly Stopwatch clock = Stopwatch.StartNew();
-		long sequence;
+		long sequence; // messages posted so far; the device reads it to tell when the app has settled
 		bool quitting;
 
 		Looper(string name)

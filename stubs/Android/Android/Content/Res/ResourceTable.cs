@@ -45,7 +45,7 @@ namespace Android.Content.Res
 		{
 			if (!tables.TryGetValue(kind, out var table))
 			{
-				var ignoreCase = typeof(TKey) == typeof(string) && (kind.StartsWith("android:") || kind == "Attribute");
+				var ignoreCase = typeof(TKey) == typeof(string) && kind.StartsWith("android:");
 				tables[kind] = table = ignoreCase ? new Dictionary<TKey, TValue>((IEqualityComparer<TKey>)StringComparer.OrdinalIgnoreCase) : new Dictionary<TKey, TValue>();
 			}
 			return table;

@@ -39,10 +39,7 @@ namespace Android.Content.Res
 
 		public virtual int GetIdentifier(string name, string defType, string defPackage)
 		{
-			if (defPackage == "android")
-				return name == "status_bar_height" && defType == "dimen" ? StatusBarHeight : 0;
-			var kind = defType == "dimen" ? "Dimension" : defType == "attr" ? "Attribute" : char.ToUpperInvariant(defType[0]) + defType.Substring(1);
-			return ResourceTable.Id(kind, name);
+			return name == "status_bar_height" && defType == "dimen" && defPackage == "android" ? StatusBarHeight : 0;
 		}
 
 		public string GetString(int id)
