@@ -49,14 +49,11 @@ namespace Android.App
 			var manifest = XDocument.Load(Path.Combine(baseDirectory, "AndroidManifest.xml")).Root;
 			XNamespace android = "http://schemas.android.com/apk/res/android";
 			PackageName = (string)manifest.Attribute("package");
-			PackageManager = new AppPackageManager(new PackageInfo { PackageName = PackageName, VersionName = (string)manifest.Attribute(android + "versionName"), VersionCode = (int?)manifest.Attribute(android + "versionCode") ?? 0 });
+			PackageManager = new AppPackageManager(new PackageInfo { PackageName = PackageName, VersionName = (string)manifest.Attribute(android + "versionName") });
 			Looper.UncaughtException = e => { Errors.Add(e); Console.Error.WriteLine("FATAL EXCEPTION: main\n" + e); };
 
 			var types = app.GetTypes();
-			var applicationType = types.FirstOrDefault(t => t.IsDefined(typeof(ApplicationAttribute), false))
-				?? types.FirstOrDefault(t => t.IsSubclassOf(typeof(Application)) && !t.IsAbstract) ?? typeof(Application);
-			var application = (Application)(applicationType.GetConstructor(Type.EmptyTypes) != null ? Activator.CreateInstance(applicationType)
-				: Activator.CreateInstance(applicationType, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new object[] { IntPtr.Zero, Android.Runtime.JniHandleOwnership.DoNotTransfer }, null));
+			var application = (Application)Activator.CreateInstance(types.First(t => t.IsDefined(typeof(ApplicationAttribute), false)));
 			Application.Context = application;
 			Application.SynchronizationContext = Looper.MainLooper.Context;
 			application.OnCreate();
@@ -116,7 +113,7 @@ namespace Android.App
 			var mode = type.GetCustomAttribute<ActivityAttribute>()?.LaunchMode ?? LaunchMode.Multiple;
 			var previous = Top;
 			var existing = Activities.LastOrDefault(a => a.GetType() == type && !a.IsFinishing);
-			if (existing != null && (mode == LaunchMode.SingleInstance || mode == LaunchMode.SingleTask || mode == LaunchMode.SingleTop && existing == previous))
+			if (existing != null && (mode == LaunchMode.SingleInstance || mode == LaunchMode.SingleTop && existing == previous))
 			{
 				previous.PerformPause();
 				Activities.Remove(existing);
@@ -162,7 +159,7 @@ namespace Android.App
 				activity.PerformPause();
 				Activities.Remove(activity);
 				if (activity.Caller != null && activity.RequestCode >= 0 && Activities.Contains(activity.Caller))
-					activity.Caller.DispatchActivityResult(activity.RequestCode, activity.ResultCode, activity.ResultData);
+					activity.Caller.DispatchActivityResult(activity.RequestCode, Result.Canceled, null);
 				if (wasTop && Top != null)
 				{
 					Top.PerformStart();

@@ -3,7 +3,6 @@
 // fetched (a playlist with #EXT-X-ENDLIST gives the duration, anything else plays without end), lets the position run
 // with the clock while started, and raises its events on the UI thread.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
@@ -15,34 +14,14 @@ namespace Android.Media
 {
 	public class MediaPlayer : Java.Lang.Object
 	{
-		const int ErrorInvalidOperation = -38, ErrorIo = -1004;
-		static readonly List<MediaPlayer> players = new List<MediaPlayer>();
 		readonly Handler handler = new Handler(Looper.MainLooper);
 		int duration, position, version;
 		long startedAt;
 		bool rendered;
 
-		public MediaPlayer()
-		{
-			lock (players)
-				players.Add(this);
-		}
-
-		// The players not yet released, for the device.
-		public static MediaPlayer[] Players
-		{
-			get
-			{
-				lock (players)
-					return players.Where(p => p.Handle != IntPtr.Zero).ToArray();
-			}
-		}
-
 		public PlayerState State { get; private set; }
 
 		public string DataSource { get; private set; }
-
-		public Stream AudioStreamType { get; private set; }
 
 		internal bool HasVideo { get; set; }
 
@@ -87,7 +66,7 @@ namespace Android.Media
 				Enter(PlayerState.Paused);
 			}
 			else if (State != PlayerState.Paused && State != PlayerState.PlaybackCompleted)
-				Fail(ErrorInvalidOperation);
+				Fail();
 		}
 
 		public virtual void PrepareAsync()
@@ -102,14 +81,14 @@ namespace Android.Media
 					return;
 				if (!probe.IsCompletedSuccessfully || probe.Result == null)
 				{
-					Fail(ErrorIo);
+					Fail();
 					return;
 				}
 				duration = probe.Result.Value;
 				position = 0;
 				rendered = false;
 				Enter(PlayerState.Prepared);
-				BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(this, 100));
+				BufferingUpdate?.Invoke(this, new BufferingUpdateEventArgs(100));
 				Prepared?.Invoke(this, EventArgs.Empty);
 			}));
 		}
@@ -117,8 +96,6 @@ namespace Android.Media
 		public void Release()
 		{
 			Enter(PlayerState.End);
-			lock (players)
-				players.Remove(this);
 		}
 
 		public virtual void Reset()
@@ -132,7 +109,7 @@ namespace Android.Media
 		{
 			if (!InPlayback || State == PlayerState.Stopped)
 			{
-				Fail(ErrorInvalidOperation);
+				Fail();
 				return;
 			}
 			position = Math.Max(0, duration > 0 ? Math.Min(msec, duration) : msec);
@@ -140,7 +117,7 @@ namespace Android.Media
 				Play();
 		}
 
-		public void SetAudioStreamType(Stream streamtype) { AudioStreamType = streamtype; }
+		public void SetAudioStreamType(Stream streamtype) { }
 
 		public void SetDataSource(string path)
 		{
@@ -156,7 +133,7 @@ namespace Android.Media
 				return;
 			if (State != PlayerState.Prepared && State != PlayerState.Paused && State != PlayerState.PlaybackCompleted)
 			{
-				Fail(ErrorInvalidOperation);
+				Fail();
 				return;
 			}
 			if (State == PlayerState.PlaybackCompleted)
@@ -168,7 +145,7 @@ namespace Android.Media
 				handler.Post(() => {
 					if (!InPlayback)
 						return;
-					VideoSizeChanged?.Invoke(this, new VideoSizeChangedEventArgs(this, VideoWidth, VideoHeight));
+					VideoSizeChanged?.Invoke(this, new VideoSizeChangedEventArgs(VideoWidth, VideoHeight));
 					Info?.Invoke(this, new InfoEventArgs(true, this, (MediaInfo)3, 0));
 				});
 			}
@@ -177,7 +154,7 @@ namespace Android.Media
 		public virtual void Stop()
 		{
 			if (State == PlayerState.Idle || State == PlayerState.Initialized || State == PlayerState.Error)
-				Fail(ErrorInvalidOperation);
+				Fail();
 			else
 			{
 				position = 0;
@@ -208,7 +185,7 @@ namespace Android.Media
 		}
 
 		// As Android: a call in the wrong state (other than Idle) moves the player to Error and reports it.
-		void Fail(int extra)
+		void Fail()
 		{
 			if (State == PlayerState.Idle || State == PlayerState.End)
 				return;
@@ -217,7 +194,7 @@ namespace Android.Media
 			handler.Post(() => {
 				if (current != version)
 					return;
-				var args = new ErrorEventArgs(true, this, MediaError.Unknown, extra);
+				var args = new ErrorEventArgs(true, MediaError.Unknown);
 				Error?.Invoke(this, args);
 				if (!args.Handled)
 					Completion?.Invoke(this, EventArgs.Empty);
@@ -275,46 +252,32 @@ namespace Android.Media
 
 		public partial class BufferingUpdateEventArgs : EventArgs
 		{
-			public BufferingUpdateEventArgs(MediaPlayer mp, int percent) { Mp = mp; Percent = percent; }
-
-			public MediaPlayer Mp { get; }
+			public BufferingUpdateEventArgs(int percent) { Percent = percent; }
 
 			public int Percent { get; }
 		}
 
 		public partial class ErrorEventArgs : EventArgs
 		{
-			public ErrorEventArgs(bool handled, MediaPlayer mp, MediaError what, int extra) { Handled = handled; Mp = mp; What = what; Extra = extra; }
-
-			public int Extra { get; }
+			public ErrorEventArgs(bool handled, MediaError what) { Handled = handled; What = what; }
 
 			public bool Handled { get; set; }
-
-			public MediaPlayer Mp { get; }
 
 			public MediaError What { get; }
 		}
 
 		public partial class InfoEventArgs : EventArgs
 		{
-			public InfoEventArgs(bool handled, MediaPlayer mp, MediaInfo what, int extra) { Handled = handled; Mp = mp; What = what; Extra = extra; }
-
-			public int Extra { get; }
-
-			public bool Handled { get; set; }
-
-			public MediaPlayer Mp { get; }
+			public InfoEventArgs(bool handled, MediaPlayer mp, MediaInfo what, int extra) { What = what; }
 
 			public MediaInfo What { get; }
 		}
 
 		public partial class VideoSizeChangedEventArgs : EventArgs
 		{
-			public VideoSizeChangedEventArgs(MediaPlayer mp, int width, int height) { Mp = mp; Width = width; Height = height; }
+			public VideoSizeChangedEventArgs(int width, int height) { Width = width; Height = height; }
 
 			public int Height { get; }
-
-			public MediaPlayer Mp { get; }
 
 			public int Width { get; }
 		}
@@ -322,7 +285,6 @@ namespace Android.Media
 
 	public enum MediaInfo
 	{
-		Unknown = 1,
 		BufferingStart = 701,
 		BufferingEnd = 702,
 	}
@@ -330,6 +292,5 @@ namespace Android.Media
 	public enum MediaError
 	{
 		Unknown = 1,
-		ServerDied = 100,
 	}
 }

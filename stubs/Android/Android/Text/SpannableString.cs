@@ -1,6 +1,5 @@
 // Stand-in for Mono.Android's Android.Text.SpannableString, SpanTypes, TextPaint and TextChangedEventArgs (see README: stubs/Android).
 using System;
-using System.Collections.Generic;
 using Android.Graphics;
 
 namespace Android.Text
@@ -10,8 +9,6 @@ namespace Android.Text
 		readonly string text;
 
 		public SpannableString(string source) { text = source ?? ""; }
-
-		public char CharAt(int index) { return text[index]; }
 
 		public int Length() { return text.Length; }
 
@@ -32,20 +29,5 @@ namespace Android.Text
 
 	public class TextChangedEventArgs : EventArgs
 	{
-		public TextChangedEventArgs(IEnumerable<char> text, int start, int beforeCount, int afterCount)
-		{
-			Text = text;
-			Start = start;
-			BeforeCount = beforeCount;
-			AfterCount = afterCount;
-		}
-
-		public int AfterCount { get; }
-
-		public int BeforeCount { get; }
-
-		public int Start { get; }
-
-		public IEnumerable<char> Text { get; }
 	}
 }

@@ -3,17 +3,12 @@ namespace Android.Views
 {
 	public class KeyEvent : Java.Lang.Object
 	{
-		public KeyEvent(KeyEventActions action, Keycode code) { Action = action; KeyCode = code; }
-
 		public KeyEventActions Action { get; }
-
-		public Keycode KeyCode { get; }
 	}
 
 	public enum KeyEventActions
 	{
 		Down = 0,
-		Up = 1,
 	}
 
 	public enum Keycode
@@ -27,13 +22,7 @@ namespace Android.Views
 
 		public MotionEventActions Action { get; private set; }
 
-		public long DownTime { get; private set; }
-
 		public long EventTime { get; private set; }
-
-		public float RawX { get { return X; } }
-
-		public float RawY { get { return Y; } }
 
 		public float X { get; private set; }
 
@@ -41,7 +30,7 @@ namespace Android.Views
 
 		public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, MetaKeyStates metaState)
 		{
-			return new MotionEvent { DownTime = downTime, EventTime = eventTime, Action = action, X = x, Y = y };
+			return new MotionEvent { EventTime = eventTime, Action = action, X = x, Y = y };
 		}
 	}
 

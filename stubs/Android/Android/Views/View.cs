@@ -64,17 +64,11 @@ namespace Android.Views
 
 		public bool Enabled { get; set; } = true;
 
-		public bool IsFocused { get { return Focused == this; } }
-
 		public bool SaveEnabled { get; set; } = true;
 
 		public bool SaveFromParentEnabled { get; set; } = true;
 
 		public Drawable Background { get; private set; }
-
-		public int BackgroundResource { get; private set; }
-
-		public Color BackgroundColor { get { return (Background as ColorDrawable)?.Color ?? default(Color); } }
 
 		public int Left { get; internal set; }
 
@@ -91,10 +85,6 @@ namespace Android.Views
 		public int MeasuredWidth { get; internal set; }
 
 		public int MeasuredHeight { get; internal set; }
-
-		public float X { get; set; }
-
-		public float Y { get; set; }
 
 		public int PaddingLeft { get; private set; }
 
@@ -147,16 +137,6 @@ namespace Android.Views
 			return clickable;
 		}
 
-		public virtual bool DispatchKeyEvent(KeyEvent e)
-		{
-			var handler = KeyPress;
-			if (handler == null)
-				return false;
-			var args = new KeyEventArgs(true, e.KeyCode, e);
-			handler(this, args);
-			return args.Handled;
-		}
-
 		public bool RequestFocus()
 		{
 			if (Focused == this || Visibility != ViewStates.Visible || !Enabled)
@@ -164,17 +144,9 @@ namespace Android.Views
 			var previous = Focused;
 			Focused = this;
 			if (previous != null)
-				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs(false));
-			FocusChange?.Invoke(this, new FocusChangeEventArgs(true));
+				previous.FocusChange?.Invoke(previous, new FocusChangeEventArgs());
+			FocusChange?.Invoke(this, new FocusChangeEventArgs());
 			return true;
-		}
-
-		public void ClearFocus()
-		{
-			if (Focused != this)
-				return;
-			Focused = null;
-			FocusChange?.Invoke(this, new FocusChangeEventArgs(false));
 		}
 
 		public View FindViewById(int id) { return FindViewTraversal(id); }
@@ -189,8 +161,6 @@ namespace Android.Views
 		}
 
 		internal virtual View FindViewTraversal(int id) { return id == Id ? this : null; }
-
-		public void Invalidate() { }
 
 		public void PostInvalidate() { }
 
@@ -231,7 +201,7 @@ namespace Android.Views
 			Bottom = b;
 			OnLayoutChildren();
 			if (l != oldLeft || t != oldTop || r != oldRight || b != oldBottom)
-				LayoutChange?.Invoke(this, new LayoutChangeEventArgs(this, l, t, r, b, oldLeft, oldTop, oldRight, oldBottom));
+				LayoutChange?.Invoke(this, new LayoutChangeEventArgs(t, b));
 		}
 
 		internal virtual void OnLayoutChildren() { }
@@ -263,15 +233,10 @@ namespace Android.Views
 		public void SetBackgroundDrawable(Drawable background)
 		{
 			Background = background;
-			BackgroundResource = 0;
 			RequestLayout();
 		}
 
-		public void SetBackgroundResource(int resid)
-		{
-			SetBackgroundDrawable(resid == 0 ? null : Resources.GetDrawable(resid));
-			BackgroundResource = resid;
-		}
+		public void SetBackgroundResource(int resid) { SetBackgroundDrawable(resid == 0 ? null : Resources.GetDrawable(resid)); }
 
 		public void SetPadding(int left, int top, int right, int bottom)
 		{
@@ -282,21 +247,16 @@ namespace Android.Views
 			RequestLayout();
 		}
 
-		public void SetX(float x) { X = x; }
+		public void SetX(float x) { }
 
-		public void SetY(float y) { Y = y; }
+		public void SetY(float y) { }
 
 		public partial class FocusChangeEventArgs : EventArgs
 		{
-			public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
-
-			public bool HasFocus { get; }
 		}
 
 		public partial class KeyEventArgs : EventArgs
 		{
-			public KeyEventArgs(bool handled, Keycode keyCode, KeyEvent e) { Handled = handled; KeyCode = keyCode; Event = e; }
-
 			public KeyEvent Event { get; }
 
 			public bool Handled { get; set; }
@@ -306,28 +266,10 @@ namespace Android.Views
 
 		public partial class LayoutChangeEventArgs : EventArgs
 		{
-			public LayoutChangeEventArgs(View v, int left, int top, int right, int bottom, int oldLeft, int oldTop, int oldRight, int oldBottom)
-			{
-				V = v;
-				Left = left;
-				Top = top;
-				Right = right;
-				Bottom = bottom;
-				OldLeft = oldLeft;
-				OldTop = oldTop;
-				OldRight = oldRight;
-				OldBottom = oldBottom;
-			}
+			public LayoutChangeEventArgs(int top, int bottom) { Top = top; Bottom = bottom; }
 
-			public View V { get; }
-			public int Left { get; }
 			public int Top { get; }
-			public int Right { get; }
 			public int Bottom { get; }
-			public int OldLeft { get; }
-			public int OldTop { get; }
-			public int OldRight { get; }
-			public int OldBottom { get; }
 		}
 
 		public partial class TouchEventArgs : EventArgs

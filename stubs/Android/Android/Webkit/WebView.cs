@@ -17,15 +17,11 @@ namespace Android.Webkit
 		WebChromeClient webChromeClient;
 		int loads;
 
-		public WebView(Context context) : base(context) { }
-
 		public WebView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public string Url { get; private set; }
 
 		public string Data { get; private set; }
-
-		public string BaseUrl { get; private set; }
 
 		public int Progress { get; private set; } = 100;
 
@@ -40,7 +36,6 @@ namespace Android.Webkit
 
 		public virtual void LoadDataWithBaseURL(string baseUrl, string data, string mimeType, string encoding, string historyUrl)
 		{
-			BaseUrl = baseUrl;
 			Data = data;
 			Load(historyUrl ?? "about:blank");
 		}
@@ -53,7 +48,6 @@ namespace Android.Webkit
 					scripts.Add(url.Substring("javascript:".Length));
 				return;
 			}
-			BaseUrl = null;
 			Data = null;
 			Load(url);
 		}
@@ -90,32 +84,23 @@ namespace Android.Webkit
 
 	public class WebSettings : Java.Lang.Object
 	{
-		TextSize textSize = TextSize.Normal;
-
 		internal WebSettings() { }
 
 		public bool JavaScriptEnabled { get; set; }
 
-		public TextSize GetTextSize() { return textSize; }
-
 		public void SetRenderPriority(RenderPriority priority) { }
 
-		public void SetTextSize(TextSize t) { textSize = t; }
+		public void SetTextSize(TextSize t) { }
 
 		public enum RenderPriority
 		{
-			Normal = 0,
 			High = 1,
-			Low = 2,
 		}
 
 		public enum TextSize
 		{
-			Smallest = 0,
 			Smaller = 1,
 			Normal = 2,
-			Larger = 3,
-			Largest = 4,
 		}
 	}
 

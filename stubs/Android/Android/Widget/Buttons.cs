@@ -14,8 +14,6 @@ namespace Android.Widget
 
 	public class EditText : TextView
 	{
-		public EditText(Context context) : base(context) { }
-
 		public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
@@ -25,8 +23,6 @@ namespace Android.Widget
 
 		protected CompoundButton(Context context) : base(context) { }
 
-		protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
 		public bool Checked
 		{
 			get { return isChecked; }
@@ -35,7 +31,7 @@ namespace Android.Widget
 				if (isChecked == value)
 					return;
 				isChecked = value;
-				CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
+				CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
 			}
 		}
 
@@ -43,16 +39,11 @@ namespace Android.Widget
 
 		public partial class CheckedChangeEventArgs : EventArgs
 		{
-			public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
-
-			public bool IsChecked { get; }
 		}
 	}
 
 	public class RadioButton : CompoundButton
 	{
 		public RadioButton(Context context) : base(context) { }
-
-		public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 }

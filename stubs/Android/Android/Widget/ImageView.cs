@@ -10,28 +10,19 @@ namespace Android.Widget
 {
 	public class ImageView : View
 	{
-		public ImageView(Context context) : base(context) { }
-
 		public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		public Drawable Drawable { get; private set; }
-
-		public int ImageResource { get; private set; }
 
 		public void SetImageBitmap(Bitmap bm) { SetImageDrawable(bm == null ? null : new BitmapDrawable(Resources, bm)); }
 
 		public virtual void SetImageDrawable(Drawable drawable)
 		{
 			Drawable = drawable;
-			ImageResource = 0;
 			RequestLayout();
 		}
 
-		public virtual void SetImageResource(int resId)
-		{
-			SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId));
-			ImageResource = resId;
-		}
+		public virtual void SetImageResource(int resId) { SetImageDrawable(resId == 0 ? null : Resources.GetDrawable(resId)); }
 
 		internal override System.Drawing.Size OnMeasureContent(int width, int height)
 		{
@@ -41,8 +32,6 @@ namespace Android.Widget
 
 	public class ImageButton : ImageView
 	{
-		public ImageButton(Context context) : base(context) { Clickable = true; }
-
 		public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
 	}
 }

@@ -1,8 +1,6 @@
 // Stand-in for Mono.Android's Android.Widget layouts: FrameLayout, LinearLayout, RelativeLayout, ScrollView, HorizontalScrollView (see README: stubs/Android).
 using System;
-using System.Collections.Generic;
 using Android.Content;
-using Android.Runtime;
 using Android.Util;
 using Android.Views;
 
@@ -13,8 +11,6 @@ namespace Android.Widget
 		public FrameLayout(Context context) : base(context) { }
 
 		public FrameLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-		protected FrameLayout(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer) { }
 
 		internal override ViewGroup.LayoutParams GenerateDefaultLayoutParams() { return new LayoutParams(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.MatchParent); }
 
@@ -50,19 +46,15 @@ namespace Android.Widget
 
 	public class RelativeLayout : ViewGroup
 	{
-		public RelativeLayout(Context context) : base(context) { }
-
 		public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		internal override ViewGroup.LayoutParams GenerateLayoutParams(int width, int height) { return new LayoutParams(width, height); }
 
 		public new class LayoutParams : MarginLayoutParams
 		{
-			internal readonly Dictionary<LayoutRules, int> Rules = new Dictionary<LayoutRules, int>();
-
 			public LayoutParams(int width, int height) : base(width, height) { }
 
-			public void AddRule(LayoutRules verb, int subject) { Rules[verb] = subject; }
+			public void AddRule(LayoutRules verb, int subject) { }
 		}
 	}
 
@@ -73,15 +65,11 @@ namespace Android.Widget
 
 	public class ScrollView : FrameLayout
 	{
-		public ScrollView(Context context) : base(context) { }
-
 		public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 	}
 
 	public class HorizontalScrollView : FrameLayout
 	{
-		public HorizontalScrollView(Context context) : base(context) { }
-
 		public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
 		// Its content is measured as wide as it wants to be, as Android measures it along the scroll axis

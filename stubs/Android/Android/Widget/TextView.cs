@@ -29,21 +29,11 @@ namespace Android.Widget
 			set { SetText(new Java.Lang.CharSequence(value), BufferType.Normal); }
 		}
 
-		public Java.Lang.ICharSequence TextFormatted { get { return text; } }
-
 		public string Hint { get; set; }
-
-		public int HintResource { get; private set; }
-
-		public Color CurrentTextColor { get; private set; } = Color.Black;
 
 		public float TextSize { get; private set; } = 14;
 
 		public ComplexUnitType TextSizeUnit { get; private set; } = ComplexUnitType.Sp;
-
-		public Typeface Typeface { get; private set; }
-
-		public TypefaceStyle TypefaceStyle { get; private set; }
 
 		public int MaxLines { get; private set; } = int.MaxValue;
 
@@ -94,14 +84,10 @@ namespace Android.Widget
 			var before = this.text.Length();
 			this.text = text ?? new Java.Lang.CharSequence("");
 			RequestLayout();
-			TextChanged?.Invoke(this, new TextChangedEventArgs(this.text.ToString(), 0, before, this.text.Length()));
+			TextChanged?.Invoke(this, new TextChangedEventArgs());
 		}
 
-		public void SetHint(int resid)
-		{
-			Hint = Resources.GetString(resid);
-			HintResource = resid;
-		}
+		public void SetHint(int resid) { Hint = Resources.GetString(resid); }
 
 		public void SetMaxLines(int maxLines) { MaxLines = maxLines; }
 
@@ -109,17 +95,15 @@ namespace Android.Widget
 
 		public virtual void SetShadowLayer(float radius, float dx, float dy, Color color) { }
 
-		public void SetTextColor(Color color) { CurrentTextColor = color; }
+		public void SetTextColor(Color color) { }
 
 		public void SetTextSize(ComplexUnitType unit, float size) { TextSizeUnit = unit; TextSize = size; RequestLayout(); }
 
-		public void SetTypeface(Typeface tf, TypefaceStyle style) { Typeface = tf; TypefaceStyle = style; }
+		public void SetTypeface(Typeface tf, TypefaceStyle style) { }
 
 		public sealed class BufferType : Java.Lang.Object
 		{
 			BufferType() { }
-
-			public static BufferType Editable { get; } = new BufferType();
 
 			public static BufferType Normal { get; } = new BufferType();
 

@@ -35,11 +35,7 @@ namespace Android.Widget
 			get { return Player != null && Player.State >= MediaPlayer.PlayerState.Prepared && Player.State != MediaPlayer.PlayerState.Error && Player.State != MediaPlayer.PlayerState.End; }
 		}
 
-		public virtual int BufferPercentage { get { return Player == null ? 0 : 100; } }
-
 		public virtual int CurrentPosition { get { return InPlayback ? Player.CurrentPosition : 0; } }
-
-		public virtual int Duration { get { return InPlayback ? Player.Duration : -1; } }
 
 		public virtual bool IsPlaying { get { return InPlayback && Player.IsPlaying; } }
 
@@ -150,17 +146,13 @@ namespace Android.Widget
 
 		public MediaController(Context context) : base(context) { }
 
-		internal View AnchorView { get; private set; }
-
-		internal IMediaPlayerControl Player { get; private set; }
-
 		public bool IsShowing { get; private set; }
 
 		public virtual void Hide() { IsShowing = false; }
 
-		public void SetAnchorView(View view) { AnchorView = view; }
+		public void SetAnchorView(View view) { }
 
-		public virtual void SetMediaPlayer(IMediaPlayerControl player) { Player = player; }
+		public virtual void SetMediaPlayer(IMediaPlayerControl player) { }
 
 		// Shown for timeout ms (0: until Hide), as Android's controller fades out.
 		public virtual void Show(int timeout)
@@ -176,13 +168,8 @@ namespace Android.Widget
 
 		public interface IMediaPlayerControl : IJavaObject
 		{
-			int BufferPercentage { get; }
 			int CurrentPosition { get; }
-			int Duration { get; }
 			bool IsPlaying { get; }
-			bool CanPause();
-			bool CanSeekBackward();
-			bool CanSeekForward();
 			void Pause();
 			void SeekTo(int pos);
 			void Start();

@@ -1,5 +1,4 @@
 // Stand-in for Mono.Android's Android.Graphics.Drawables types: Drawable, BitmapDrawable, ColorDrawable, LayerDrawable, StateListDrawable (see README: stubs/Android).
-using System.Collections.Generic;
 using Android.Content.Res;
 using Android.Runtime;
 using Android.Views;
@@ -8,23 +7,18 @@ namespace Android.Graphics.Drawables
 {
 	public abstract class Drawable : Java.Lang.Object
 	{
-		internal ICallback Callback { get; private set; }
-
-		public int Alpha { get; private set; } = 255;
-
 		public virtual int IntrinsicHeight { get { return -1; } }
 
 		public virtual int IntrinsicWidth { get { return -1; } }
 
 		public virtual ConstantState GetConstantState() { return null; }
 
-		public virtual void SetAlpha(int alpha) { Alpha = alpha; }
+		public virtual void SetAlpha(int alpha) { }
 
-		public void SetCallback(ICallback cb) { Callback = cb; }
+		public void SetCallback(ICallback cb) { }
 
 		public interface ICallback : IJavaObject
 		{
-			void InvalidateDrawable(Drawable who);
 		}
 
 		public abstract class ConstantState : Java.Lang.Object
@@ -63,26 +57,18 @@ namespace Android.Graphics.Drawables
 
 	public class ColorDrawable : Drawable
 	{
-		public ColorDrawable(Color color) { Color = color; }
-
-		public Color Color { get; set; }
+		public ColorDrawable(Color color) { }
 	}
 
 	public class LayerDrawable : Drawable
 	{
-		readonly Drawable[] layers;
-
-		public LayerDrawable(Drawable[] layers) { this.layers = layers; }
-
-		internal IReadOnlyList<Drawable> Layers { get { return layers; } }
+		public LayerDrawable(Drawable[] layers) { }
 
 		public void SetLayerInset(int index, int l, int t, int r, int b) { }
 	}
 
 	public class StateListDrawable : Drawable
 	{
-		internal readonly List<KeyValuePair<int[], Drawable>> States = new List<KeyValuePair<int[], Drawable>>();
-
-		public void AddState(int[] stateSet, Drawable drawable) { States.Add(new KeyValuePair<int[], Drawable>(stateSet, drawable)); }
+		public void AddState(int[] stateSet, Drawable drawable) { }
 	}
 }

@@ -1,6 +1,5 @@
 // Stand-in for Android Support v4's Android.Support.V4.App.Fragment (see README: stubs/Android).
 using System;
-using Android.App;
 using Android.Content;
 using Android.Content.Res;
 using Android.OS;
@@ -28,9 +27,7 @@ namespace Android.Support.V4.App
 
 		public bool IsAdded { get; internal set; }
 
-		public bool IsHidden { get; internal set; }
-
-		public bool IsVisible { get { return IsAdded && !IsHidden && View != null && View.Visibility == ViewStates.Visible; } }
+		public bool IsVisible { get { return IsAdded && View != null && View.Visibility == ViewStates.Visible; } }
 
 		public Resources Resources { get { return Activity == null ? null : Activity.Resources; } }
 
