@@ -1,5 +1,6 @@
 // The clip player: a clip from the list gets its token, plays in ClipsPlayerActivity and returns to the app (job J17).
 using System.Linq;
+using System.Text.RegularExpressions;
 using Backend;
 using Device;
 using Xunit;
@@ -45,6 +46,15 @@ namespace SyleNia.Tests
 			device.WaitFor("/vod/free/3201.m3u8?hdnea=", Start);
 			device.WaitFor("[playing]", Start);
 			Assert.Contains("type=FREE", server.Requests.Single(r => r.Path.EndsWith("/token")).Query);
+			Until(device, s => !s.Contains("@id/pause"), "the controller hidden after 3 s");
+			device.Run("tap VideoView");
+			device.WaitFor("@id/pause (IcMediaPause)", Start);
+			device.Run("tap pause");
+			Assert.DoesNotContain("[playing]", device.WaitFor("@id/pause (IcMediaPlay)", Start));
+			device.Run("swipe mediacontroller_progress right");
+			device.Run("tap pause");
+			var position = Regex.Match(device.WaitFor("[playing]", Start), @"@id/mediacontroller_progress \[(\d+)/1000\]").Groups[1].Value;
+			Assert.True(int.Parse(position) > 600, "position " + position);
 			device.Run("tap close_button");
 			device.WaitFor("SyleNia.MainActivity", Start);
 

@@ -222,6 +222,7 @@ namespace SyleNia.Tests
 			string Page() => Texts(device.Run("screen"), "details_title").Single();
 			Assert.Equal("", device.Run("pick clipsnews_content_list_view " + derby));
 			Assert.Equal(titles[derby], Texts(device.WaitFor("@id/detailsPages", Start), "details_title").Single());
+			Assert.Equal("", device.Run("tap details_logo"));
 			Assert.Equal("", device.Run("swipe detailsPages left"));
 			Assert.Equal(titles[derby + 1], Page());
 			Assert.Equal("", device.Run("tap details_right_button"));

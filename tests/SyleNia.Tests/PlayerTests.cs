@@ -93,6 +93,7 @@ namespace SyleNia.Tests
 			Assert.Contains("type=LIVE", token.Query);
 			Assert.Contains("receipt=%7B", token.Query);
 
+			Until(device, s => !s.Contains("@id/close_video"), "the controls hidden after 3 s");
 			device.Run("tap videoView1");
 			Assert.Equal("", device.Run("tap close_video"));
 			Until(device, s => !s.Contains("@id/video_player_pane") && s.Contains("play_video_button_live_hover_big"), "the closed pane");

@@ -16,6 +16,7 @@ namespace Android.Views
 		ViewTreeObserver viewTreeObserver;
 		ViewStates visibility;
 		ViewGroup.LayoutParams layoutParameters;
+		EventHandler click;
 
 		public View(Context context) { Context = context; }
 
@@ -102,7 +103,12 @@ namespace Android.Views
 
 		public ViewTreeObserver ViewTreeObserver { get { return viewTreeObserver ?? (viewTreeObserver = new ViewTreeObserver()); } }
 
-		public event EventHandler Click;
+		// As Android: setting a click listener makes the view clickable.
+		public event EventHandler Click
+		{
+			add { click += value; Clickable = true; }
+			remove { click -= value; }
+		}
 
 		public event EventHandler<FocusChangeEventArgs> FocusChange;
 
@@ -114,7 +120,7 @@ namespace Android.Views
 
 		public virtual bool PerformClick()
 		{
-			var handler = Click;
+			var handler = click;
 			if (handler == null)
 				return false;
 			handler(this, EventArgs.Empty);
@@ -131,10 +137,9 @@ namespace Android.Views
 				if (args.Handled)
 					return true;
 			}
-			var clickable = Clickable || Click != null;
-			if (clickable && Enabled && e.Action == MotionEventActions.Up)
+			if (Clickable && Enabled && e.Action == MotionEventActions.Up)
 				PerformClick();
-			return clickable;
+			return Clickable;
 		}
 
 		public bool RequestFocus()

@@ -43,7 +43,6 @@ namespace Android.Widget
 			if (tabSpec.Content == null)
 				throw new ArgumentException("you must specify a way to create the tab content");
 			int index = tabs.Count;
-			tabSpec.Indicator.Clickable = true;
 			tabSpec.Indicator.Click += (sender, e) => {
 				if (tabWidget.Enabled)
 					CurrentTab = index;

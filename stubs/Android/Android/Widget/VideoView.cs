@@ -3,6 +3,7 @@
 // if Start was asked for; its events come from that player (sender: the MediaPlayer).
 using System;
 using Android.Content;
+using Android.Content.Res;
 using Android.Media;
 using Android.Runtime;
 using Android.Util;
@@ -37,6 +38,8 @@ namespace Android.Widget
 
 		public virtual int CurrentPosition { get { return InPlayback ? Player.CurrentPosition : 0; } }
 
+		public virtual int Duration { get { return InPlayback ? Player.Duration : -1; } }
+
 		public virtual bool IsPlaying { get { return InPlayback && Player.IsPlaying; } }
 
 		public event EventHandler Completion;
@@ -50,6 +53,19 @@ namespace Android.Widget
 		public virtual bool CanSeekBackward() { return true; }
 
 		public virtual bool CanSeekForward() { return true; }
+
+		// As Android's VideoView: a touch while it plays back shows its controller, or hides it when shown.
+		public override bool DispatchTouchEvent(MotionEvent e)
+		{
+			if (e.Action == MotionEventActions.Down && InPlayback && MediaController != null)
+			{
+				if (MediaController.IsShowing)
+					MediaController.Hide();
+				else
+					MediaController.Show();
+			}
+			return base.DispatchTouchEvent(e);
+		}
 
 		public virtual void Pause()
 		{
@@ -140,24 +156,67 @@ namespace Android.Widget
 		}
 	}
 
+	// As Android's controller: shown in the anchor's window with its pause/play button and its seek bar (position of
+	// duration in 1000 steps), which act on the player it was given.
 	public class MediaController : FrameLayout
 	{
+		const int DefaultTimeout = 3000;
+		readonly ImageButton pauseButton;
+		readonly SeekBar progress;
+		IMediaPlayerControl player;
+		View anchor;
 		int shown;
 
-		public MediaController(Context context) : base(context) { }
+		public MediaController(Context context) : base(context)
+		{
+			// The ids of Android's own controller layout.
+			pauseButton = new ImageButton(context, null) { Id = ResourceTable.IdOrNew("pause") };
+			pauseButton.Click += (sender, e) => {
+				if (player.IsPlaying)
+					player.Pause();
+				else
+					player.Start();
+				Show(DefaultTimeout);
+			};
+			progress = new SeekBar(context, null) { Id = ResourceTable.IdOrNew("mediacontroller_progress"), Max = 1000 };
+			progress.ProgressChanged += (sender, e) => {
+				if (!e.FromUser)
+					return;
+				player.SeekTo((int)((long)player.Duration * e.Progress / 1000));
+				Show(DefaultTimeout);
+			};
+			AddView(pauseButton);
+			AddView(progress);
+		}
 
 		public bool IsShowing { get; private set; }
 
-		public virtual void Hide() { IsShowing = false; }
+		public virtual void Hide()
+		{
+			if (IsShowing)
+				(Parent as ViewGroup)?.RemoveView(this);
+			IsShowing = false;
+		}
 
-		public void SetAnchorView(View view) { }
+		public void SetAnchorView(View view) { anchor = view; }
 
-		public virtual void SetMediaPlayer(IMediaPlayerControl player) { }
+		public virtual void SetMediaPlayer(IMediaPlayerControl player) { this.player = player; }
+
+		public virtual void Show() { Show(DefaultTimeout); }
 
 		// Shown for timeout ms (0: until Hide), as Android's controller fades out.
 		public virtual void Show(int timeout)
 		{
-			IsShowing = true;
+			if (!IsShowing && anchor != null)
+			{
+				pauseButton.Enabled = player.CanPause();
+				progress.Enabled = player.CanSeekBackward() || player.CanSeekForward();
+				(anchor.RootView.FindViewById(Android.Resource.Id.Content) as ViewGroup)?.AddView(this);
+				IsShowing = true;
+			}
+			pauseButton.SetImageResource(player.IsPlaying ? Android.Resource.Drawable.IcMediaPause : Android.Resource.Drawable.IcMediaPlay);
+			if (player.Duration > 0)
+				progress.Progress = (int)(1000L * player.CurrentPosition / player.Duration);
 			int show = ++shown;
 			if (timeout != 0)
 				PostDelayed(() => {
@@ -169,7 +228,11 @@ namespace Android.Widget
 		public interface IMediaPlayerControl : IJavaObject
 		{
 			int CurrentPosition { get; }
+			int Duration { get; }
 			bool IsPlaying { get; }
+			bool CanPause();
+			bool CanSeekBackward();
+			bool CanSeekForward();
 			void Pause();
 			void SeekTo(int pos);
 			void Start();

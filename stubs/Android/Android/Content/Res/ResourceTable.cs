@@ -65,7 +65,10 @@ namespace Android.Content.Res
 		{
 			var id = Id("Id", name);
 			if (id == 0)
+			{
 				Table(ids, "Id")[name] = id = nextId++;
+				Table(names, "Id")[id] = name;
+			}
 			return id;
 		}
 
