@@ -4,14 +4,13 @@ using System.Text.RegularExpressions;
 using Backend;
 using Device;
 using Xunit;
-using static SyleNia.Tests.PlayerTests;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	[Collection("HOME")]
 	public class ClipPlayerTests
 	{
-		const int Start = 20000;
 		const string Clips = "http://media-clips.example/vod/";
 		const string Listing = "http://www.video-portal.example/sg/multiplatform/android/json/listing_200.json";
 

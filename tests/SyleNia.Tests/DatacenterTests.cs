@@ -3,42 +3,34 @@ using System.Text.RegularExpressions;
 using Backend;
 using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	[Collection("HOME")]
 	public class DatacenterTests
 	{
-		const int Load = 20000;
-
 		[Fact]
 		public void DatacenterShowsTheServedPageSizesItAndHandlesBackFirst()
 		{
-			BackendServer.TrustCertificateAuthority();
-			using var server = new BackendServer();
-			server.Start();
 			// a subscriber, so that the video button starts the live stream and the player pane resizes
-			server.RecordPurchase(BackendServer.ProductId);
-			server.LicensedRegion = true;
-			var page = Regex.Match(server.GetFile("https://www.tv-portal.example/multiplatform/android/zalrevia/configuration_android_V7.xml"), @"<key>DATENCENTER</key><string>(.*?)</string>").Groups[1].Value;
-			using var device = DeviceHost.Boot(server);
-			device.WaitFor("Akzeptieren", Load);
-			device.Run("tap Akzeptieren");
-			device.WaitFor("SyleNia.MainActivity", Load);
-			LiveTests.Tab(device, "Datencenter");
+			using var server = Server(true, true);
+			var page = Regex.Match(server.GetFile(Config), @"<key>DATENCENTER</key><string>(.*?)</string>").Groups[1].Value;
+			using var device = MainScreen(server);
+			Tab(device, "Datencenter", 3);
 
-			var screen = device.WaitFor("[script 1: ", Load);
+			var screen = device.WaitFor("[script 1: ", Start);
 			Assert.Matches(@"WebView @id/webView1 " + Regex.Escape(page) + @" \[script 1: \(function\(\) \{ \$\.mobile\.activePage\.height \(""[1-9]\d*px""\); var newHeight = eval \([1-9]\d*", screen);
 			Assert.DoesNotContain("progressPane", screen);
 
 			// back goes to the datacenter's own handler, which loads the start page again; the next back is the main screen's
 			Assert.Equal("", device.Run("back"));
-			Assert.DoesNotContain("toast", device.WaitFor("[script 1: ", Load));
+			Assert.DoesNotContain("toast", device.WaitFor("[script 1: ", Start));
 			Assert.Equal("", device.Run("back"));
 			Assert.Contains("toast \"Zum Schließen der App", device.Run("screen"));
 
 			Assert.Equal("", device.Run("tap videoButton"));
-			device.WaitFor("[script 2: ", Load);
+			device.WaitFor("[script 2: ", Start);
 		}
 	}
 }

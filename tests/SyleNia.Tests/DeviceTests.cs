@@ -7,6 +7,7 @@ using System.Xml.Linq;
 using Backend;
 using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
@@ -27,16 +28,9 @@ namespace SyleNia.Tests
 	[Collection("HOME")]
 	public class DeviceTests : IClassFixture<BackendFixture>
 	{
-		const string Zalrevia = "https://www.tv-portal.example/multiplatform/android/zalrevia/";
-		const int Start = 15000;
 		readonly BackendServer server;
 
 		public DeviceTests(BackendFixture backend) { server = backend.Server; }
-
-		string Label(string key)
-		{
-			return XDocument.Parse(server.GetFile(Zalrevia + "globalText.xml")).Descendants("label").First(l => (string)l.Attribute("key") == key).Value;
-		}
 
 		string EulaStart()
 		{
@@ -48,7 +42,7 @@ namespace SyleNia.Tests
 		{
 			var eula = device.WaitFor("SyleNia.EulaActivity", Start);
 			Assert.Contains(EulaStart(), eula);
-			Assert.Equal("", device.Run("tap " + Label("labelAccept")));
+			Assert.Equal("", device.Run("tap " + Label(server, "labelAccept")));
 		}
 
 		[Fact]
@@ -58,7 +52,7 @@ namespace SyleNia.Tests
 			Accept(device);
 			var main = device.WaitFor("SyleNia.MainActivity", Start);
 			foreach (var tab in Enumerable.Range(1, 5))
-				Assert.Contains("\"" + Label("labelNavig" + tab) + "\"", main);
+				Assert.Contains("\"" + Label(server, "labelNavig" + tab) + "\"", main);
 		}
 
 		[Fact]

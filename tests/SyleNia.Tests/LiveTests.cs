@@ -3,10 +3,10 @@ using System;
 using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using Backend;
 using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
@@ -15,7 +15,6 @@ namespace SyleNia.Tests
 	{
 		const string Assets = "https://www.tv-portal.ex/sg/multiplatform/liveplanner/assets.json";
 		const string Planner = "http://www.tv-portal.example/multiplatform/android/zalrevia/live/liveplanner.xml";
-		const int Load = 20000;
 		const string Countdown = @"Live in (Minute\(n\)|Stunde\(n\)|Tag\(en\)) \d+";
 		readonly BackendServer server;
 
@@ -23,28 +22,14 @@ namespace SyleNia.Tests
 
 		static DeviceHost OpenLive(BackendServer server)
 		{
-			var device = DeviceHost.Boot(server);
-			device.WaitFor("Akzeptieren", Load);
-			device.Run("tap Akzeptieren");
-			device.WaitFor("SyleNia.MainActivity", Load);
-			Tab(device, "Live");
+			var device = MainScreen(server);
+			Tab(device, "Live", 2);
 			return device;
-		}
-
-		// Taps a tab once the tabs take taps again (they are disabled while a tab changes)
-		internal static void Tab(DeviceHost device, string tab)
-		{
-			device.WaitFor("TabWidget @id/Tabs\n", Load);
-			Assert.Equal("", device.Run("tap " + tab));
 		}
 
 		static void Requested(BackendServer server, string path)
 		{
-			for (var waited = 0; !server.Requests.Any(r => r.Path == path); waited += 100)
-			{
-				Assert.True(waited < Load, path + " was not requested");
-				Thread.Sleep(100);
-			}
+			Until(() => server.Requests.Any(r => r.Path == path), path + " requested");
 		}
 
 		// The planner list's texts in order: section headers, row time texts, titles, live indicators.
@@ -83,7 +68,7 @@ namespace SyleNia.Tests
 			try
 			{
 				using var device = OpenLive(server);
-				var screen = device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Load);
+				var screen = device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Start);
 				Assert.Equal("live_gradient_bar_live|Jetzt live|", Header(screen));
 				var rows = Rows(screen);
 				var thisWeek = DateTime.Today.DayOfWeek == DayOfWeek.Sunday ? "" : @"Diese Woche\n(.*\n)*";
@@ -98,11 +83,11 @@ namespace SyleNia.Tests
 				var tomorrow = DateTime.Today.AddDays(1);
 				var monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
 				server.SetFile(Assets, "{\"listing\":{\"listing\":{\"asset\":[" + Event(1, "Spät heute", tonight) + "," + Event(2, "Morgen früh", tomorrow) + "," + Event(3, "Montag früh", monday) + "]}}}");
-				Tab(device, "Newsroom");
-				Tab(device, "Live");
-				Assert.Contains("\"Bundesliga: Topspiel am Samstagabend\"", device.WaitFor("\"Tennis: ATP-Turnier, Halbfinale\"", Load));
+				Tab(device, "Newsroom", 0);
+				Tab(device, "Live", 2);
+				Assert.Contains("\"Bundesliga: Topspiel am Samstagabend\"", device.WaitFor("\"Tennis: ATP-Turnier, Halbfinale\"", Start));
 				Assert.Equal("", device.Run("pull listView1"));
-				screen = device.WaitFor("\"Montag früh\"", Load);
+				screen = device.WaitFor("\"Montag früh\"", Start);
 				Assert.Equal("live_gradient_bar_upcoming|Heute live|", Header(screen));
 				var week = tomorrow < monday;
 				var expected = new[] {
@@ -130,9 +115,9 @@ namespace SyleNia.Tests
 		public void FilterOffersTheEventCategoriesAndNarrowsTheListToOne()
 		{
 			using var device = OpenLive(server);
-			device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Load);
+			device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Start);
 			Assert.Equal("", device.Run("tap filterbutton"));
-			var screen = device.WaitFor("ListView @id/filterlistView1", Load);
+			var screen = device.WaitFor("ListView @id/filterlistView1", Start);
 			Assert.Contains("ImageButton @id/filterbutton (top_bar_filter_on)", screen);
 			Assert.Equal(new[] { "Alle Live-Events *", "Fußball", "Tennis", "Formel 1", "Handball" }, Filters(screen));
 
@@ -145,14 +130,14 @@ namespace SyleNia.Tests
 
 			// the details pages go through the filtered events, and the filter stays when they close
 			Assert.Equal("", device.Run("tap Tennis: ATP-Turnier, Finale"));
-			Assert.Contains("TextView @id/details_title \"Tennis: ATP-Turnier, Finale\"", device.WaitFor("[page 1]", Load));
+			Assert.Contains("TextView @id/details_title \"Tennis: ATP-Turnier, Finale\"", device.WaitFor("[page 1]", Start));
 			Assert.Equal("", device.Run("tap details_close_button"));
-			screen = device.WaitFor("headerLayout", Load);
+			screen = device.WaitFor("headerLayout", Start);
 			Assert.Equal("live_gradient_bar_live|Tennis|", Header(screen));
 			Assert.Equal(2, Titles(screen).Length);
 
 			Assert.Equal("", device.Run("tap filterbutton"));
-			Assert.Equal(new[] { "Alle Live-Events", "Fußball", "Tennis *", "Formel 1", "Handball" }, Filters(device.WaitFor("ListView @id/filterlistView1", Load)));
+			Assert.Equal(new[] { "Alle Live-Events", "Fußball", "Tennis *", "Formel 1", "Handball" }, Filters(device.WaitFor("ListView @id/filterlistView1", Start)));
 			Assert.Equal("", device.Run("tap Alle Live-Events"));
 			screen = device.Run("screen");
 			Assert.Equal("live_gradient_bar_live|Jetzt live|", Header(screen));
@@ -160,18 +145,13 @@ namespace SyleNia.Tests
 			Assert.Contains("ImageButton @id/filterbutton (top_bar_filter_out)", screen);
 		}
 
-		static string Label(BackendServer server, string key)
-		{
-			return System.Xml.Linq.XDocument.Parse(server.GetFile("https://www.tv-portal.example/multiplatform/android/zalrevia/globalText.xml")).Descendants("label").First(l => (string)l.Attribute("key") == key).Value;
-		}
-
 		[Fact]
 		public void EventDetailsPageThroughTheEventsShareTheEventAndOpenItsPromoPage()
 		{
 			using var device = OpenLive(server);
-			device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Load);
+			device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Start);
 			Assert.Equal("", device.Run("tap Tennis: ATP-Turnier, Halbfinale"));
-			var screen = device.WaitFor("DetailsPageViewer @id/detailsPages [page 1]", Load);
+			var screen = device.WaitFor("DetailsPageViewer @id/detailsPages [page 1]", Start);
 			Assert.Contains("TextView @id/details_title \"Tennis: ATP-Turnier, Halbfinale\"", screen);
 			Assert.Matches(@"TextView @id/details_date ""\d\d\.\d\d\.\d{4} \d{1,2}:\d\d - \d{1,2}:\d\d""", screen);
 			Assert.Contains("LetterSpacingTextView @id/details_close_text \"" + Label(server, "buttonCloseButton") + "\"", screen);
@@ -180,16 +160,16 @@ namespace SyleNia.Tests
 			Requested(server, "/live/events/5002/e_960x540.jpg");
 
 			Assert.Equal("", device.Run("swipe detailsPages left"));
-			Assert.Contains("\"Formel 1: Qualifying\"", device.WaitFor("[page 2]", Load));
+			Assert.Contains("\"Formel 1: Qualifying\"", device.WaitFor("[page 2]", Start));
 			Assert.Equal("", device.Run("tap details_left_button"));
-			Assert.Contains("\"Tennis: ATP-Turnier, Halbfinale\"", device.WaitFor("[page 1]", Load));
+			Assert.Contains("\"Tennis: ATP-Turnier, Halbfinale\"", device.WaitFor("[page 1]", Start));
 
 			Assert.Equal("", device.Run("tap details_logo"));
 			Assert.EndsWith("intent android.intent.action.CHOOSER INTENT={android.intent.action.SEND text/plain TEXT=\"Tennis: ATP-Turnier, Halbfinale\\nhttp://www.tv-portal.example/event/5002\"} TITLE=\"Diesen Event teilen:\"\n", device.Run("screen"));
 
 			// the promo page: the sport text and picture for a sport event, the Bundesliga ones for a Bundesliga event
 			Assert.Equal("", device.Run("tap details_image"));
-			screen = device.WaitFor("WebView @id/contentWebViewPromo", Load);
+			screen = device.WaitFor("WebView @id/contentWebViewPromo", Start);
 			Assert.Contains("\"Alle Top-Events live Formel 1, Tennis", screen);
 			Requested(server, "/ui/promo/sport_1280x720.png");
 			Assert.Equal("", device.Run("tap btnClose"));
@@ -200,10 +180,10 @@ namespace SyleNia.Tests
 			Assert.DoesNotContain("detailsPages", device.Run("screen"));
 
 			Assert.Equal("", device.Run("tap Bundesliga: FC Nordstadt – SV Hafenkirchen"));
-			screen = device.WaitFor("[page 0]", Load);
+			screen = device.WaitFor("[page 0]", Start);
 			Assert.DoesNotContain("details_left_button", screen);
 			Assert.Equal("", device.Run("tap details_image"));
-			Assert.Contains("\"Die Bundesliga live Alle Spiele", device.WaitFor("WebView @id/contentWebViewPromo", Load));
+			Assert.Contains("\"Die Bundesliga live Alle Spiele", device.WaitFor("WebView @id/contentWebViewPromo", Start));
 			Requested(server, "/ui/promo/bundesliga_1280x720.png");
 			Assert.Equal("", device.Run("back"));
 			screen = device.Run("screen");
@@ -222,16 +202,16 @@ namespace SyleNia.Tests
 			try
 			{
 				using var device = OpenLive(server);
-				var screen = device.WaitFor("\"" + Label(server, "labelUpcomingLiveEvent") + "\"", Load);
+				var screen = device.WaitFor("\"" + Label(server, "labelUpcomingLiveEvent") + "\"", Start);
 				Assert.Equal("live_gradient_bar_upcoming|" + Label(server, "labelUpcomingLiveEvent") + "|", Header(screen));
 				Assert.Empty(Rows(screen));
 				Assert.Contains("ProgressBar", screen);
 				Assert.DoesNotContain("crash", screen);
 
 				server.SetStatus(Planner, 0);
-				Tab(device, "Newsroom");
-				Tab(device, "Live");
-				Assert.Equal("live_gradient_bar_live|Jetzt live|", Header(device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Load)));
+				Tab(device, "Newsroom", 0);
+				Tab(device, "Live", 2);
+				Assert.Equal("live_gradient_bar_live|Jetzt live|", Header(device.WaitFor("\"Bundesliga: Topspiel am Samstagabend\"", Start)));
 			}
 			finally
 			{

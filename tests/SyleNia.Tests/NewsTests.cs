@@ -6,6 +6,7 @@ using System.Xml.Linq;
 using Backend;
 using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
@@ -13,24 +14,10 @@ namespace SyleNia.Tests
 	[Collection("HOME")]
 	public class NewsTests : IDisposable
 	{
-		const string Zalrevia = "https://www.tv-portal.example/multiplatform/android/zalrevia/";
-		const string Config = Zalrevia + "configuration_android_V7.xml";
 		const string Json = "http://www.video-portal.example/sg/multiplatform/android/json/";
-		const int Start = 15000;
-		readonly BackendServer server = new BackendServer();
-
-		public NewsTests()
-		{
-			BackendServer.TrustCertificateAuthority();
-			server.Start();
-		}
+		readonly BackendServer server = Server();
 
 		public void Dispose() { server.Dispose(); }
-
-		string Label(string key)
-		{
-			return XDocument.Parse(server.GetFile(Zalrevia + "globalText.xml")).Descendants("label").First(l => (string)l.Attribute("key") == key).Value;
-		}
 
 		void Edit(string url, params string[] replacements)
 		{
@@ -43,21 +30,10 @@ namespace SyleNia.Tests
 			server.SetFile(url, text);
 		}
 
-		DeviceHost MainScreen()
-		{
-			var device = DeviceHost.Boot(server);
-			device.WaitFor("SyleNia.EulaActivity", Start);
-			device.Run("tap " + Label("labelAccept"));
-			device.WaitFor("@id/tops_content_list_view", Start);
-			return device;
-		}
-
-		// opens Clips & News (the tabs take taps 300 ms after a change) and returns its screen once the list is loaded
+		// opens Clips & News and returns its screen once the list is loaded
 		string ClipsAndNews(DeviceHost device)
 		{
-			device.Run("wait 400");
-			Assert.Equal("", device.Run("tap " + Label("labelNavig2")));
-			device.WaitFor("[tab 1]", Start);
+			Tab(device, Label(server, "labelNavig2"), 1);
 			return device.WaitFor("Highlights: Nordstadt", Start);
 		}
 
@@ -83,12 +59,12 @@ namespace SyleNia.Tests
 		[Fact]
 		public void NewsroomShowsTopNewsAndClipsWithoutSpecialAndPullReloadsAtMostTen()
 		{
-			using var device = MainScreen();
+			using var device = MainScreen(server);
 			var screen = device.WaitFor("Highlights: Nordstadt", Start);
 			var news = Part(screen, "@id/fragment_content_newsroom_news", "@id/fragment_content_newsroom_clips");
 			var clips = Part(screen, "@id/fragment_content_newsroom_clips", "@id/tabs_overlay");
-			Assert.Equal(Label("labelTopNewsCat"), Texts(news, "tops_header_title").Single());
-			Assert.Equal(Label("labelTopClipsCat"), Texts(clips, "tops_header_title").Single());
+			Assert.Equal(Label(server, "labelTopNewsCat"), Texts(news, "tops_header_title").Single());
+			Assert.Equal(Label(server, "labelTopClipsCat"), Texts(clips, "tops_header_title").Single());
 			Assert.Contains(Texts(news, "title"), t => t.EndsWith("| Nordstadt dreht das Derby in der Nachspielzeit"));
 			Assert.DoesNotContain(Texts(news, "title"), t => t.Contains("Highlights"));
 			Assert.Contains(Texts(clips, "title"), t => t.EndsWith("| Highlights: Nordstadt – Hafenkirchen"));
@@ -120,7 +96,7 @@ namespace SyleNia.Tests
 			server.SetFile(Config, server.GetFile(Zalrevia + "configuration_android_V7_special.xml"));
 			// the newest special entry is a clip that is no highlight: the banner passes over it
 			Edit(Json + "listing_250.json", "\"published\":\"{{now-1d-2h iso}}\"", "\"published\":\"{{now-10m iso}}\"", "\"highlight\":true,\"asset_id\":3501", "\"highlight\":false,\"asset_id\":3501");
-			using var device = MainScreen();
+			using var device = MainScreen(server);
 			var screen = device.WaitFor("@id/lowerText \"Sommer-Special: Alle Termine im Überblick\"", Start);
 			Assert.DoesNotContain("Sommer-Special", Part(screen, "@id/fragment_content_newsroom_news", "@id/fragment_content_newsroom_clips"));
 			Assert.Equal("", device.Run("tap button2"));
@@ -156,7 +132,7 @@ namespace SyleNia.Tests
 				+ "\"PROGRAMTIPS\": {\"newslabel\": \"Programmtipps\", \"newstype\": \"PT\", \"news\": [{\"text\": \"Heute Fußball live\", " + Window + "}, {\"text\": \"Gestern Tennis\", " + Past + "}]},"
 				+ "\"Promotion\": {\"newslabel\": \"Angebote\", \"newstype\": \"PR\", \"news\": [{\"text\": \"Jetzt abonnieren\", " + Window + "}]}}";
 			server.SetFile(Zalrevia + "newsticker.json", Served(Past));
-			using var device = MainScreen();
+			using var device = MainScreen(server);
 			device.WaitFor("JETZT ABONNIEREN", Start);
 			var screen = device.WaitFor("Analyse: Warum", Start);
 			var ticker = Ticker(screen);
@@ -177,7 +153,7 @@ namespace SyleNia.Tests
 		[Fact]
 		public void ClipsAndNewsMergesByDateSplitsFiltersAndPullReloads()
 		{
-			using var device = MainScreen();
+			using var device = MainScreen(server);
 			var all = ClipsNewsTitles(ClipsAndNews(device));
 			// news and clips merged, the newest first
 			Assert.Collection(all.Take(4), t => Assert.Contains("Highlights: Nordstadt", t), t => Assert.Contains("Nordstadt dreht das Derby", t),
@@ -215,7 +191,7 @@ namespace SyleNia.Tests
 		[Fact]
 		public void RowTapsOpenTheDetailsPagesTheSettingsTabOrTheClipPlayerInTheLicensedRegionOnly()
 		{
-			using var device = MainScreen();
+			using var device = MainScreen(server);
 			var screen = ClipsAndNews(device);
 			var titles = ClipsNewsTitles(screen).Select(t => t.Substring(t.IndexOf("| ", StringComparison.Ordinal) + 2)).ToArray();
 			var derby = Row(screen, "Nordstadt dreht das Derby");
@@ -241,7 +217,7 @@ namespace SyleNia.Tests
 			var free = Row(ClipsAndNews(device), "Highlights: Nordstadt");
 			Assert.Equal("", device.Run("pick clipsnews_content_list_view " + free));
 			device.WaitFor("in Ihrem Land leider nicht verfügbar", Start);
-			Assert.Equal("", device.Run("tap " + Label("buttonClose")));
+			Assert.Equal("", device.Run("tap " + Label(server, "buttonClose")));
 			Assert.DoesNotContain("ClipsPlayerActivity", device.Run("screen"));
 
 			server.LicensedRegion = true;

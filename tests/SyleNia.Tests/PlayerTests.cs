@@ -1,84 +1,15 @@
 // The player bar: live TV, live radio with its audio bar and notification, the social pages (jobs J4, J5).
-using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
-using Backend;
-using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	[Collection("HOME")]
 	public class PlayerTests
 	{
-		const int Start = 20000;
 		const string Licence = "in Ihrem Land leider nicht verfügbar";
-
-		// A backend of the test's own: the purchase it records cannot be taken back.
-		internal static BackendServer Server(bool licensed, bool purchased)
-		{
-			var server = new BackendServer();
-			server.Start();
-			server.LicensedRegion = licensed;
-			if (purchased)
-				server.RecordPurchase(BackendServer.ProductId);
-			return server;
-		}
-
-		// The main screen, through the EULA on a first start.
-		internal static DeviceHost MainScreen(BackendServer server, string data = null)
-		{
-			var device = DeviceHost.Boot(server, data);
-			if (data == null)
-			{
-				device.WaitFor("@id/btn_accept", Start);
-				device.Run("tap btn_accept");
-			}
-			device.WaitFor("SyleNia.MainActivity", Start);
-			return device;
-		}
-
-		internal static string Until(DeviceHost device, Func<string, bool> shown, string what)
-		{
-			var end = Environment.TickCount64 + Start;
-			while (true)
-			{
-				var screen = device.Run("screen");
-				Assert.DoesNotContain("crash:", screen);
-				if (shown(screen))
-					return screen;
-				if (Environment.TickCount64 > end)
-					throw new TimeoutException(what + " not shown; the screen:\n" + screen);
-				Thread.Sleep(100);
-			}
-		}
-
-		internal static void Until(Func<bool> done, string what)
-		{
-			var end = Environment.TickCount64 + Start;
-			while (!done())
-			{
-				Assert.True(Environment.TickCount64 < end, "timed out: " + what);
-				Thread.Sleep(100);
-			}
-		}
-
-		// The settings tab lists the contact form only to subscribers; then back to the first tab.
-		internal static void Subscribed(DeviceHost device)
-		{
-			Tab(device, "Einstellungen", 4);
-			device.WaitFor("\"Kontakt\"", Start);
-			Tab(device, "Newsroom", 0);
-		}
-
-		// The tabs take taps again 300 ms after a change.
-		internal static void Tab(DeviceHost device, string name, int index)
-		{
-			device.Run("wait 400");
-			device.Run("tap " + name);
-			device.WaitFor("[tab " + index + "]", Start);
-		}
 
 		[Fact]
 		public void LiveTvForASubscriberPlaysWithALiveTokenAndCloseStopsIt()

@@ -9,34 +9,20 @@ using System.Xml.Linq;
 using Backend;
 using Device;
 using Xunit;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	// Tab 5: settings, its rows and pages, the bandwidth test, the contact form, the options menu
 	[Collection("HOME")]
-	public class SettingsTests : IClassFixture<BackendFixture>, IDisposable
+	public class SettingsTests : IClassFixture<BackendFixture>
 	{
-		const string Zalrevia = "https://www.tv-portal.example/multiplatform/android/zalrevia/";
-		const int Start = 15000;
 		readonly BackendServer shared;
-		readonly List<string> folders = new List<string>();
 
 		public SettingsTests(BackendFixture backend) { shared = backend.Server; }
 
-		public void Dispose()
-		{
-			foreach (var folder in folders)
-				try { Directory.Delete(folder, true); } catch (IOException) { }
-		}
-
 		static readonly string[] Rows = { "labelConnectionTest", "labelFAQ", "labelTeC", "labelDataPrivacy", "labelImpressum" };
 		static readonly string[] SubscriberRows = { "labelConnectionTest", "labelFAQ", "labelContact", "labelTeC", "labelDataPrivacy", "labelImpressum" };
-
-		string Text(string key)
-		{
-			return new[] { "globalText.xml", "textMessages.xml" }.SelectMany(file => XDocument.Parse(shared.GetFile(Zalrevia + file)).Descendants())
-				.First(e => (string)e.Attribute("key") == key).Value;
-		}
 
 		static string Plain(string html)
 		{
@@ -50,7 +36,7 @@ namespace SyleNia.Tests
 
 		static XElement Stored(DeviceHost device, string key)
 		{
-			return Plist(File.ReadAllText(Path.Combine(device.DataDirectory, "Documents", "settings_new.plist")), key);
+			return Plist(File.ReadAllText(Settings(device.DataDirectory)), key);
 		}
 
 		// The title and the start of the text of a served article (EULA, privacy, imprint)
@@ -65,74 +51,35 @@ namespace SyleNia.Tests
 			return Regex.Matches(screen, "infoServiceNameTextView \"([^\"]*)\"").Select(m => m.Groups[1].Value).ToList();
 		}
 
-		static void Until(DeviceHost device, Func<string, bool> shown, string what)
-		{
-			for (var end = Environment.TickCount64 + Start; ; Thread.Sleep(100))
-			{
-				var screen = device.Run("screen");
-				if (shown(screen))
-					return;
-				Assert.True(Environment.TickCount64 < end, what + " not shown; the screen:\n" + screen);
-			}
-		}
-
-		// Tabs ignore taps while a tab is loading: tap until the tab shows
-		static string Tab(DeviceHost device, string label, string shown)
-		{
-			for (var tries = 0; ; tries++, Thread.Sleep(200))
-			{
-				device.Run("tap " + label);
-				var screen = device.Run("screen");
-				if (screen.Contains(shown) || tries == 50)
-					return screen;
-			}
-		}
-
-		// Boots past the EULA (accepted on an earlier start) with further settings in the app's settings file
-		DeviceHost Boot(BackendServer server, string settings = "")
-		{
-			var data = Directory.CreateTempSubdirectory("sylenia-").FullName;
-			folders.Add(data);
-			Directory.CreateDirectory(Path.Combine(data, "Documents"));
-			File.WriteAllText(Path.Combine(data, "Documents", "settings_new.plist"), "<plist version=\"1.0\"><dict><key>first_time_bootup</key><false/>" + settings + "</dict></plist>");
-			var device = DeviceHost.Boot(server, data);
-			device.WaitFor("SyleNia.MainActivity", Start);
-			return device;
-		}
-
-		string Settings(DeviceHost device) { return Tab(device, Text("labelNavig5"), "@id/versionName"); }
-
 		// The options menu lists the settings rows as they are now: a subscription shows there first
 		static void MenuShows(DeviceHost device, string item)
 		{
 			Until(device, _ => { var items = device.Run("menu"); device.Run("back"); return items.Contains(item); }, item + " in the menu");
 		}
 
-		static BackendServer Subscriber()
+		string SettingsTab(DeviceHost device)
 		{
-			var server = new BackendServer();
-			server.Start();
-			server.RecordPurchase(BackendServer.ProductId);
-			return server;
+			Tab(device, Label(shared, "labelNavig5"), 4);
+			return device.WaitFor("@id/versionName", Start);
 		}
 
 		[Fact]
 		public void SettingsShowOfferStatusFeaturesAndVersion_AndPushSwitchesOffAndOn()
 		{
 			var posts = shared.Requests.Count(r => r.Path == "/push/register");
-			using var device = Boot(shared);
-			var screen = Settings(device);
+			using var device = MainScreen(shared, Data());
+			var screen = SettingsTab(device);
 			var version = XDocument.Load(Path.Combine(AppContext.BaseDirectory, "AndroidManifest.xml")).Root.Attribute(XName.Get("versionName", "http://schemas.android.com/apk/res/android")).Value;
-			foreach (var shown in new[] { Text("labelPrice"), Text("labelInfoHeadline"), Text("labelSubscriptionStatusInactive"), Text("labelPushLabel"), "\"" + version + "\"" })
+			foreach (var shown in new[] { Label(shared, "labelPrice"), Label(shared, "labelInfoHeadline"), Label(shared, "labelSubscriptionStatusInactive"), Label(shared, "labelPushLabel"), "\"" + version + "\"" })
 				Assert.Contains(shown, screen);
-			Assert.Contains(Plain(Text("labelFeature")).Substring(0, 40), screen);
+			Assert.Contains(Plain(Label(shared, "labelFeature")).Substring(0, 40), screen);
 			Until(device, _ => shared.Requests.Count(r => r.Path == "/push/register") > posts, "the push registration");
 			Assert.Contains("@id/ToggleImageOff", screen);
 
 			device.Run("tap ToggleImageButton");
 			Assert.Contains("@id/ToggleImageOn", device.Run("screen"));
-			Tab(device, Text("labelNavig1"), "[tab 0]");
-			Assert.Contains("@id/ToggleImageOn", Settings(device));
+			Tab(device, Label(shared, "labelNavig1"), 0);
+			Assert.Contains("@id/ToggleImageOn", SettingsTab(device));
 			Assert.Equal("true", Stored(device, "push_disabled").Name.LocalName);
 
 			var tokens = shared.PushTokens;
@@ -145,28 +92,28 @@ namespace SyleNia.Tests
 		public void ALoggedOnCustomerSeesContactAndLogout_AndLogsOutThroughSilk()
 		{
 			shared.AddCustomer("kunde7", "geheim7");
-			using var device = Boot(shared, "<key>SESSION</key><string>S0</string><key>CUSTOMER_NAME</key><string>kunde7</string><key>PASSWORD</key><string>geheim7</string>");
+			using var device = MainScreen(shared, Data("<key>SESSION</key><string>S0</string><key>CUSTOMER_NAME</key><string>kunde7</string><key>PASSWORD</key><string>geheim7</string>"));
 			MenuShows(device, "Logout");
-			var screen = Settings(device);
-			Assert.Contains(Text("labelSubscriptionStatusActive"), screen);
-			Assert.Equal(SubscriberRows.Select(Text).Append("Logout"), Shown(screen));
+			var screen = SettingsTab(device);
+			Assert.Contains(Label(shared, "labelSubscriptionStatusActive"), screen);
+			Assert.Equal(SubscriberRows.Select(key => Label(shared, key)).Append("Logout"), Shown(screen));
 
 			device.Run("tap Logout");
-			Until(device, s => Shown(s).SequenceEqual(Rows.Select(Text)), "the rows without subscription");
+			Until(device, s => Shown(s).SequenceEqual(Rows.Select(key => Label(shared, key))), "the rows without subscription");
 			Assert.Contains(shared.Requests, r => r.Method == "DELETE" && r.Path == "/SILK/services/public/session");
 			Assert.Null(Stored(device, "SESSION"));
-			Tab(device, Text("labelNavig1"), "[tab 0]");
-			Assert.Contains(Text("labelSubscriptionStatusInactive"), Settings(device));
+			Tab(device, Label(shared, "labelNavig1"), 0);
+			Assert.Contains(Label(shared, "labelSubscriptionStatusInactive"), SettingsTab(device));
 		}
 
 		[Fact]
 		public void FaqTermsPrivacyAndImprintShowTheServedPages_WithFontSizeCloseAndBack()
 		{
-			using var device = Boot(shared);
-			var settings = Settings(device);
-			Assert.Equal(Rows.Select(Text), Shown(settings));
+			using var device = MainScreen(shared, Data());
+			var settings = SettingsTab(device);
+			Assert.Equal(Rows.Select(key => Label(shared, key)), Shown(settings));
 
-			device.Run("tap " + Text("labelFAQ"));
+			device.Run("tap " + Label(shared, "labelFAQ"));
 			var faq = device.WaitFor("@id/sub_web_view http", Start);
 			Assert.Contains("@id/titleTextView \"" + XDocument.Parse(shared.GetFile(Zalrevia + "faq.xml")).Descendants("title").First().Value + "\"", faq);
 			var url = Regex.Match(faq, "@id/sub_web_view (\\S+)").Groups[1].Value;
@@ -183,7 +130,7 @@ namespace SyleNia.Tests
 			var pages = new Dictionary<string, string> { ["labelTeC"] = "eula_de.plist", ["labelDataPrivacy"] = "privacy_de.plist", ["labelImpressum"] = "imprint_de.plist" };
 			foreach (var (row, file) in pages)
 			{
-				device.Run("tap " + Text(row));
+				device.Run("tap " + Label(shared, row));
 				var page = device.WaitFor("@id/sub_web_view \"", Start);
 				foreach (var shown in Article(file))
 					Assert.Contains(shown, page);
@@ -197,16 +144,16 @@ namespace SyleNia.Tests
 		public void TheBandwidthTestDownloadsTheTestFileAndGivesItsVerdict_AndAFailedDownloadSaysSo()
 		{
 			const string file = "http://media-clips.example/system/bwcheck/bwcheck.ppt";
-			using var device = Boot(shared);
-			Settings(device);
-			device.Run("tap " + Text("labelConnectionTest"));
+			using var device = MainScreen(shared, Data());
+			SettingsTab(device);
+			device.Run("tap " + Label(shared, "labelConnectionTest"));
 			var page = device.WaitFor("@id/btn_test", Start);
-			Assert.Contains("@id/headerLabel \"" + Text("labelBWTitle") + "\"", page);
+			Assert.Contains("@id/headerLabel \"" + Label(shared, "labelBWTitle") + "\"", page);
 			Assert.DoesNotContain("[painted", page);
 
 			device.Run("tap btn_test");
 			Assert.Contains("@id/txt_connection_type_text \"WiFi\"", device.Run("screen"));
-			var result = device.WaitFor(Text("labelBWTestHigh"), 30000);
+			var result = device.WaitFor(Label(shared, "labelBWTestHigh"), 30000);
 			Assert.Matches("@id/txt_speed_megabits \"\\d+[.,]\\d\\d MB/s\"", result);
 			Assert.Matches("BandwidthBarView \\[painted (9\\d|100)%\\]", result);
 			Assert.Contains(shared.Requests, r => r.Method == "GET" && "http://" + r.Host + r.Path == file);
@@ -218,11 +165,11 @@ namespace SyleNia.Tests
 			shared.SetStatus(file, 500);
 			try
 			{
-				device.Run("tap " + Text("labelConnectionTest"));
-				Assert.DoesNotContain(Text("labelBWTestHigh"), device.WaitFor("@id/btn_test", Start));
+				device.Run("tap " + Label(shared, "labelConnectionTest"));
+				Assert.DoesNotContain(Label(shared, "labelBWTestHigh"), device.WaitFor("@id/btn_test", Start));
 				device.Run("tap btn_test");
 				device.WaitFor(Plist(shared.GetFile(Zalrevia + "errorMessages.xml"), "unknownError").Value, 30000);
-				device.Run("tap " + Text("buttonClose"));
+				device.Run("tap " + Label(shared, "buttonClose"));
 				var failed = device.Run("screen");
 				Assert.Contains("@id/btn_test (ClearButton) [disabled]", failed);
 				Assert.DoesNotContain("MB/s", failed);
@@ -238,14 +185,14 @@ namespace SyleNia.Tests
 		[Fact]
 		public void ASubscriberSendsTheContactFormToSilk()
 		{
-			using var server = Subscriber();
-			using var device = Boot(server);
-			MenuShows(device, Text("labelContact"));
-			var settings = Settings(device);
-			Assert.Contains(Text("labelSubscriptionStatusActive"), settings);
-			Assert.Equal(SubscriberRows.Select(Text), Shown(settings));
+			using var server = Server(false, true);
+			using var device = MainScreen(server, Data());
+			MenuShows(device, Label(shared, "labelContact"));
+			var settings = SettingsTab(device);
+			Assert.Contains(Label(shared, "labelSubscriptionStatusActive"), settings);
+			Assert.Equal(SubscriberRows.Select(key => Label(shared, key)), Shown(settings));
 
-			device.Run("tap " + Text("labelContact"));
+			device.Run("tap " + Label(shared, "labelContact"));
 			var contact = XDocument.Parse(server.GetFile(Zalrevia + "contact.xml")).Root;
 			var form = device.WaitFor("@id/send_btn", Start);
 			Assert.Contains("@id/titleTextView \"" + contact.Element("topics_title").Value + "\"", form);
@@ -255,30 +202,30 @@ namespace SyleNia.Tests
 			device.Run("back");
 			Assert.Contains("@id/versionName", device.Run("screen"));
 
-			device.Run("tap " + Text("labelContact"));
+			device.Run("tap " + Label(shared, "labelContact"));
 			device.WaitFor("@id/send_btn", Start);
 			device.Run("tap " + topics[1]);
 			device.Run("type emailEditText erika@example.org");
 			device.Run("type nameEditText Erik");
 			device.Run("type messageEditText Bitte mehr Tennis!");
 			device.Run("tap send_btn");
-			device.WaitFor(Text("labelMessageSent"), Start);
+			device.WaitFor(Label(shared, "labelMessageSent"), Start);
 			var sent = Assert.Single(server.ContactMessages);
 			Assert.Equal(new[] { "erika@example.org", "Erik", "Bitte mehr Tennis!", topics[1], "android", "CA" }, new[] { "email", "customerCode", "message", "topic", "platform", "product" }.Select(k => sent[k]));
-			device.Run("tap " + Text("buttonClose"));
+			device.Run("tap " + Label(shared, "buttonClose"));
 			Assert.Contains("@id/versionName", device.Run("screen"));
 		}
 
 		[Fact]
 		public void TheContactFormNamesWhatIsMissing_AndShowsTheServedTextOfAnErrorFromSilk()
 		{
-			using var server = Subscriber();
+			using var server = Server(false, true);
 			var errors = Zalrevia + "silkMessages.xml";
 			server.SetFile(errors, server.GetFile(errors).Replace("<code>S_201</code><description>", "<code>S_201</code><description>SILK: "));
-			using var device = Boot(server);
-			MenuShows(device, Text("labelContact"));
+			using var device = MainScreen(server, Data());
+			MenuShows(device, Label(shared, "labelContact"));
 			device.Run("menu");
-			device.Run("tap " + Text("labelContact"));
+			device.Run("tap " + Label(shared, "labelContact"));
 			device.WaitFor("@id/send_btn", Start);
 
 			var cases = new[]
@@ -294,16 +241,16 @@ namespace SyleNia.Tests
 					if (text != "")
 						device.Run("type " + field + " " + text);
 				device.Run("tap send_btn");
-				var alert = device.WaitFor("dialog \"" + Text("labelErrorMessage") + "\"", Start);
-				Assert.Contains(Text(error), alert);
-				device.Run("tap " + Text("buttonClose"));
+				var alert = device.WaitFor("dialog \"" + Label(shared, "labelErrorMessage") + "\"", Start);
+				Assert.Contains(Label(shared, error), alert);
+				device.Run("tap " + Label(shared, "buttonClose"));
 			}
 
 			device.Run("type emailEditText erika.example.org");
 			device.Run("type nameEditText Erika");
 			device.Run("tap send_btn");
 			device.WaitFor("SILK: ", Start);
-			device.Run("tap " + Text("buttonClose"));
+			device.Run("tap " + Label(shared, "buttonClose"));
 			Assert.Contains("@id/send_btn", device.Run("screen"));
 			Assert.Empty(server.ContactMessages);
 		}
@@ -311,8 +258,8 @@ namespace SyleNia.Tests
 		[Fact]
 		public void TheOptionsMenuListsTheSettingsRowsAndEachOpensItsPage()
 		{
-			using var device = Boot(shared);
-			var rows = Rows.Select(Text).ToList();
+			using var device = MainScreen(shared, Data());
+			var rows = Rows.Select(key => Label(shared, key)).ToList();
 			Assert.Equal(string.Concat(rows.Select(r => r + "\n")), device.Run("menu"));
 			device.Run("back");
 			var pages = new[] { "@id/btn_test", "@id/sub_web_view http", Article("eula_de.plist")[0], Article("privacy_de.plist")[0], Article("imprint_de.plist")[0] };

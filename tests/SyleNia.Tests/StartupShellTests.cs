@@ -1,7 +1,6 @@
-// Start-up checks (forced update, customer message, no backend), the main screen's shell, the connectivity watchdog,
-// push registration and the account set-up on resume, run from the device.
+// Start-up checks (forced update, kept configuration, customer message, no backend), the main screen's shell, the
+// connectivity watchdog, the player on rotation, calls and the headset, and push registration, run from the device.
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -10,74 +9,40 @@ using Backend;
 using Device;
 using Xunit;
 using ZalreVia.Control;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	[Collection("HOME")]
 	public sealed class StartupShellTests : IDisposable
 	{
-		const string Zalrevia = "https://www.tv-portal.example/multiplatform/android/zalrevia/";
-		const string Config = Zalrevia + "configuration_android_V7.xml";
 		const string Messages = Zalrevia + "textMessages.xml";
-		const string Purchases = "play.googleapis.example/androidpublisher/v3/purchases";
-		const string Eula = "SyleNia.EulaActivity";
 		const string Main = "SyleNia.MainActivity";
 		const string Ready = "TabWidget @id/Tabs\n";
-		const int Start = 15000;
-		readonly BackendServer server = new BackendServer();
-		readonly List<string> folders = new List<string>();
+		readonly BackendServer server = Server();
 
-		public StartupShellTests() { server.Start(); }
+		public void Dispose() { server.Dispose(); }
 
-		public void Dispose()
-		{
-			server.Dispose();
-			foreach (var folder in folders)
-				Directory.Delete(folder, true);
-		}
-
-		string Label(string key)
-		{
-			return new[] { "globalText.xml", "textMessages.xml" }.SelectMany(file => XDocument.Parse(server.GetFile(Zalrevia + file)).Descendants())
-				.First(e => (string)e.Attribute("key") == key).Value;
-		}
-
-		// A data folder whose settings file holds these plist entries (the app started before).
-		string Data(string entries = "<key>first_time_bootup</key><false/>")
-		{
-			var folder = Directory.CreateTempSubdirectory("sylenia-").FullName;
-			folders.Add(folder);
-			Directory.CreateDirectory(Path.Combine(folder, "Documents"));
-			File.WriteAllText(Settings(folder), "<plist version=\"1.0\"><dict>" + entries + "</dict></plist>");
-			return folder;
-		}
-
-		static string Settings(string folder) { return Path.Combine(folder, "Documents", "settings_new.plist"); }
-
-		static void WaitUntil(Func<bool> done, string what)
-		{
-			for (var waited = 0; !done(); waited += 50)
-			{
-				Assert.True(waited < Start, "timed out: " + what);
-				Thread.Sleep(50);
-			}
-		}
-
-		int Seen(string hostAndPath) { return server.Requests.Count(r => r.Host + r.Path == hostAndPath); }
-
+		// A start when the configuration answers an error uses the copy kept from the last start.
 		[Theory]
 		[InlineData("2.4.1", true)]
 		[InlineData("2.4.0", false)]
-		public void AMinimumVersionAboveTheAppsOwnForcesTheUpdate(string minimum, bool forced)
+		public void AMinimumVersionAboveTheAppsOwnForcesTheUpdateAlsoFromTheKeptConfiguration(string minimum, bool forced)
 		{
 			server.SetFile(Config, server.GetFile(Config).Replace("<key>minversion</key><string>1.0</string>", "<key>minversion</key><string>" + minimum + "</string>"));
-			using var device = DeviceHost.Boot(server);
-			var screen = device.WaitFor(forced ? Label("buttonGotoAppStore") : Eula, Start);
-			if (!forced)
-				return;
-			Assert.Contains(Label("labelForcedUpdate"), screen);
-			Assert.Equal("", device.Run("tap " + Label("buttonGotoAppStore")));
-			Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label("buttonForcedUpdateLink_DE") + "\n", device.Run("screen"));
+			var data = Data();
+			using (var device = DeviceHost.Boot(server, data))
+			{
+				var screen = device.WaitFor(forced ? Label(server, "buttonGotoAppStore") : Main, Start);
+				if (!forced)
+					return;
+				Assert.Contains(Label(server, "labelForcedUpdate"), screen);
+				Assert.Equal("", device.Run("tap " + Label(server, "buttonGotoAppStore")));
+				Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label(server, "buttonForcedUpdateLink_DE") + "\n", device.Run("screen"));
+			}
+			server.SetStatus(Config, 500);
+			using var again = DeviceHost.Boot(server, data);
+			Assert.Contains(Label(server, "labelForcedUpdate"), again.WaitFor(Label(server, "buttonGotoAppStore"), Start));
 		}
 
 		// The customer message of textMessages.xml, shown from yesterday to tomorrow (times that stay the same all day).
@@ -88,7 +53,7 @@ namespace SyleNia.Tests
 				.Replace("\"labelEndTime\"></message>", "\"labelEndTime\">{{today+1d dt}}</message>")
 				.Replace("\"labelRepeat\">Yes<", "\"labelRepeat\">" + repeat + "<")
 				.Replace("\"buttonActionButton_2_Settings\">Continue<", "\"buttonActionButton_2_Settings\">" + action + "<");
-			server.SetFile(Messages, title == null ? table : table.Replace(Label("labelCustomerCommunicationTitle"), title));
+			server.SetFile(Messages, title == null ? table : table.Replace(Label(server, "labelCustomerCommunicationTitle"), title));
 		}
 
 		[Fact]
@@ -98,16 +63,16 @@ namespace SyleNia.Tests
 			var data = Data();
 			using (var first = DeviceHost.Boot(server, data))
 			{
-				var screen = first.WaitFor(Label("labelCustomerCommunicationTitle"), Start);
-				Assert.Contains(Label("labelCustomerCommunicationMessage"), screen);
-				Assert.Contains("Button \"" + Label("buttonActionButton1") + "\"", screen);
-				Assert.Equal("", first.Run("tap " + Label("buttonActionButton2")));
+				var screen = first.WaitFor(Label(server, "labelCustomerCommunicationTitle"), Start);
+				Assert.Contains(Label(server, "labelCustomerCommunicationMessage"), screen);
+				Assert.Contains("Button \"" + Label(server, "buttonActionButton1") + "\"", screen);
+				Assert.Equal("", first.Run("tap " + Label(server, "buttonActionButton2")));
 				first.WaitFor(Main, Start);
 			}
 			using var second = DeviceHost.Boot(server, data);
-			second.WaitFor(Label("labelCustomerCommunicationTitle"), Start);
-			Assert.Equal("", second.Run("tap " + Label("buttonActionButton1")));
-			Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label("buttonActionURL_DE") + "\n", second.Run("screen"));
+			second.WaitFor(Label(server, "labelCustomerCommunicationTitle"), Start);
+			Assert.Equal("", second.Run("tap " + Label(server, "buttonActionButton1")));
+			Assert.Equal("error: no activity; intent android.intent.action.VIEW " + Label(server, "buttonActionURL_DE") + "\n", second.Run("screen"));
 		}
 
 		[Theory]
@@ -119,12 +84,12 @@ namespace SyleNia.Tests
 			var data = Data();
 			using (var first = DeviceHost.Boot(server, data))
 			{
-				first.WaitFor(Label("labelCustomerCommunicationTitle"), Start);
-				Assert.Equal("", first.Run("tap " + Label("buttonActionButton2")));
+				first.WaitFor(Label(server, "labelCustomerCommunicationTitle"), Start);
+				Assert.Equal("", first.Run("tap " + Label(server, "buttonActionButton2")));
 				Assert.Equal("error: no activity\n", first.Run("screen"));
 			}
 			using (var second = DeviceHost.Boot(server, data))
-				Assert.DoesNotContain(Label("labelCustomerCommunicationTitle"), second.WaitFor(Main, Start));
+				Assert.DoesNotContain(Label(server, "labelCustomerCommunicationTitle"), second.WaitFor(Main, Start));
 			if (repeat == "No")
 				Message(repeat, "Exit", "Neue Wartungsarbeiten");
 			else
@@ -135,7 +100,7 @@ namespace SyleNia.Tests
 				settings.Save(Settings(data));
 			}
 			using var third = DeviceHost.Boot(server, data);
-			third.WaitFor(repeat == "No" ? "Neue Wartungsarbeiten" : Label("labelCustomerCommunicationTitle"), Start);
+			third.WaitFor(repeat == "No" ? "Neue Wartungsarbeiten" : Label(server, "labelCustomerCommunicationTitle"), Start);
 		}
 
 		[Fact]
@@ -160,7 +125,7 @@ namespace SyleNia.Tests
 			// a second change while offline (the 23 s check does the same)
 			device.Run("network off");
 			device.Run("network on");
-			WaitUntil(() => !device.Run("screen").Contains(offline), "the watchdog closes");
+			Until(() => !device.Run("screen").Contains(offline), "the watchdog closes");
 			device.Run("network off");
 			device.WaitFor(offline, Start);
 			Assert.Equal("", device.Run("back"));
@@ -182,26 +147,20 @@ namespace SyleNia.Tests
 		}
 
 		[Fact]
-		public void AStoredSessionLogsInAgainAndThePlayerFollowsRotationHeadsetAndCalls()
+		public void ThePlayerFollowsRotationCallsAndTheHeadset()
 		{
-			server.AddCustomer("max", "geheim");
 			server.LicensedRegion = true;
-			var data = Data("<key>first_time_bootup</key><false/><key>SESSION</key><string>ALT</string><key>CUSTOM_ID</key><string>C0</string>"
-				+ "<key>CUSTOMER_NAME</key><string>max</string><key>PASSWORD</key><string>geheim</string>");
-			using var device = DeviceHost.Boot(server, data);
-			device.WaitFor(Ready, Start);
-			Assert.Equal("", device.Run("tap " + Label("labelNavig5")));
-			device.WaitFor("\"Logout\"", Start);
-			Assert.DoesNotContain("<string>ALT</string>", File.ReadAllText(Settings(data)));
-
+			server.RecordPurchase(BackendServer.ProductId);
+			using var device = MainScreen(server, Data());
+			Subscribed(device);
 			device.Run("tap videoButton");
 			device.WaitFor("@id/videoView1", Start);
 			device.Run("rotate");
 			device.WaitFor(Main + " [fullscreen]", Start);
 			device.Run("rotate");
-			WaitUntil(() => device.Run("screen").StartsWith(Main + "\n"), "full screen ends");
+			Until(() => device.Run("screen").StartsWith(Main + "\n"), "full screen ends");
 			device.Run("call ringing");
-			WaitUntil(() => !device.Run("screen").Contains("@id/videoView1"), "the call stops the video");
+			Until(() => !device.Run("screen").Contains("@id/videoView1"), "the call stops the video");
 
 			device.Run("tap audioButton");
 			device.WaitFor("@id/playPauseAudioButton (IcMediaPause)", Start);
@@ -212,11 +171,11 @@ namespace SyleNia.Tests
 		[Fact]
 		public void TheDevicesTokenIsRegisteredWhenNewAndNotAgainWhileUnchanged()
 		{
-			var data = Data("<key>first_time_bootup</key><false/><key>push_token_new</key><string>ALT</string>");
+			var data = Data("<key>push_token_new</key><string>ALT</string>");
 			using (var first = DeviceHost.Boot(server, data))
 			{
 				first.WaitFor(Main, Start);
-				WaitUntil(() => server.PushTokens.Count == 1, "registration");
+				Until(() => server.PushTokens.Count == 1, "registration");
 				Thread.Sleep(300);
 				first.Run("back");
 				first.Run("back");
@@ -227,27 +186,6 @@ namespace SyleNia.Tests
 			second.WaitFor(Main, Start);
 			Thread.Sleep(1000);
 			Assert.Single(server.PushTokens);
-		}
-
-		// a purchase without a stored receipt: verified (one lookup), then kept as the receipt (two more)
-		[Theory]
-		[InlineData(false, false, 2)]
-		[InlineData(false, true, 1)]
-		[InlineData(true, false, 3)]
-		public void WithoutSessionGooglePlayDecidesAndRestoreIsTriedWithoutReceipt(bool purchase, bool receipt, int lookups)
-		{
-			if (purchase)
-				server.RecordPurchase(BackendServer.ProductId);
-			var id = Android.Provider.Settings.Secure.GetString(null, Android.Provider.Settings.Secure.AndroidId);
-			using var device = DeviceHost.Boot(server, Data("<key>first_time_bootup</key><false/>"
-				+ (receipt ? "<key>receipt_id</key><string>" + Tools.EncryptStringAES("GPA.0000", id) + "</string>" : "")));
-			device.WaitFor(Ready, Start);
-			WaitUntil(() => Seen(Purchases) >= lookups, "billing set-up");
-			Assert.Equal("", device.Run("tap " + Label("labelNavig5")));
-			device.WaitFor(Label(purchase ? "labelContact" : "labelConnectionTest"), Start);
-			Thread.Sleep(500);
-			Assert.Equal(lookups, Seen(Purchases));
-			Assert.Equal(purchase, device.Run("screen").Contains(Label("labelContact")));
 		}
 	}
 }

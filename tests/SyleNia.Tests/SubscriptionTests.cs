@@ -6,25 +6,18 @@ using System.Text.RegularExpressions;
 using Backend;
 using Device;
 using Xunit;
-using static SyleNia.Tests.PlayerTests;
+using ZalreVia.Control;
+using static SyleNia.Tests.Steps;
 
 namespace SyleNia.Tests
 {
 	[Collection("HOME")]
 	public class SubscriptionTests
 	{
-		const int Start = 20000;
-
-		static string Data(string password)
+		static string Login(string password)
 		{
-			var data = Directory.CreateTempSubdirectory("sylenia-").FullName;
-			Directory.CreateDirectory(Path.Combine(data, "Documents"));
-			File.WriteAllText(Settings(data), "<?xml version=\"1.0\" encoding=\"utf-8\"?><plist version=\"1.0\"><dict><key>first_time_bootup</key><false/>"
-				+ "<key>CUSTOMER_NAME</key><string>4711</string><key>PASSWORD</key><string>" + password + "</string><key>SESSION</key><string>S0</string></dict></plist>");
-			return data;
+			return Data("<key>CUSTOMER_NAME</key><string>4711</string><key>PASSWORD</key><string>" + password + "</string><key>SESSION</key><string>S0</string>");
 		}
-
-		static string Settings(string data) { return Path.Combine(data, "Documents", "settings_new.plist"); }
 
 		static string Session(string data)
 		{
@@ -45,7 +38,7 @@ namespace SyleNia.Tests
 		{
 			using var server = Server(true, false);
 			server.AddCustomer("4711", "geheim");
-			var data = Data("geheim");
+			var data = Login("geheim");
 			string first;
 			using (var device = MainScreen(server, data))
 			{
@@ -59,7 +52,6 @@ namespace SyleNia.Tests
 				SettingsTab(device, "\"Logout\"");
 			}
 			Assert.Contains(server.Requests, r => r.Path.EndsWith("/session/kill") && r.Query.Contains("pellatraSessionId=" + first));
-			Directory.Delete(data, true);
 		}
 
 		[Fact]
@@ -67,7 +59,7 @@ namespace SyleNia.Tests
 		{
 			using var server = Server(true, false);
 			server.AddCustomer("4711", "geheim");
-			var data = Data("falsch");
+			var data = Login("falsch");
 			using (var device = MainScreen(server, data))
 			{
 				Until(() => server.Requests.Any(r => r.Path.EndsWith("/session")), "the login");
@@ -75,18 +67,17 @@ namespace SyleNia.Tests
 				Assert.DoesNotContain("\"Logout\"", SettingsTab(device, "Kein aktives Abo"));
 			}
 			Assert.Equal("S0", Session(data));
-			Directory.Delete(data, true);
 		}
 
+		// A receipt stored on the device does not subscribe the app while Google Play has no purchase.
 		[Fact]
 		public void UnpaidGooglePlayLeavesTheAppUnsubscribedARecordedPurchaseSubscribesIt()
 		{
 			using var server = Server(true, false);
-			var data = Directory.CreateTempSubdirectory("sylenia-").FullName;
-			using (var device = DeviceHost.Boot(server, data))
+			var id = Android.Provider.Settings.Secure.GetString(null, Android.Provider.Settings.Secure.AndroidId);
+			var data = Data("<key>receipt_id</key><string>" + Tools.EncryptStringAES("GPA.0000", id) + "</string>");
+			using (var device = MainScreen(server, data))
 			{
-				device.WaitFor("@id/btn_accept", Start);
-				device.Run("tap btn_accept");
 				Until(() => server.Requests.Any(r => r.Host == "play.googleapis.example"), "the purchases looked up");
 				device.Run("wait 500");
 				SettingsTab(device, "Kein aktives Abo");
@@ -94,8 +85,6 @@ namespace SyleNia.Tests
 			server.RecordPurchase(BackendServer.ProductId);
 			using (var device = MainScreen(server, data))
 				Subscribed(device);
-			Assert.Contains("receipt_id", File.ReadAllText(Settings(data)));
-			Directory.Delete(data, true);
 		}
 	}
 }

@@ -18,17 +18,9 @@ namespace ThirdParty.Analytics.Fennonia
 		}
 
 		[Register("assetName")] public string AssetName;
-		[Register("defaultReportingBitrateKbps")] public int DefaultReportingBitrateKbps;
 		[Register("defaultReportingCdnName")] public string DefaultReportingCdnName;
-		[Register("defaultReportingResource")] public string DefaultReportingResource;
-		[Register("deviceId")] public string DeviceId;
-		[Register("deviceType")] public string DeviceType;
-		[Register("frameworkName")] public string FrameworkName;
-		[Register("frameworkVersion")] public string FrameworkVersion;
 		[Register("isLive")] public Java.Lang.Boolean IsLive;
 		[Register("playerName")] public string PlayerName;
-		[Register("pluginName")] public string PluginName;
-		[Register("pluginVersion")] public string PluginVersion;
 		[Register("streamUrl")] public string StreamUrl;
 		[Register("tags")] public IDictionary Tags;
 		[Register("viewerId")] public string ViewerId;

@@ -38,14 +38,8 @@ namespace ThirdParty.Analytics.Lorvetec
 		[Register("setPluginCallBack", "(Lcom/lorvetec/android/analytics/PluginCallBacks;)V", "")]
 		public void SetPluginCallBack(object callBacks) { }
 
-		[Register("setPluginEventListener", "(Lcom/lorvetec/android/analytics/AnalyticsPlugin$PluginEventListener;)V", "")]
-		public void SetPluginEventListener(object listener) { }
-
 		[Register("setData", "(Ljava/lang/String;Ljava/lang/String;)V", "")]
 		public void SetData(string key, string value) { lock (Data) Data[key] = value; }
-
-		[Register("handleSessionInit", "(Lcom/lorvetec/android/analytics/PluginCallBacks;)V", "")]
-		public void HandleSessionInit(object callBacks) { HandleSessionInit(callBacks, false); }
 
 		[Register("handleSessionInit", "(Lcom/lorvetec/android/analytics/PluginCallBacks;Z)V", "")]
 		public void HandleSessionInit(object callBacks, bool isLive) { Record("handleSessionInit", isLive); }
@@ -66,38 +60,14 @@ namespace ThirdParty.Analytics.Lorvetec
 		public void HandleError(string error) { Record("handleError", error); }
 	}
 
-	[Register("com/lorvetec/android/analytics/PluginEvent")]
-	public sealed class PluginEvent
-	{
-		[Register("DEBUG")] public static readonly PluginEvent Debug = new PluginEvent("DEBUG");
-		[Register("ERROR")] public static readonly PluginEvent Error = new PluginEvent("ERROR");
-		[Register("INFO")] public static readonly PluginEvent Info = new PluginEvent("INFO");
-		[Register("LOGLINE")] public static readonly PluginEvent Logline = new PluginEvent("LOGLINE");
-
-		readonly string name;
-
-		PluginEvent(string name) { this.name = name; }
-
-		[Register("values", "()[Lcom/lorvetec/android/analytics/PluginEvent;", "")]
-		public static PluginEvent[] Values() { return new[] { Debug, Error, Info, Logline }; }
-
-		public override string ToString() { return name; }
-	}
-
 	[Register("com/lorvetec/android/analytics/EndReasonCodes")]
 	public sealed class EndReasonCodes
 	{
-		[Register("Application_Background")] public static readonly EndReasonCodes ApplicationBackground = new EndReasonCodes("Application_Background");
-		[Register("Application_Close")] public static readonly EndReasonCodes ApplicationClose = new EndReasonCodes("Application_Close");
-		[Register("Connection_Closed")] public static readonly EndReasonCodes ConnectionClosed = new EndReasonCodes("Connection_Closed");
 		[Register("Play_End_Detected")] public static readonly EndReasonCodes PlayEndDetected = new EndReasonCodes("Play_End_Detected");
 
 		readonly string name;
 
 		EndReasonCodes(string name) { this.name = name; }
-
-		[Register("values", "()[Lcom/lorvetec/android/analytics/EndReasonCodes;", "")]
-		public static EndReasonCodes[] Values() { return new[] { ApplicationBackground, ApplicationClose, ConnectionClosed, PlayEndDetected }; }
 
 		public override string ToString() { return name; }
 	}
