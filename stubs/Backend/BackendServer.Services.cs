@@ -214,8 +214,8 @@ namespace Backend
 			return Convert.ToHexStringLower(HMACSHA256.HashData(tokenKey, Encoding.ASCII.GetBytes(text)));
 		}
 
-		/// <summary>AES as the common EncryptStringAES helper: key = PBKDF2-SHA1(secret "", salt "o6806642kbM7c5", 1000), AES-256-CBC,
-		/// base64 of [IV length as int32][IV][cipher text].</summary>
+		/// <summary>AES as the app's Tools.EncryptStringAES with an empty secret: AES-256-CBC with PKCS7 padding, key = SHA-256 of
+		/// the empty string, a random IV; base64 of the 16-byte IV followed by the cipher text.</summary>
 		static string EncryptAes(string plainText)
 		{
 			using var aes = Aes.Create();

@@ -19,16 +19,15 @@ namespace Backend
 	public partial class BackendServer : IDisposable
 	{
 		readonly TcpListener listener;
-		readonly string root;
+		readonly string root = Path.Combine(AppContext.BaseDirectory, "www");
 		readonly HashSet<TcpClient> clients = new HashSet<TcpClient>();
 		readonly List<SeenRequest> seen = new List<SeenRequest>();
 		readonly Dictionary<string, string> files = new Dictionary<string, string>();
 		readonly Dictionary<string, int> statuses = new Dictionary<string, int>();
 
-		public BackendServer(int port = 0, string root = null)
+		public BackendServer(int port = 0)
 		{
 			listener = new TcpListener(IPAddress.Loopback, port);
-			this.root = root ?? Path.Combine(AppContext.BaseDirectory, "www");
 		}
 
 		public int Port { get { return ((IPEndPoint)listener.LocalEndpoint).Port; } }

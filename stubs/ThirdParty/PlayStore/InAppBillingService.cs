@@ -63,7 +63,6 @@ namespace Com.Android.Vending.Billing
 				{
 					answer.PutStringArrayList("INAPP_PURCHASE_ITEM_LIST", owned.Select(p => p.GetProperty("productId").GetString()).ToList());
 					answer.PutStringArrayList("INAPP_PURCHASE_DATA_LIST", owned.Select(p => p.GetProperty("purchaseData").GetString()).ToList());
-					answer.PutStringArrayList("INAPP_DATA_SIGNATURE_LIST", owned.Select(p => string.Empty).ToList());
 				}
 				return answer;
 			}

@@ -69,12 +69,12 @@ namespace System.Json
 				return element.GetString();
 			case JsonValueKind.Number:
 				if (element.TryGetInt32(out var i))
-					return i;
+					return new JsonPrimitive(i);
 				if (element.TryGetInt64(out var l))
-					return l;
+					return new JsonPrimitive(l);
 				if (element.TryGetDecimal(out var m))
 					return new JsonPrimitive(m);
-				return element.GetDouble();
+				return new JsonPrimitive(element.GetDouble());
 			case JsonValueKind.True:
 			case JsonValueKind.False:
 				return element.GetBoolean();
@@ -103,10 +103,7 @@ namespace System.Json
 		}
 
 		public static implicit operator JsonValue(string value) { return new JsonPrimitive(value); }
-		public static implicit operator JsonValue(int value) { return new JsonPrimitive(value); }
-		public static implicit operator JsonValue(long value) { return new JsonPrimitive(value); }
 		public static implicit operator JsonValue(bool value) { return new JsonPrimitive(value); }
-		public static implicit operator JsonValue(double value) { return new JsonPrimitive(value); }
 
 		public static explicit operator string(JsonValue value) { return value == null ? null : (string) ((JsonPrimitive) value).Value; }
 		public static explicit operator int(JsonValue value) { return Convert.ToInt32(Primitive(value), NumberFormatInfo.InvariantInfo); }

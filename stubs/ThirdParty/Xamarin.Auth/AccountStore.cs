@@ -1,4 +1,4 @@
-// Stand-in for Xamarin.Auth's AccountStore (see README: stubs/ThirdParty): a store kept in memory.
+// Stand-in for Xamarin.Auth's AccountStore (see README: stubs/ThirdParty): the app only creates it, so it keeps nothing.
 using Android.Content;
 
 namespace Xamarin.Auth

@@ -19,27 +19,9 @@ namespace Android.Widget
 
 	public abstract class CompoundButton : Button
 	{
-		bool isChecked;
-
 		protected CompoundButton(Context context) : base(context) { }
 
-		public bool Checked
-		{
-			get { return isChecked; }
-			set
-			{
-				if (isChecked == value)
-					return;
-				isChecked = value;
-				CheckedChange?.Invoke(this, new CheckedChangeEventArgs());
-			}
-		}
-
-		public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-
-		public partial class CheckedChangeEventArgs : EventArgs
-		{
-		}
+		public bool Checked { get; set; }
 	}
 
 	public class RadioButton : CompoundButton

@@ -21,10 +21,6 @@ namespace Android.Views.Animations
 
 		public event EventHandler<AnimationEndEventArgs> AnimationEnd;
 
-		public event EventHandler<AnimationRepeatEventArgs> AnimationRepeat;
-
-		public event EventHandler<AnimationStartEventArgs> AnimationStart;
-
 		protected virtual void ApplyTransformation(float interpolatedTime, Transformation t) { }
 
 		public virtual bool WillChangeBounds() { return true; }
@@ -58,7 +54,6 @@ namespace Android.Views.Animations
 			{
 				started = true;
 				startTime = now;
-				AnimationStart?.Invoke(this, new AnimationStartEventArgs());
 			}
 			float time = Duration <= 0 ? 1f : Math.Min(1f, (now - startTime) / (float)Duration);
 			ApplyTransformation(Interpolator != null ? Interpolator.GetInterpolation(time) : time == 1f ? 1f : (float)(Math.Cos((time + 1) * Math.PI) / 2 + 0.5), transformation);
@@ -68,7 +63,6 @@ namespace Android.Views.Animations
 			{
 				repeated++;
 				startTime = now;
-				AnimationRepeat?.Invoke(this, new AnimationRepeatEventArgs());
 			}
 			else if (time == 1f)
 			{
@@ -83,14 +77,6 @@ namespace Android.Views.Animations
 		}
 
 		public partial class AnimationEndEventArgs : EventArgs
-		{
-		}
-
-		public partial class AnimationRepeatEventArgs : EventArgs
-		{
-		}
-
-		public partial class AnimationStartEventArgs : EventArgs
 		{
 		}
 	}

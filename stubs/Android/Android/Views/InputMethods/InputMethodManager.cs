@@ -6,14 +6,7 @@ namespace Android.Views.InputMethods
 {
 	public sealed class InputMethodManager : Java.Lang.Object
 	{
-		// How often the app asked to hide the soft keyboard, for the device.
-		public int HideSoftInputRequests { get; private set; }
-
-		public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags)
-		{
-			HideSoftInputRequests++;
-			return false;
-		}
+		public bool HideSoftInputFromWindow(IBinder windowToken, HideSoftInputFlags flags) { return false; }
 	}
 
 	[Flags]

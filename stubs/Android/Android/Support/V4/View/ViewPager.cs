@@ -54,8 +54,6 @@ namespace Android.Support.V4.View
 			set { SetCurrentItem(value, false); }
 		}
 
-		public event EventHandler<PageSelectedEventArgs> PageSelected;
-
 		public virtual void SetCurrentItem(int item, bool smoothScroll) { SetCurrentItem(item, false, smoothScroll); }
 
 		// The user's swipe (called by the device's "swipe"): left shows the next page, right the previous one.
@@ -85,12 +83,9 @@ namespace Android.Support.V4.View
 			if (adapter == null || adapter.Count <= 0 || !always && currentItem == item && pages.Count != 0)
 				return;
 			item = Math.Max(0, Math.Min(item, adapter.Count - 1));
-			bool selected = currentItem != item;
 			currentItem = item;
 			if (!populatePending)
 				Populate();
-			if (selected)
-				PageSelected?.Invoke(this, new PageSelectedEventArgs());
 		}
 
 		void Populate()
@@ -149,10 +144,6 @@ namespace Android.Support.V4.View
 		{
 			public int Position;
 			public Java.Lang.Object Object;
-		}
-
-		public partial class PageSelectedEventArgs : EventArgs
-		{
 		}
 	}
 
