@@ -71,9 +71,7 @@ namespace SyleNia.Tests
 			Assert.DoesNotContain("@id/specialLayout", screen);
 			Assert.DoesNotContain("@id/button1", screen);
 			// every row gets its image (the downloads run beside the backend's own work)
-			for (var end = Environment.TickCount64 + 5000; Regex.Matches(screen, @"@id/image \(image\)").Count < 12 && Environment.TickCount64 < end; screen = device.Run("screen"))
-				device.Run("wait 100");
-			Assert.Equal(12, Regex.Matches(screen, @"@id/image \(image\)").Count);
+			Until(device, s => Regex.Matches(s, @"@id/image \(image\)").Count == 12, "every row's image");
 
 			var listing = JsonNode.Parse(server.GetFile(Json + "listing_100.json"));
 			var items = listing["listing"]["listing"]["item"].AsArray();
