@@ -8,8 +8,10 @@ using System.Threading.Tasks;
 
 namespace DE.Sky.Lollipop_proxy
 {
-	// Local HTTP proxy for the player: GET/HEAD http://127.0.0.1:{Port}/<url> is fetched from <url>
-	// (through the default proxy) and answered with its status and body
+	/// <summary>
+	/// Local HTTP proxy for the player: GET/HEAD http://127.0.0.1:{Port}/&lt;url&gt; is fetched from &lt;url&gt;
+	/// (through the default proxy) and answered with its status and body.
+	/// </summary>
 	public class StreamProxy
 	{
 		static StreamProxy instance;

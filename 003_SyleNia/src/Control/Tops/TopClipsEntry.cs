@@ -4,8 +4,10 @@ using Newtonsoft.Json.Linq;
 
 namespace ZalreVia.Control.Tops
 {
-	// A listing item (see TopEntry) with asset_id (number) and sub_assets: objects with asset_id (number), status,
-	// id, format_text, filetype, url_wmv, url_extern, url_hls, url_mss
+	/// <summary>
+	/// A listing item (see TopEntry) with asset_id (number) and sub_assets: objects with asset_id (number), status,
+	/// id, format_text, filetype, url_wmv, url_extern, url_hls, url_mss.
+	/// </summary>
 	public class TopClipsEntry : TopEntry
 	{
 		public TopClipsEntry(JToken item, int categoryId) : base(item, categoryId, TopEntryType.TopClipsEntry)

@@ -10,9 +10,11 @@ namespace ZalreVia.Control.Tops
 		public String Name ;
 	}
 
-	// One element of "listing.listing.item" of the video portal's listing JSON, keys: id (number), title,
-	// published and created ("yyyy-MM-ddTHH:mm:ss", local time), teaser, body, image, preview_image,
-	// category_icon, content_subscription ("PROSPECT USER" | "SUBSCRIBED USER"), highlight (bool)
+	/// <summary>
+	/// One element of "listing.listing.item" of the video portal's listing JSON, keys: id (number), title,
+	/// published and created ("yyyy-MM-ddTHH:mm:ss", local time), teaser, body, image, preview_image,
+	/// category_icon, content_subscription ("PROSPECT USER" | "SUBSCRIBED USER"), highlight (bool).
+	/// </summary>
 	public class TopEntry
 	{
 		public enum TopEntryType

@@ -23,7 +23,9 @@ namespace ZalreVia.Thirdpary
 		public NetworkStatus Flags { get; private set; }
 	}
 
-	// The device's network from Android's ConnectivityManager; a host is reachable when it answers HTTP
+	/// <summary>
+	/// The device's network from Android's ConnectivityManager; a host is reachable when it answers HTTP.
+	/// </summary>
 	public static class Reachability
 	{
 		static Android.Content.Context context;

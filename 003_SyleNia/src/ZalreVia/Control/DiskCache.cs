@@ -7,8 +7,10 @@ using Android.Content;
 
 namespace ZalreVia.Connection
 {
-	// Bytes on disk under Context.CacheDir/<cacheName>, one file per key: its expiry (UTC ticks) and the data;
-	// a cache written by another version is cleared
+	/// <summary>
+	/// Bytes on disk under Context.CacheDir/&lt;cacheName&gt;, one file per key: its expiry (UTC ticks) and the data;
+	/// a cache written by another version is cleared.
+	/// </summary>
 	public class DiskCache
 	{
 		readonly string folder;

@@ -8,8 +8,10 @@ using System.Xml.Linq;
 
 namespace ZalreVia.Control
 {
-	// An Apple XML property list (<plist><dict>): string, integer (int, long when too big), real (double),
-	// true/false (bool), date (local DateTime), dict (PlistParser), array (List<object>)
+	/// <summary>
+	/// An Apple XML property list (&lt;plist&gt;&lt;dict&gt;): string, integer (int, long when too big), real (double),
+	/// true/false (bool), date (local DateTime), dict (PlistParser), array (List&lt;object&gt;).
+	/// </summary>
 	public class PlistParser : Dictionary<string, object>
 	{
 		public PlistParser()

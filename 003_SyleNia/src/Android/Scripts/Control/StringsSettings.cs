@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace ZalreVia.Control
 {
-	// The label and message tables (globalText, textMessages) merged into one
+	/// <summary>
+	/// The label and message tables (globalText, textMessages) merged into one.
+	/// </summary>
 	public class StringsSettings
 	{
 		// keys of the served error-message plist (AppLogic.ErrorMessager)

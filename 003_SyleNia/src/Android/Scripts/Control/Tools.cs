@@ -5,8 +5,10 @@ using System.Text;
 
 namespace ZalreVia.Control
 {
-	// AES-256-CBC with PKCS7 padding; key = SHA-256 of the UTF-8 secret (an empty secret is allowed);
-	// the text is Base64 of the 16-byte IV followed by the cipher text
+	/// <summary>
+	/// AES-256-CBC with PKCS7 padding; key = SHA-256 of the UTF-8 secret (an empty secret is allowed);
+	/// the text is Base64 of the 16-byte IV followed by the cipher text.
+	/// </summary>
 	public static class Tools
 	{
 		public static string EncryptStringAES(string plainText, string sharedSecret)

@@ -4,7 +4,9 @@ using Newtonsoft.Json.Linq;
 
 namespace ZalreVia.Control
 {
-	// Stream tokens from the token service (urlTokenAuth); the callback runs on the UI thread
+	/// <summary>
+	/// Stream tokens from the token service (urlTokenAuth); the callback runs on the UI thread.
+	/// </summary>
 	public class TokenLoader
 	{
 		public enum CLIP_TYPE

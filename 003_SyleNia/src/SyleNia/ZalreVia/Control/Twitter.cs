@@ -6,7 +6,9 @@ using System.Text;
 
 namespace ZalreVia.Control
 {
-	// The OPTA feed: the configured account's user timeline, an OAuth 1.0a (HMAC-SHA1) signed GET
+	/// <summary>
+	/// The OPTA feed: the configured account's user timeline, an OAuth 1.0a (HMAC-SHA1) signed GET.
+	/// </summary>
 	public static class Twitter
 	{
 		public static void RequestTwitterStream(string consumerKey, string oauthToken, string consumerSecret, string oauthTokenSecret, Action<string> onResult)

@@ -9,8 +9,10 @@ using System.Threading.Tasks;
 
 namespace ZalreVia.Control
 {
-	// HTTP through WebRequest.DefaultWebProxy; failures give string.Empty (blocking) or null (callbacks, images)
-	// and go to the GlobalErrorHandler; callbacks run off the UI thread
+	/// <summary>
+	/// HTTP through WebRequest.DefaultWebProxy; failures give string.Empty (blocking) or null (callbacks, images)
+	/// and go to the GlobalErrorHandler; callbacks run off the UI thread.
+	/// </summary>
 	public class WebRequests : IWebRequests
 	{
 		const string ASSET_PREFIX = "file:///android_asset/";
