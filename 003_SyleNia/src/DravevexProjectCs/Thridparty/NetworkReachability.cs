@@ -69,8 +69,10 @@ namespace ZalreVia.Thirdpary
 				request.Timeout = 10000;
 				request.GetResponse().Dispose();
 			}
-			catch (WebException e) when (e.Response != null)
+			catch (WebException e)
 			{
+				if (e.Response == null)
+					return false;
 				e.Response.Dispose();
 			}
 			catch (Exception)

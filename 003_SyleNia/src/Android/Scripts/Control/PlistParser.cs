@@ -42,27 +42,34 @@ namespace ZalreVia.Control
 
 		public string GetString(string key)
 		{
-			return TryGetValue(key, out var value) ? Convert.ToString(value, CultureInfo.InvariantCulture) : string.Empty;
+			object value;
+			return TryGetValue(key, out value) ? Convert.ToString(value, CultureInfo.InvariantCulture) : string.Empty;
 		}
 
 		public PlistParser GetDict(string key)
 		{
-			return TryGetValue(key, out var value) && value is PlistParser dict ? dict : new PlistParser();
+			object value;
+			TryGetValue(key, out value);
+			var dict = value as PlistParser;
+			return dict != null ? dict : new PlistParser();
 		}
 
 		public int GetInt(string key)
 		{
-			return TryGetValue(key, out var value) ? Convert.ToInt32(value, CultureInfo.InvariantCulture) : 0;
+			object value;
+			return TryGetValue(key, out value) ? Convert.ToInt32(value, CultureInfo.InvariantCulture) : 0;
 		}
 
 		public float GetFloat(string key)
 		{
-			return TryGetValue(key, out var value) ? Convert.ToSingle(value, CultureInfo.InvariantCulture) : 0;
+			object value;
+			return TryGetValue(key, out value) ? Convert.ToSingle(value, CultureInfo.InvariantCulture) : 0;
 		}
 
 		public bool GetBool(string key)
 		{
-			return TryGetValue(key, out var value) && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
+			object value;
+			return TryGetValue(key, out value) && Convert.ToBoolean(value, CultureInfo.InvariantCulture);
 		}
 
 		void Read(XElement dict)
@@ -105,17 +112,19 @@ namespace ZalreVia.Control
 
 		static XElement Write(object value)
 		{
-			if (value is IDictionary<string, object> dict)
+			var dict = value as IDictionary<string, object>;
+			if (dict != null)
 				return new XElement("dict", dict.SelectMany(pair => new[] { new XElement("key", pair.Key), Write(pair.Value) }));
-			if (value is bool flag)
-				return new XElement(flag ? "true" : "false");
+			if (value is bool)
+				return new XElement((bool)value ? "true" : "false");
 			if (value is int || value is long)
 				return new XElement("integer", value);
 			if (value is double || value is float)
 				return new XElement("real", value);
-			if (value is DateTime date)
-				return new XElement("date", date.ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
-			if (value is IEnumerable list && !(value is string))
+			if (value is DateTime)
+				return new XElement("date", ((DateTime)value).ToUniversalTime().ToString("yyyy-MM-ddTHH:mm:ssZ", CultureInfo.InvariantCulture));
+			var list = value as IEnumerable;
+			if (list != null && !(value is string))
 				return new XElement("array", list.Cast<object>().Select(Write));
 			return new XElement("string", value);
 		}

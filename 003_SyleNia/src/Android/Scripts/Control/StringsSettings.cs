@@ -22,7 +22,8 @@ namespace ZalreVia.Control
 
 		public string GetString(string key)
 		{
-			return strings.TryGetValue(key, out var value) ? value : string.Empty;
+			string value;
+			return strings.TryGetValue(key, out value) ? value : string.Empty;
 		}
 	}
 }
