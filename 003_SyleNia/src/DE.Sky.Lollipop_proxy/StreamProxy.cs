@@ -38,7 +38,7 @@ namespace DE.Sky.Lollipop_proxy
 			Port = ((IPEndPoint)listener.LocalEndpoint).Port;
 			Task.Run(async () => {
 				while (true)
-					_ = Serve(await listener.AcceptTcpClientAsync());
+					Serve(await listener.AcceptTcpClientAsync());
 			});
 		}
 
@@ -79,9 +79,10 @@ namespace DE.Sky.Lollipop_proxy
 					}
 				}
 				answer += string.Format("Content-Length: {0}\r\nConnection: close\r\n\r\n", length ?? body.Length);
-				await stream.WriteAsync(Encoding.ASCII.GetBytes(answer));
+				var header = Encoding.ASCII.GetBytes(answer);
+				await stream.WriteAsync(header, 0, header.Length);
 				if (!head)
-					await stream.WriteAsync(body);
+					await stream.WriteAsync(body, 0, body.Length);
 			}
 		}
 	}

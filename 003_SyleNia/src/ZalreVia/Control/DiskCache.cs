@@ -62,7 +62,8 @@ namespace ZalreVia.Connection
 
 		string FileOf(string key)
 		{
-			return Path.Combine(folder, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(key))));
+			using (var sha = SHA1.Create())
+				return Path.Combine(folder, BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(key))).Replace("-", string.Empty));
 		}
 	}
 }

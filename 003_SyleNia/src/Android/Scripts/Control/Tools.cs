@@ -14,8 +14,10 @@ namespace ZalreVia.Control
 		public static string EncryptStringAES(string plainText, string sharedSecret)
 		{
 			using (var aes = CreateAes(sharedSecret))
+			using (var encryptor = aes.CreateEncryptor())
 			{
-				var cipher = aes.EncryptCbc(Encoding.UTF8.GetBytes(plainText), aes.IV);
+				var plain = Encoding.UTF8.GetBytes(plainText);
+				var cipher = encryptor.TransformFinalBlock(plain, 0, plain.Length);
 				return Convert.ToBase64String(aes.IV.Concat(cipher).ToArray());
 			}
 		}
@@ -23,14 +25,22 @@ namespace ZalreVia.Control
 		public static string DecryptStringAES(string cipherText, string sharedSecret)
 		{
 			var data = Convert.FromBase64String(cipherText);
+			// an IV without cipher text is no encrypted string
+			if (data.Length <= 16)
+				throw new CryptographicException("No cipher text after the IV");
 			using (var aes = CreateAes(sharedSecret))
-				return new UTF8Encoding(false, true).GetString(aes.DecryptCbc(data.AsSpan(16), data.AsSpan(0, 16)));
+			{
+				aes.IV = data.Take(16).ToArray();
+				using (var decryptor = aes.CreateDecryptor())
+					return new UTF8Encoding(false, true).GetString(decryptor.TransformFinalBlock(data, 16, data.Length - 16));
+			}
 		}
 
 		static Aes CreateAes(string sharedSecret)
 		{
 			var aes = Aes.Create();
-			aes.Key = SHA256.HashData(Encoding.UTF8.GetBytes(sharedSecret));
+			using (var sha = SHA256.Create())
+				aes.Key = sha.ComputeHash(Encoding.UTF8.GetBytes(sharedSecret));
 			return aes;
 		}
 	}

@@ -90,7 +90,8 @@ namespace ZalreVia.Control
 
 		static int StableHash(string text)
 		{
-			return BitConverter.ToInt32(System.Security.Cryptography.MD5.HashData(Encoding.UTF8.GetBytes(text ?? string.Empty)), 0);
+			using (var md5 = System.Security.Cryptography.MD5.Create())
+				return BitConverter.ToInt32(md5.ComputeHash(Encoding.UTF8.GetBytes(text ?? string.Empty)), 0);
 		}
 
 		void Parse()

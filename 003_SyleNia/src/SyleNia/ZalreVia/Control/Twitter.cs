@@ -24,8 +24,9 @@ namespace ZalreVia.Control
 				{ "oauth_version", "1.0" }
 			};
 			var query = string.Join("&", parameters.Select(p => Escape(p.Key) + "=" + Escape(p.Value)));
-			var signature = HMACSHA1.HashData(Encoding.UTF8.GetBytes(Escape(consumerSecret) + "&" + Escape(oauthTokenSecret)),
-				Encoding.UTF8.GetBytes("GET&" + Escape(url) + "&" + Escape(query)));
+			byte[] signature;
+			using (var hmac = new HMACSHA1(Encoding.UTF8.GetBytes(Escape(consumerSecret) + "&" + Escape(oauthTokenSecret))))
+				signature = hmac.ComputeHash(Encoding.UTF8.GetBytes("GET&" + Escape(url) + "&" + Escape(query)));
 			AppLogic.Instance.WebRequestHandler.LoadStringFromURL(url + "?" + query + "&oauth_signature=" + Escape(Convert.ToBase64String(signature)), onResult);
 		}
 
