@@ -5,8 +5,7 @@ using Newtonsoft.Json.Linq;
 namespace ZalreVia.Control.Tops
 {
 	/// <summary>
-	/// A listing item (see TopEntry) with asset_id (number) and sub_assets: objects with asset_id (number), status,
-	/// id, format_text, filetype, url_wmv, url_extern, url_hls, url_mss.
+	/// A listing item (see TopEntry) with asset_id (number) and sub_assets: objects with url_hls.
 	/// </summary>
 	public class TopClipsEntry : TopEntry
 	{
@@ -17,15 +16,7 @@ namespace ZalreVia.Control.Tops
 			if (subAssets != null)
 			{
 				SubAssets = subAssets.Select(asset => new SubAsset {
-					AssetId = asset.Value<int>("asset_id"),
-					Status = asset.Value<string>("status"),
-					ID = asset.Value<string>("id"),
-					FormatText = asset.Value<string>("format_text"),
-					Filetype = asset.Value<string>("filetype"),
-					VideoUrlWindowsMedia = asset.Value<string>("url_wmv"),
-					VideoUrlExtern = asset.Value<string>("url_extern"),
-					VideoUrlHLSProtected = asset.Value<string>("url_hls"),
-					VideoUrlMSSProtected = asset.Value<string>("url_mss")
+					VideoUrlHLSProtected = asset.Value<string>("url_hls")
 				}).ToList();
 			}
 		}
