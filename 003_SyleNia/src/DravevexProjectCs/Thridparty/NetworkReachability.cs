@@ -23,7 +23,9 @@ namespace ZalreVia.Thirdpary
 		public NetworkStatus Flags { get; private set; }
 	}
 
-	// The device's network from Android's ConnectivityManager; a host is reachable when it answers HTTP
+	/// <summary>
+	/// The device's network from Android's ConnectivityManager; a host is reachable when it answers HTTP.
+	/// </summary>
 	public static class Reachability
 	{
 		static Android.Content.Context context;
@@ -67,8 +69,10 @@ namespace ZalreVia.Thirdpary
 				request.Timeout = 10000;
 				request.GetResponse().Dispose();
 			}
-			catch (WebException e) when (e.Response != null)
+			catch (WebException e)
 			{
+				if (e.Response == null)
+					return false;
 				e.Response.Dispose();
 			}
 			catch (Exception)

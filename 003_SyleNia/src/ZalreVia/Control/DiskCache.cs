@@ -7,8 +7,10 @@ using Android.Content;
 
 namespace ZalreVia.Connection
 {
-	// Bytes on disk under Context.CacheDir/<cacheName>, one file per key: its expiry (UTC ticks) and the data;
-	// a cache written by another version is cleared
+	/// <summary>
+	/// Bytes on disk under Context.CacheDir/&lt;cacheName&gt;, one file per key: its expiry (UTC ticks) and the data;
+	/// a cache written by another version is cleared.
+	/// </summary>
 	public class DiskCache
 	{
 		readonly string folder;
@@ -60,7 +62,8 @@ namespace ZalreVia.Connection
 
 		string FileOf(string key)
 		{
-			return Path.Combine(folder, Convert.ToHexString(SHA1.HashData(Encoding.UTF8.GetBytes(key))));
+			using (var sha = SHA1.Create())
+				return Path.Combine(folder, BitConverter.ToString(sha.ComputeHash(Encoding.UTF8.GetBytes(key))).Replace("-", string.Empty));
 		}
 	}
 }

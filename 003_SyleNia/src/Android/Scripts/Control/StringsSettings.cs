@@ -2,7 +2,9 @@ using System.Collections.Generic;
 
 namespace ZalreVia.Control
 {
-	// The label and message tables (globalText, textMessages) merged into one
+	/// <summary>
+	/// The label and message tables (globalText, textMessages) merged into one.
+	/// </summary>
 	public class StringsSettings
 	{
 		// keys of the served error-message plist (AppLogic.ErrorMessager)
@@ -20,7 +22,8 @@ namespace ZalreVia.Control
 
 		public string GetString(string key)
 		{
-			return strings.TryGetValue(key, out var value) ? value : string.Empty;
+			string value;
+			return strings.TryGetValue(key, out value) ? value : string.Empty;
 		}
 	}
 }
