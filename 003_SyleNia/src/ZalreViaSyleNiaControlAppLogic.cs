@@ -108,7 +108,7 @@ namespace ZalreVia.Control
 		public string PushToken
 		{
 			get { return LocalProperties.ContainsKey(PUSH_TOKEN_KEY) ? (string)LocalProperties[PUSH_TOKEN_KEY] : null; }
-			set { LocalProperties [PUSH_TOKEN_KEY] = value; }
+			set { LocalProperties [PUSH_TOKEN_KEY] = value; SaveData(); }
 		}
 
 		public DateTime CommMessageShownLastTime
@@ -478,6 +478,7 @@ namespace ZalreVia.Control
 				}
 				alert.SetCancelable (true);
 				commDialog = alert.Create();
+				commDialog.CancelEvent += (s, e) => handler(s, new Android.Content.DialogClickEventArgs(-1));
 				commDialog.Show ();
 			}, null);
 		}
@@ -486,6 +487,7 @@ namespace ZalreVia.Control
 		public static void TrackNetworkReachablility( Action<bool> handler = null )
 		{
 			Reachability.HostName = AppLogic.ENV_HOST;
+			Reachability.ReachabilityChanged -= ReachabilityHandler;
 			ReachabilityHandler = (sender, e) => HandleReachCheck (handler, e);
 			Reachability.ReachabilityChanged +=  ReachabilityHandler;
 
@@ -630,13 +632,13 @@ namespace ZalreVia.Control
 		public string[] GetForbiddenIds()
 		{
 			var tmp = Instance.GlobalConfig.GetClipsToFilterOut();
-			return tmp.Contains(';') ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
+			return tmp.Length > 0 ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
 		}
 
 		public string[] GetForbiddenNavIds()
 		{
 			var tmp =Instance.GlobalConfig.GetClipsToFilterOutNav();
-			return tmp.Contains(';') ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
+			return tmp.Length > 0 ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
 		}
 
 		public bool isFromPlayer;

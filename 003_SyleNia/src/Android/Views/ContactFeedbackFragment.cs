@@ -370,6 +370,8 @@ namespace SyleNia
                     																alertMessage = AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelMessageSent");				
 																				 }
 
+																				if (view == null)
+																					return;
 																				view.Post (()=>{
                 						
 																				AlertDialog.Builder alert = new AlertDialog.Builder (base.Activity);

@@ -64,43 +64,47 @@ namespace ZalreVia
 		{
 			var source = new TaskCompletionSource<bool> ();
 
-			AppLogic.Instance.WebRequestHandler.LoadStringFromURLPost (string.Format ("{0}?customerCode={1}&password={2}&platform=iPhone&deviceId={1}", SESSION_URL, custommerNumber, passwd), new NameValueCollection (), async (data) => {
-				if (data != null) {
-					var xml = XDocument.Parse (data);
-					var result = xml.Element ("sessionElement");
-					var code = result.Element ("resultCode").Value;
+			AppLogic.Instance.WebRequestHandler.LoadStringFromURLPost (string.Format ("{0}?customerCode={1}&password={2}&platform=iPhone&deviceId={1}", SESSION_URL, Uri.EscapeDataString (custommerNumber), Uri.EscapeDataString (passwd)), new NameValueCollection (), async (data) => {
+				try {
+					if (data != null) {
+						var xml = XDocument.Parse (data);
+						var result = xml.Element ("sessionElement");
+						var code = result.Element ("resultCode").Value;
 
-					// these two codes means login crgs are valid
-					if (code.Equals ("T_100") || code.Equals ("T_206")) {
-						AppLogic.Instance.SkySessionId = result.Element ("pellaTraSessionId").Value;
-						AppLogic.Instance.CustomID = result.Element ("customerId").Value;
+						// these two codes means login crgs are valid
+						if (code.Equals ("T_100") || code.Equals ("T_206")) {
+							AppLogic.Instance.SkySessionId = result.Element ("pellaTraSessionId").Value;
+							AppLogic.Instance.CustomID = result.Element ("customerId").Value;
 
-						// login failed, session is already running
-						if (code.Equals ("T_206")) {
+							// login failed, session is already running
+							if (code.Equals ("T_206")) {
 
-							// try to kill session and login again
-							if (await KillAync ()) {
-								var loginSucc = await LoginAsync (custommerNumber, passwd);
-								source.SetResult (loginSucc);
+								// try to kill session and login again
+								if (await KillAync ()) {
+									var loginSucc = await LoginAsync (custommerNumber, passwd);
+									source.SetResult (loginSucc);
+
+								} else {
+									source.SetResult (false);
+								}
 
 							} else {
-								source.SetResult (false);
+								// login ok
+								source.SetResult (true);
 							}
 
 						} else {
-							// login ok
-							source.SetResult (true);
+							//login failed due invalid credentials or whatever
+							source.SetResult (false);
 						}
 
 					} else {
-						//login failed due invalid credentials or whatever
+						//login failed due no data
 						source.SetResult (false);
-					}
-
-				} else {
-					//login failed due no data
-					source.SetResult (false);
-				}			
+					}			
+				} catch (Exception) {
+					source.TrySetResult (false);
+				}
 			});
 
 			return await source.Task;
@@ -114,18 +118,22 @@ namespace ZalreVia
 		{
 			var source = new TaskCompletionSource<bool> ();
 			AppLogic.Instance.WebRequestHandler.LoadStringFromURLPost (string.Format ("{0}?customerId={1}&platform=iPhone&pellatraSessionId={2}", KILL_URL, AppLogic.Instance.CustomID, AppLogic.Instance.SkySessionId), new NameValueCollection (), (data) => {
-				if (data != null) {
-					var xml = XDocument.Parse (data);
-					var result = xml.Element ("sessionElement");
-					var code = result.Element ("resultCode").Value;
+				try {
+					if (data != null) {
+						var xml = XDocument.Parse (data);
+						var result = xml.Element ("sessionElement");
+						var code = result.Element ("resultCode").Value;
 
-					if (code.Equals ("T_100")) {
-						source.SetResult (true);
+						if (code.Equals ("T_100")) {
+							source.SetResult (true);
+						} else {
+							source.SetResult (false);
+						}
 					} else {
 						source.SetResult (false);
 					}
-				} else {
-					source.SetResult (false);
+				} catch (Exception) {
+					source.TrySetResult (false);
 				}
 			});
 			return await source.Task;
@@ -141,21 +149,25 @@ namespace ZalreVia
 
 			AppLogic.Instance.WebRequestHandler.LoadStringFromURL (string.Format ("{0}?pellatraSessionId={1}&platform=iPhone", SESSION_URL, AppLogic.Instance.SkySessionId), (data) => {
 
-				if (data != null) {
-					var xml = XDocument.Parse (data);
-					var result = xml.Element ("sessionElement");
-					var code = result.Element ("resultCode").Value;
+				try {
+					if (data != null) {
+						var xml = XDocument.Parse (data);
+						var result = xml.Element ("sessionElement");
+						var code = result.Element ("resultCode").Value;
 
-					if (code.Equals ("T_100")) {
+						if (code.Equals ("T_100")) {
 
-						ResetData ();
-						source.SetResult (true);
+							ResetData ();
+							source.SetResult (true);
 					
+						} else {
+							source.SetResult (false);
+						}
 					} else {
 						source.SetResult (false);
 					}
-				} else {
-					source.SetResult (false);
+				} catch (Exception) {
+					source.TrySetResult (false);
 				}
 			}, false, "DELETE");
 

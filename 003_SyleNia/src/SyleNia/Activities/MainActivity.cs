@@ -329,6 +329,8 @@ namespace SyleNia
 
 				tabsFragment.RemoveTabOverlay();
 			}
+			else
+				base.Finish();
 		}
 
 		void WaitForFinish(Fragment f)

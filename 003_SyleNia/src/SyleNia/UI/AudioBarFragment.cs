@@ -46,6 +46,8 @@ namespace SyleNia.UI
         public override void OnDestroyView()
         {
             base.OnDestroyView();
+            timer.Dispose();
+            timer = null;
             UIUtils.ClearAndDispose(controller, rewindButton, playPauseButton, stopButton, volumeBar, view);
             controller = null; 
             rewindButton = null;
@@ -80,7 +82,10 @@ namespace SyleNia.UI
             statusBarFragment.View.SetBackgroundColor(Color.Black);
 
             timer = new Timer((_) => {
-                Show(false);
+                Android.App.Application.SynchronizationContext.Post((state) => {
+                    if (view != null)
+                        Show(false);
+                }, null);
             });
 
             return view;

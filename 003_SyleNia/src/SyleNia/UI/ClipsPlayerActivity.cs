@@ -216,7 +216,7 @@ namespace SyleNia.UI
 			closeButton.Click -= HandleCloseClicked;
             this.StopPosTimer ();
 			
-			if(sessionID >= -1)
+			if(sessionID >= 0)
 			{
 				LivePass.CleanupSession(sessionID);
 				sessionID = -1;
@@ -238,6 +238,10 @@ namespace SyleNia.UI
 		{
 			base.OnResume ();
 			
+			closeButton.Click -= HandleCloseClicked;
+			VideoView.Prepared -= HandlePrepared;
+			VideoView.Completion -= HandleCompleted;
+			VideoView.Error -= HandleError;
 			closeButton.Click += HandleCloseClicked;
 			VideoView.Prepared += HandlePrepared;
 			VideoView.Completion += HandleCompleted;
@@ -293,6 +297,8 @@ namespace SyleNia.UI
 
 		private void AdaptVideoSize()
 		{
+			if (videoWidth == 0 || videoHeight == 0)
+				return;
 			float proportion = (float) videoWidth / (float) videoHeight;
 			
 			int screenWidth = WindowManager.DefaultDisplay.Width;
@@ -344,6 +350,7 @@ namespace SyleNia.UI
 		protected override void OnNewIntent(Intent intent)
 		{
 			base.OnNewIntent(intent);			
+			Intent = intent;
 			HandleIntent(intent);
 		}			
 
@@ -370,6 +377,8 @@ namespace SyleNia.UI
 						using(var webresp = await webreq.GetResponseAsync()) {
 						}						
 					} catch(WebException ex) {
+                        if (ex.Response != null)
+                            ex.Response.Close();
 
                         //This is just a workaround because 
                         //extension could be another .m3u8 sub file
@@ -459,6 +468,10 @@ namespace SyleNia.UI
 
                             //Close Stream
                             ex.Response.Close();
+                        }
+                        else
+                        {
+                            AppLogic.Instance.ShowCrashMessage(ex.Status.ToString(), SwitchToOldView);
                         }
 
                         return;

@@ -95,8 +95,6 @@ namespace SyleNia.UI
         {
             base.OnCreate(savedInstanceState);
             OmnitureHelper.TrackState("datacenter");
-            timer = new System.Threading.Timer (ForceInvalidateHelper);
-            stopTimer = new System.Threading.Timer (StopInvalidate);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -118,6 +116,8 @@ namespace SyleNia.UI
             webSettings.SetRenderPriority(WebSettings.RenderPriority.High);
             webView.SetBackgroundColor(Android.Graphics.Color.Argb(0, 0, 0, 0));
 
+            timer = new System.Threading.Timer (ForceInvalidateHelper);
+            stopTimer = new System.Threading.Timer (StopInvalidate);
             ForceInvalidate();
             return view;
         }

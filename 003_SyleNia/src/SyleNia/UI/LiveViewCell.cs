@@ -103,6 +103,7 @@ namespace SyleNia.UI
 					
 					currentDate = DateTime.Now;
 					EventList = newEventList;
+					NotifyDataSetChanged();
 				});
 		}
 
@@ -117,6 +118,7 @@ namespace SyleNia.UI
 						return;
 						
 					channelList = liveEventChannel;
+					NotifyDataSetChanged();
 				});
 		}
 

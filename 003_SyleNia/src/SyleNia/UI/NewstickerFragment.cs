@@ -104,6 +104,9 @@ namespace SyleNia.UI
         {
             base.OnDestroyView();
 
+            tickerTextLabel [0].ViewTreeObserver.GlobalLayout -= OnGlobalLayout;
+            isRunning = false;
+            isUpdated = false;
             UIUtils.ClearAndDispose(scrollView,
                 linearLayout,
                 newsTickerTitleLabel,

@@ -747,7 +747,7 @@ namespace SyleNia.UI
 			{
 				var val = intent.GetStringExtra(PLAYER_NOTIFICATION_BUTTON_EXTRA_LABEL);
 				NonBlockingConsole.WriteLine("Button {0} Click Event received !!!", val);
-				if(val.Equals(PLAYER_NOTIFICATION_BUTTON_EXTRA_STOP))
+				if(PLAYER_NOTIFICATION_BUTTON_EXTRA_STOP.Equals(val))
 				{
 					AppLogic.Instance.AudioVideoPlayerController.StopAudioStream();
 				} else

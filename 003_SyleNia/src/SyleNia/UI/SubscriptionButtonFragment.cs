@@ -70,7 +70,8 @@ namespace SyleNia.UI
 				AppLogic.Instance.CustomerName = login;
 				AppLogic.Instance.Password = password;
 				this.HideSubscribeButton();
-				dialog.Dismiss();
+				if (dialog != null)
+					dialog.Dismiss();
 			}
 		}
 

@@ -123,8 +123,8 @@ namespace SyleNia.UI
 				tabHeaders = new int[] 
 				{ 
 				Resource.Drawable.stories_and_clips_headline, 
-				Resource.Drawable.clip_headline,
-				Resource.Drawable.story_headline};
+				Resource.Drawable.story_headline,
+				Resource.Drawable.clip_headline};
 
 				tabBackgrounds = new int[] 
 				{ 
@@ -261,8 +261,8 @@ namespace SyleNia.UI
 				{
 					(ClipsNewsContentListView.Adapter as ClipsNewsAdapter).ClipsNewsList = currentList as List<TopEntry>;
 					(ClipsNewsContentListView.Adapter as BaseAdapter).NotifyDataSetChanged ();
-					ClipsNewsContentListView.OnRefreshCompleted ();
 				}
+				ClipsNewsContentListView.OnRefreshCompleted ();
 				return;
 
 			});

@@ -216,6 +216,12 @@ namespace SyleNia.UI
 					List.OnRefreshCompleted ();
 				});
 			}
+			else
+				List.Post (() =>
+				{
+					if (this.View != null)
+						List.OnRefreshCompleted ();
+				});
 		}
 	}
 }

@@ -29,9 +29,10 @@ namespace ZalreVia.Control
 			taskFact.StartNew(async() =>
 			{
 
-				List<Action<Bitmap> > handlers = openRequests[url];
+				List<Action<Bitmap> > handlers;
 
 				lock (openRequests) {
+					handlers = openRequests[url];
 					if (handlers == null) {
 						openRequests[url] = handlers = new List<Action<Bitmap> > ();
 					}

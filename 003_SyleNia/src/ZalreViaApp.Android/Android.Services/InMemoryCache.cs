@@ -127,14 +127,18 @@ namespace ZalreVia
 
 		public List<TopEntry> GetClipsForCategory (string categoryID)
 		{
-			List<TopEntry> works = cachedTopClips [Int32.Parse (categoryID)].ToList();
-			return new List<TopEntry> (works);
+			lock (cachedTopClips) {
+				List<TopEntry> works = cachedTopClips [Int32.Parse (categoryID)].ToList();
+				return new List<TopEntry> (works);
+			}
 		}
 
 		public List<TopEntry> GetArticlesForCategory (string categoryID)
 		{
-			List<TopEntry> works = cachedTopNews [Int32.Parse (categoryID)].ToList();
-			return new List<TopEntry> (works);
+			lock (cachedTopNews) {
+				List<TopEntry> works = cachedTopNews [Int32.Parse (categoryID)].ToList();
+				return new List<TopEntry> (works);
+			}
 		}
 
 		public Dictionary<string, FilterCategory> getArticleCategories()

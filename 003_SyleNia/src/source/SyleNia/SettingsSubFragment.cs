@@ -112,7 +112,7 @@ namespace SyleNia
             {
                 base.OnPageFinished(view, url);
 
-                if (this.fragment.Content == CONTENT_TYPE.FAQ && this.fragment.subWebView != null)
+                if (this.fragment != null && this.fragment.Content == CONTENT_TYPE.FAQ && this.fragment.subWebView != null)
                 {
                     this.fragment.subWebView.LoadUrl("javascript:(function() { $('ol.answers li div.hdr').css ('background-position-y', '-5px');})()");
                     this.fragment.subWebView.LoadUrl("javascript:(function() { $('ol.answers li div.hdr').css ('background-color', 'transparent');})()");

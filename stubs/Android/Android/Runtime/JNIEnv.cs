@@ -205,6 +205,11 @@ namespace Android.Runtime
 			return Add(Invoke(jobject, jmethod, parms));
 		}
 
+		public static IntPtr CallNonvirtualObjectMethod(IntPtr jobject, IntPtr jclass, IntPtr jmethod, params JValue[] parms)
+		{
+			return Add(Invoke(jobject, jmethod, parms));
+		}
+
 		public static IntPtr CallStaticObjectMethod(IntPtr jclass, IntPtr jmethod, params JValue[] parms)
 		{
 			return Add(Invoke(jclass, jmethod, parms));

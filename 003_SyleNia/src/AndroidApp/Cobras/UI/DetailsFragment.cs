@@ -372,8 +372,8 @@ namespace SyleNia.UI {
 
       } else {
         var previousSource = detailImageTokenSource;
-        ImageCache.INSTANCE.LoadImage(bigImageButton, LiveEvent.LiveEvent.Pictures[4].ImageURL,
-          () => LiveEvent != null ? LiveEvent.LiveEvent.Pictures[4].ImageURL : string.Empty,
+        ImageCache.INSTANCE.LoadImage(bigImageButton, LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL,
+          () => LiveEvent != null ? LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL : string.Empty,
           HandleLiveImageLoaded,
           (Bitmap image, Bitmap modImg) => cachedImage = UIUtils.RenderThumbnail(modImg, image, maskImage.Bitmap, tileLiveImage.Bitmap, offset1, rightEdgeImage.Bitmap, offset2),
           cachedImage,

@@ -198,7 +198,7 @@ namespace SyleNia.UI
 				if (value.TotalDays >= 1)
 				{
 					int add = Convert.ToInt32(tokens[0]) + value.Hours;
-					if (add > 24)
+					if (add >= 24)
 					{
 						result = (int)LiveIn.TotalDays + 1;
 					}

@@ -88,7 +88,17 @@ namespace ZalreVia.Control
 		void ReadCallBack (IAsyncResult res)
 		{
 			Stream responseStream = res.AsyncState as Stream;
-			int bytesRead = responseStream.EndRead(res);  
+			int bytesRead;
+			try
+			{
+				bytesRead = responseStream.EndRead(res);  
+			}
+			catch (Exception)
+			{
+				responseStream.Close ();
+				AppLogic.Instance.ShowCrashMessage (string.Empty, null);
+				return;
+			}
 
 			if (bytesRead <= 0)
 			{

@@ -18,7 +18,7 @@ namespace ZalreVia.Control {
 		}
 
 		public override int GetHashCode() {
-			return GetHashCodeOfElement(Id) ^ GetHashCodeOfElement(Name) ^ GetHashCodeOfElement(SecondId);
+			return GetHashCodeOfElement(Id) ^ GetHashCodeOfElement(Name);
 		}
 
 		public override bool Equals(object obj) {

@@ -153,8 +153,9 @@ namespace SyleNia
 		}
 
 		private void UpdateBandwidth(float bandwidth, bool finished) {
-			if (View != null) {
-				View.Post (delegate() {
+			var posted = View;
+			if (posted != null) {
+				posted.Post (delegate() {
 					float conversion = bandwidth / 1000000 * 8;
 					string result = string.Format("{0:0.00}", conversion);
 					if (displayTextView != null) {
@@ -171,7 +172,7 @@ namespace SyleNia
 
 		private void DisplayResultText(float bandwidth) {
 			bool isWifi = bandwidthCheck.CheckConnectionStatus ().Equals ("WiFi");
-			int tab = (int)bandwidth / 250;
+			int tab = (int)(bandwidth * 8 / 1000) / 250;
 			string result = AppLogic.Instance.GlobalConfig.GetStrings ().GetString (isWifi ? "labelBWTestLow" : "labelBWTestLow3G");
 			if (tab > 12) {
 				result = AppLogic.Instance.GlobalConfig.GetStrings ().GetString (isWifi ? "labelBWTestMedium" : "labelBWTestMedium3G");

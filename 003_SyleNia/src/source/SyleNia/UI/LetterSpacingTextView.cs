@@ -83,7 +83,7 @@ namespace SyleNia.UI
 		{
 			if (!LetterSpacingTextView.Lollipop)
 			{
-				this.originalText = text.ToString();
+				this.originalText = text == null ? string.Empty : text.ToString();
 				this.ApplyLetterSpacing();
 			}
 			else

@@ -70,14 +70,14 @@ namespace ZalreVia.Control.Tops
 		{                                                                                                                      
 			EventHandler<NewsLoadedEventArgs> handler = NewsLoaded;
 			if (handler != null)
-				handler(this, new NewsLoadedEventArgs(new ReadOnlyCollection<TopEntry>(news)));
+				handler(this, new NewsLoadedEventArgs(news == null ? null : new ReadOnlyCollection<TopEntry>(news)));
 		}
 
 		protected virtual void OnClipsLoaded(IList<TopEntry> clips)                                                                 
 		{                                                                                                                      
 			EventHandler<ClipsLoadedEventArgs> handler = ClipsLoaded;
 			if (handler != null)
-				handler(this, new ClipsLoadedEventArgs(new ReadOnlyCollection<TopEntry>(clips)));
+				handler(this, new ClipsLoadedEventArgs(clips == null ? null : new ReadOnlyCollection<TopEntry>(clips)));
 		}
 
 		protected virtual void OnNewsTriggered()
@@ -160,7 +160,7 @@ namespace ZalreVia.Control.Tops
 		{
 			LoadNavigation((_json) =>{
 				LoadNewsFromCategory(AppLogic.Instance.GlobalConfig.GetTopNewsID(), list => {
-					callback(null, new TopsLoadedEventArgs(new ReadOnlyCollection<TopEntry>(list), null));
+					callback(null, new TopsLoadedEventArgs(list, null));
 				}, force); 
 			});
 		}
@@ -169,7 +169,7 @@ namespace ZalreVia.Control.Tops
 		{
 			LoadNavigation((_json) =>{
 				LoadClipsFromCategory(AppLogic.Instance.GlobalConfig.GetTopClipsID(), list2 => {
-					callback(null, new TopsLoadedEventArgs(null, new ReadOnlyCollection<TopEntry>(list2)));
+					callback(null, new TopsLoadedEventArgs(null, list2));
 				}, force); 
 			});
 		}
@@ -177,7 +177,7 @@ namespace ZalreVia.Control.Tops
 		public async Task<List<FilterCategory>> LoadNewsCatAsync(bool force = false) {
 			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
 			LoadArticleCategories((data) => {
-				List<FilterCategory> share = new List<FilterCategory>(data.Values);
+				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
 				sourceNews.SetResult(share);
 			}, force);                                                
 			return await sourceNews.Task.ConfigureAwait(false);   
@@ -186,7 +186,7 @@ namespace ZalreVia.Control.Tops
 		public async Task<List<FilterCategory>> LoadClipsCatAsync(bool force = false) {
 			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
 			LoadClipsCategories((data) => {
-				List<FilterCategory> share = new List<FilterCategory>(data.Values);
+				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
 				sourceNews.SetResult(share);
 			}, force);                                                
 			return await sourceNews.Task.ConfigureAwait(false);   
@@ -220,7 +220,7 @@ namespace ZalreVia.Control.Tops
 				var data = await whenTasks;
 				List<TopEntry> clipsList = new List<TopEntry> ();
 				List<TopEntry> newsList = new List<TopEntry> ();
-				foreach (var entry in data.SelectMany(n => n))
+				foreach (var entry in data.Where(n => n != null).SelectMany(n => n))
 				{
 					if (entry.Type == TopEntry.TopEntryType.TopClipsEntry) {
 						clipsList.Add (entry);
@@ -293,6 +293,10 @@ namespace ZalreVia.Control.Tops
 			
 			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
 				LoadNavigation((_json) => {
+					if (_json == null) {
+						callback (null);
+						return;
+					}
 					var nodes = GetNewsClipsMainNodes(true);
 					var sectionNews = (string)nodes.FirstOrDefault(x => String.Equals((string)x["id"], categoryID))?["path"];
 
@@ -375,6 +379,10 @@ namespace ZalreVia.Control.Tops
 
 			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
 				LoadNavigation((_json) => {
+					if (_json == null) {
+						callback (null);
+						return;
+					}
 					var nodes = GetNewsClipsMainNodes(false);
 					var sectionClips = (string)nodes.FirstOrDefault(x => string.Equals((string)x["id"], categoryID))?["path"];
 					if (sectionClips != null) {
@@ -393,8 +401,8 @@ namespace ZalreVia.Control.Tops
 								}
 								var json2 = Newtonsoft.Json.Linq.JObject.Parse (result2);
 								var forbiddenIds = AppLogic.Instance.GetForbiddenIds();
-								if (AppLogic.Instance.GlobalConfig.HasSpecial () && categoryID != AppLogic.Instance.GlobalConfig.GetSpecialNewsCat ()) {
-									var special = AppLogic.Instance.GlobalConfig.GetSpecialNewsCat ();
+								if (AppLogic.Instance.GlobalConfig.HasSpecial () && categoryID != AppLogic.Instance.GlobalConfig.GetSpecialClipsCat ()) {
+									var special = AppLogic.Instance.GlobalConfig.GetSpecialClipsCat ();
 									forbiddenIds = forbiddenIds.Concat (new [] { special }).ToArray();
 								}
 								var catid = int.Parse(categoryID);
@@ -451,6 +459,8 @@ namespace ZalreVia.Control.Tops
 		}
 
 		public IList<TopEntry> DisableContentOrNot(IList<TopEntry> list){
+			if (list == null)
+				return null;
 			foreach(var entry in list){
 				if(!String.IsNullOrEmpty(entry.ContentSubscription))
 				{
@@ -656,8 +666,8 @@ namespace ZalreVia.Control.Tops
 				AppLogic.Instance.WebRequestHandler.LoadStringFromURL (url, resp => {
 					if (resp != null) {
 						navigationJson = Newtonsoft.Json.Linq.JObject.Parse (resp);
-						callback (navigationJson);
 					}
+					callback (navigationJson);
 				});
 			} else {
 				callback (navigationJson);

@@ -85,6 +85,8 @@ namespace ZalreVia.Control
 
                     return true;
                 }
+                if (wex.Response != null)
+                    wex.Response.Close();
 			}
 
 			return false;
@@ -103,7 +105,7 @@ namespace ZalreVia.Control
 					akaPlugin.HandleError (e.What.ToString ());
 				}
 			}
-			if (!LastUsedUrl.StartsWith ("file")) {
+			if (e != null && !LastUsedUrl.StartsWith ("file")) {
 				HttpWebRequest req = WebRequest.Create (LastUsedUrl) as HttpWebRequest;
 				req.Method = "HEAD";
 				HttpWebResponse resp = null;
@@ -354,6 +356,8 @@ namespace ZalreVia.Control
 		{
 			int videoWidth = e.Width;
 			int videoHeight = e.Height;
+			if (videoWidth == 0 || videoHeight == 0)
+				return;
 			float videoAspectRatio = (float)videoWidth / videoHeight;
 
 			ViewGroup customVideoViewParent = VideoView.Parent as ViewGroup;
@@ -500,6 +504,10 @@ namespace ZalreVia.Control
 					};
 
 					AudioPlayer.Error += (sender, e) => {
+						AppLogic.Instance.ShowCrashMessage (string.Empty, null);
+						ThreadPool.QueueUserWorkItem (_ => {
+							OnPlaybackStateChanged (PLAYING_STATE.STOPPED, CONTENT_TYPE.AUDIO);
+						});
 					};
 					
 					AudioPlayer.Info += (sender, e) => {

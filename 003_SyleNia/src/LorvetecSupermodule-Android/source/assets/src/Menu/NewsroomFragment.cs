@@ -211,11 +211,13 @@ namespace SyleNia.UI
 							fullList.AddRange(e.Clips);
 							fullList.Sort (new ClipsNewsFragment.CompareClipsNews ());
 							fullList.Reverse ();
-							var firstHighlight = fullList.SkipWhile(t=>(t.Type == TopEntry.TopEntryType.TopClipsEntry) && !t.IsHighlight).First();
+							var firstHighlight = fullList.SkipWhile(t=>(t.Type == TopEntry.TopEntryType.TopClipsEntry) && !t.IsHighlight).FirstOrDefault();
 
-							if (SpecialLayout != null)
+							if (SpecialLayout != null && firstHighlight != null)
 							{
 								SpecialLayout.Post ( () => {
+									if (SpecialLayout == null)
+										return;
 									var lowerText = SpecialLayout.FindViewById<TextView> (Resource.Id.lowerText);
 									
 									lowerText.Text = firstHighlight.ArticleNameNoDate;

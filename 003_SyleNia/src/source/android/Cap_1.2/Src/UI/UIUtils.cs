@@ -220,7 +220,7 @@ namespace SyleNia.UI
         private const int TUMB_IMAGE_OFFSET = 1;
         public static Bitmap RenderThumbnail(Bitmap imageToRender, Bitmap image, Bitmap background, Bitmap overlay, Size offset = default(Size), Bitmap rightEdgeImage = null, Size edgeOffset = default(Size))
         {
-            if (overlay.Width == 0 || overlay.Height == 0 || overlay.IsRecycled || background.IsRecycled || image.IsRecycled)
+            if (overlay.Width == 0 || overlay.Height == 0 || overlay.IsRecycled || background.IsRecycled || image == null || image.IsRecycled)
             {
                 return null;
             }
