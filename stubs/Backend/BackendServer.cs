@@ -24,6 +24,7 @@ namespace Backend
 		readonly List<SeenRequest> seen = new List<SeenRequest>();
 		readonly Dictionary<string, string> files = new Dictionary<string, string>();
 		readonly Dictionary<string, int> statuses = new Dictionary<string, int>();
+		readonly Dictionary<string, int> delays = new Dictionary<string, int>();
 
 		public BackendServer(int port = 0)
 		{
@@ -99,6 +100,18 @@ namespace Backend
 					statuses[KeyOf(url)] = status;
 			}
 		}
+
+		/// <summary>The URL's body follows its head only after this many milliseconds (a slow line); 0 sends it at once again.</summary>
+		public void SetDelay(string url, int milliseconds)
+		{
+			lock (delays)
+			{
+				if (milliseconds == 0)
+					delays.Remove(KeyOf(url));
+				else
+					delays[KeyOf(url)] = milliseconds;
+			}
+		}
 		#endregion
 
 		static string KeyOf(string url)
@@ -161,7 +174,9 @@ namespace Backend
 					var body = new byte[headers.TryGetValue("Content-Length", out var length) ? int.Parse(length) : 0];
 					await stream.ReadExactlyAsync(body);
 					var request = new Request(start[0], start[1], tunnelHost, headers, body);
-					await Handle(request).WriteTo(stream, request.Method == "HEAD");
+					int delay;
+					lock (delays) delays.TryGetValue(KeyOf("http://" + request.Host + request.Path), out delay);
+					await Handle(request).WriteTo(stream, request.Method == "HEAD", delay);
 					if (headers.TryGetValue("Connection", out var connection) && connection.Equals("close", StringComparison.OrdinalIgnoreCase))
 						return;
 				}
@@ -319,10 +334,12 @@ namespace Backend
 				this.body = body ?? Array.Empty<byte>();
 			}
 
-			public async Task WriteTo(Stream stream, bool headOnly)
+			public async Task WriteTo(Stream stream, bool headOnly, int delay)
 			{
 				var head = $"HTTP/1.1 {status} {(HttpStatusCode)status}\r\nContent-Length: {body.Length}\r\n";
 				await Send(stream, head + (type == null ? string.Empty : "Content-Type: " + type + "\r\n") + "\r\n");
+				if (delay > 0)
+					await Task.Delay(delay);
 				if (!headOnly)
 					await stream.WriteAsync(body);
 			}

@@ -48,15 +48,15 @@ namespace SyleNia.Tests
 			return Regex.Match(screen, @"RelativeLayout @id/headerLayout \((\w+)\)\n +LetterSpacingTextView @id/textView1 ""(.*)""").Groups.Values.Skip(1).Aggregate("", (text, group) => text + group.Value + "|");
 		}
 
-		// A served planner event of 90 minutes from start
-		static string Event(int id, string title, DateTime start)
+		// A served planner event of 90 minutes from start, with five pictures unless told otherwise
+		static string Event(int id, string title, DateTime start, int pictures = 5)
 		{
 			string Date(DateTime time) { return time.ToString("yyyy'/'MM'/'dd", CultureInfo.InvariantCulture); }
 			string Time(DateTime time) { return time.ToString("HH':'mm", CultureInfo.InvariantCulture); }
 			var picture = "{\"type\":\"16x9\",\"contenttype\":\"image/jpeg\",\"path\":\"/events/" + id + "\",\"file\":\"a_640x360.jpg\",\"width\":640,\"height\":360}";
 			return "{\"type\":\"event\",\"id\":" + id + ",\"title\":\"" + title + "\",\"subtitle\":\"\",\"lenght\":90,\"current_type\":\"live\",\"on_air\":{\"start_date\":\"" + Date(start)
 				+ "\",\"start_time\":\"" + Time(start) + "\",\"end_date\":\"" + Date(start.AddMinutes(90)) + "\",\"end_time\":\"" + Time(start.AddMinutes(90))
-				+ "\"},\"flag_live\":\"no\",\"main_picture\":{\"picture\":[" + string.Join(",", Enumerable.Repeat(picture, 5)) + "]},\"category\":{\"main\":{\"content\":\"Tennis\",\"id\":8}},"
+				+ "\"},\"flag_live\":\"no\",\"main_picture\":{\"picture\":[" + string.Join(",", Enumerable.Repeat(picture, pictures)) + "]},\"category\":{\"main\":{\"content\":\"Tennis\",\"id\":8}},"
 				+ "\"asset_type\":\"Sport\",\"channel_name\":\"\",\"channel_code\":\"CS2\",\"media_url_hls\":\"\",\"apix_id\":" + id + ",\"package_code\":\"SPORT\",\"webvod_canonical_url\":\"http://www.tv-portal.example/event/" + id
 				+ "\",\"license\":{\"internet\":true,\"mobile\":true}}";
 		}
@@ -82,7 +82,7 @@ namespace SyleNia.Tests
 				var tonight = DateTime.Today.AddMinutes(23 * 60 + 59);
 				var tomorrow = DateTime.Today.AddDays(1);
 				var monday = DateTime.Today.AddDays(7 - ((int)DateTime.Today.DayOfWeek + 6) % 7);
-				server.SetFile(Assets, "{\"listing\":{\"listing\":{\"asset\":[" + Event(1, "Spät heute", tonight) + "," + Event(2, "Morgen früh", tomorrow) + "," + Event(3, "Montag früh", monday) + "]}}}");
+				server.SetFile(Assets, "{\"listing\":{\"listing\":{\"asset\":[" + Event(1, "Spät heute", tonight, 2) + "," + Event(2, "Morgen früh", tomorrow) + "," + Event(3, "Montag früh", monday) + "]}}}");
 				Tab(device, "Newsroom", 0);
 				Tab(device, "Live", 2);
 				Assert.Contains("\"Bundesliga: Topspiel am Samstagabend\"", device.WaitFor("\"Tennis: ATP-Turnier, Halbfinale\"", Start));
@@ -98,6 +98,10 @@ namespace SyleNia.Tests
 				Assert.Equal(expected.Length, rows.Length);
 				for (var i = 0; i < rows.Length; i++)
 					Assert.Matches("^" + (expected[i] == Countdown ? Countdown : Regex.Escape(expected[i])) + "$", rows[i]);
+
+				// an event with fewer than five pictures shows its details with the last one
+				Assert.Equal("", device.Run("tap Spät heute"));
+				Until(device, s => s.Contains("TextView @id/details_title \"Spät heute\""), "the details page");
 			}
 			finally
 			{

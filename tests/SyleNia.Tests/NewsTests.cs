@@ -118,6 +118,48 @@ namespace SyleNia.Tests
 			Assert.DoesNotContain(news, t => t.Contains("Sommer-Special") || t.Contains("Highlights"));
 		}
 
+		// the newest special news and clips hold no highlight: the banner keeps its text when the Newsroom shows again
+		[Fact]
+		public void SpecialBannerWithoutAHighlightKeepsItsText()
+		{
+			server.SetFile(Config, server.GetFile(Zalrevia + "configuration_android_V7_special.xml"));
+			Edit(Json + "listing_250.json", "\"highlight\":true", "\"highlight\":false");
+			var news = JsonNode.Parse(server.GetFile(Json + "listing_150.json"));
+			news["listing"]["listing"]["item"] = new JsonArray();
+			server.SetFile(Json + "listing_150.json", news.ToJsonString());
+			using var device = MainScreen(server);
+			Until(() => new[] { "/listing_150.json", "/listing_250.json" }.All(list => server.Requests.Any(r => r.Path.EndsWith(list))), "the special lists");
+			device.Run("wait 500");
+			var banner = Texts(device.WaitFor("@id/lowerText", Start), "lowerText");
+			Tab(device, Label(server, "labelNavig2"), 1);
+			device.Run("wait 400");
+			Assert.Equal("", device.Run("tap " + Label(server, "labelNavig1")));
+			Assert.Equal(banner, Texts(device.WaitFor("[tab 0]", Start), "lowerText"));
+		}
+
+		// a load that fails ends the pull that asked for it, and Clips & News shows the news when the clips do not load
+		[Fact]
+		public void FailedLoadsEndThePullAndLeaveTheOtherListShown()
+		{
+			server.SetStatus(Json + "listing_200.json", 500);
+			using var device = MainScreen(server);
+			device.WaitFor("Lena Berger zieht ins Halbfinale ein", Start);
+			server.SetStatus(Json + "listing_100.json", 500);
+			var asked = server.Requests.Count(r => r.Path.EndsWith("/listing_100.json"));
+			Assert.Equal("", device.Run("pull tops_content_list_view"));
+			Until(() => server.Requests.Count(r => r.Path.EndsWith("/listing_100.json")) > asked, "the news asked again");
+			device.Run("wait 500");
+			server.SetStatus(Json + "listing_100.json", 0);
+			Edit(Json + "listing_100.json", "Lena Berger zieht ins Halbfinale ein", "Lena Berger steht im Finale");
+			Assert.Equal("", device.Run("pull tops_content_list_view"));
+			device.WaitFor("Lena Berger steht im Finale", Start);
+
+			Tab(device, Label(server, "labelNavig2"), 1);
+			var all = ClipsNewsTitles(device.WaitFor("Lena Berger", Start));
+			Assert.Contains(all, t => t.Contains("Nordstadt dreht das Derby"));
+			Assert.DoesNotContain(all, t => t.Contains("Highlights"));
+		}
+
 		[Fact]
 		public void TickerShowsTipsPromotionsAndTopNewsInTheirWindowsAndBreakingNewsAloneAfterTheServedInterval()
 		{
@@ -151,6 +193,8 @@ namespace SyleNia.Tests
 		[Fact]
 		public void ClipsAndNewsMergesByDateSplitsFiltersAndPullReloads()
 		{
+			// a single category to leave out needs no separator
+			Edit(Config, "<string>209;</string>", "<string>209</string>");
 			using var device = MainScreen(server);
 			var all = ClipsNewsTitles(ClipsAndNews(device));
 			// news and clips merged, the newest first

@@ -10,6 +10,7 @@ namespace SyleNia.Tests
 	public class PlayerTests
 	{
 		const string Licence = "in Ihrem Land leider nicht verfügbar";
+		const string Radio = "http://www.streaming.example/live/ca_radio/audio.m3u8";
 
 		[Fact]
 		public void LiveTvForASubscriberPlaysWithALiveTokenAndCloseStopsIt()
@@ -28,6 +29,9 @@ namespace SyleNia.Tests
 			device.Run("tap videoView1");
 			Assert.Equal("", device.Run("tap close_video"));
 			Until(device, s => !s.Contains("@id/video_player_pane") && s.Contains("play_video_button_live_hover_big"), "the closed pane");
+			// closing is no error: the stream is not checked again
+			device.Run("wait 500");
+			Assert.DoesNotContain(server.Requests, r => r.Method == "HEAD" && r.Path.EndsWith("/master.m3u8"));
 		}
 
 		[Fact]
@@ -84,6 +88,23 @@ namespace SyleNia.Tests
 
 			device.Run("broadcast de.sky.livenews.buttonclicked button=stop");
 			Until(device, s => !s.Contains("@id/audio_bar") && s.Contains("play_audio_button_live_hover_big"), "the radio stopped");
+
+			// a stream that does not play says so and stops the radio
+			server.SetStatus(Radio, 500);
+			device.Run("tap audioButton");
+			device.WaitFor("unbekannter Fehler", Start);
+			device.Run("tap " + Label(server, "buttonClose"));
+			Until(device, s => !s.Contains("@id/audio_bar") && s.Contains("play_audio_button_live_hover_big"), "the radio stopped again");
+			server.SetStatus(Radio, 0);
+
+			// the bar's timer ends with the main screen: the app is left while the bar shows
+			device.Run("tap audioButton");
+			device.WaitFor("(IcMediaPause)", Start);
+			device.Run("wait 1000");
+			device.Run("back");
+			device.Run("back");
+			Assert.StartsWith("error: no activity", device.Run("screen"));
+			Assert.DoesNotContain("crash:", device.Run("wait 7000"));
 		}
 
 		[Fact]

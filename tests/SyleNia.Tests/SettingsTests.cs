@@ -182,6 +182,33 @@ namespace SyleNia.Tests
 			Assert.Contains("@id/versionName", device.Run("screen"));
 		}
 
+		// the verdict follows the speed: the test file in about six seconds is enough for medium quality; a line that
+		// drops during the download says so
+		[Fact]
+		public void ASlowLineGetsTheMediumVerdictAndADroppedOneAnError()
+		{
+			const string file = "http://media-clips.example/system/bwcheck/bwcheck.ppt";
+			using var server = Server();
+			using var device = MainScreen(server, Data());
+			SettingsTab(device);
+			server.SetDelay(file, 6000);
+			device.Run("tap " + Label(server, "labelConnectionTest"));
+			device.WaitFor("@id/btn_test", Start);
+			device.Run("tap btn_test");
+			device.WaitFor(Label(server, "labelBWTestMedium"), 30000);
+
+			device.Run("tap btn_close");
+			server.SetDelay(file, 30000);
+			var asked = server.Requests.Count(r => r.Path == "/system/bwcheck/bwcheck.ppt");
+			device.Run("tap " + Label(server, "labelConnectionTest"));
+			device.WaitFor("@id/btn_test", Start);
+			device.Run("tap btn_test");
+			Until(() => server.Requests.Count(r => r.Path == "/system/bwcheck/bwcheck.ppt") > asked, "the download");
+			device.Run("wait 300");
+			server.Stop();
+			device.WaitFor(Plist(server.GetFile(Zalrevia + "errorMessages.xml"), "unknownError").Value, Start);
+		}
+
 		[Fact]
 		public void ASubscriberSendsTheContactFormToSilk()
 		{

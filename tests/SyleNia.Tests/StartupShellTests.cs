@@ -69,6 +69,13 @@ namespace SyleNia.Tests
 				Assert.Equal("", first.Run("tap " + Label(server, "buttonActionButton2")));
 				first.WaitFor(Main, Start);
 			}
+			// cancelled, the message does what its continue button does
+			using (var cancelled = DeviceHost.Boot(server, data))
+			{
+				cancelled.WaitFor(Label(server, "labelCustomerCommunicationTitle"), Start);
+				Assert.Equal("", cancelled.Run("back"));
+				cancelled.WaitFor(Main, Start);
+			}
 			using var second = DeviceHost.Boot(server, data);
 			second.WaitFor(Label(server, "labelCustomerCommunicationTitle"), Start);
 			Assert.Equal("", second.Run("tap " + Label(server, "buttonActionButton1")));

@@ -14,6 +14,8 @@ namespace SyleNia.Tests
 	[Collection("HOME")]
 	public class SubscriptionTests
 	{
+		const string SessionUrl = "https://www.tv-portal.example/SILK/services/public/session";
+
 		static string Login(string password)
 		{
 			return Data("<key>CUSTOMER_NAME</key><string>4711</string><key>PASSWORD</key><string>" + password + "</string><key>SESSION</key><string>S0</string>");
@@ -37,8 +39,8 @@ namespace SyleNia.Tests
 		public void StoredLoginLogsInAtStartAndAgainAfterKillingItsRunningSession()
 		{
 			using var server = Server(true, false);
-			server.AddCustomer("4711", "geheim");
-			var data = Login("geheim");
+			server.AddCustomer("4711", "ge&heim+1#");
+			var data = Login("ge&amp;heim+1#");
 			string first;
 			using (var device = MainScreen(server, data))
 			{
@@ -63,6 +65,17 @@ namespace SyleNia.Tests
 			using (var device = MainScreen(server, data))
 			{
 				Until(() => server.Requests.Any(r => r.Path.EndsWith("/session")), "the login");
+				device.Run("wait 500");
+				Assert.DoesNotContain("\"Logout\"", SettingsTab(device, "Kein aktives Abo"));
+			}
+			Assert.Equal("S0", Session(data));
+
+			// an answer that is no session element is a failed login too
+			server.SetStatus(SessionUrl, 200);
+			var logins = server.Requests.Count(r => r.Path.EndsWith("/session"));
+			using (var device = MainScreen(server, data))
+			{
+				Until(() => server.Requests.Count(r => r.Path.EndsWith("/session")) > logins, "the login");
 				device.Run("wait 500");
 				Assert.DoesNotContain("\"Logout\"", SettingsTab(device, "Kein aktives Abo"));
 			}
