@@ -8,7 +8,7 @@ using System.Threading;
 using ZalreVia.Control;
 using ZalreVia.Control.Tops;
 using Xamarin.Auth;
-using ZalreVia.Thirdpary;
+using ZalreVia.Thirdparty;
 using ZalreVia.Control.Newsticker;
 using Android.Content;
 using Android.Support.V4.Widget;

@@ -2,7 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Net;
-using ZalreVia.Thirdpary;
+using ZalreVia.Thirdparty;
 
 namespace ZalreVia.Control
 {
@@ -29,8 +29,8 @@ namespace ZalreVia.Control
 
 		public string CheckConnectionStatus()
 		{
-			ZalreVia.Thirdpary.Reachability.Context = AppLogic.Context;
-			var wifi = ZalreVia.Thirdpary.Reachability.InternetConnectionStatus();
+			ZalreVia.Thirdparty.Reachability.Context = AppLogic.Context;
+			var wifi = ZalreVia.Thirdparty.Reachability.InternetConnectionStatus();
 			switch (wifi) {
 			case NetworkStatus.ReachableViaWiFiNetwork:
 				return "WiFi";

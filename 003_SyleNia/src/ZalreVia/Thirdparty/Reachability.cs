@@ -4,7 +4,7 @@ using Android.Content;
 using Android.Net;
 using ZalreVia.Control;
 
-namespace ZalreVia.Thirdpary
+namespace ZalreVia.Thirdparty
 {
 	public enum NetworkStatus
 	{
