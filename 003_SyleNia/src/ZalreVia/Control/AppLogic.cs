@@ -43,7 +43,7 @@ namespace ZalreVia.Control
 		public SocialMedia.SocialMediaWrapper SocialMedia { get; internal set; }
 
 		public Action FinishedLoadingCallback { get; set; }
-		public Action MaintainanceCallback { get; set; }
+		public Action MaintenanceCallback { get; set; }
 		public Action ReloadConfigCallback { get; set; }
 
 		public AudioVideoPlayerController AudioVideoPlayerController { get; internal set; }
@@ -210,9 +210,9 @@ namespace ZalreVia.Control
 		public bool IsMaintenance { get { return maintenance; } 
 			set{
 				maintenance = value;
-				if (value && MaintainanceCallback != null)
+				if (value && MaintenanceCallback != null)
 				{
-					MaintainanceCallback();
+					MaintenanceCallback();
 				}
 			}
 		}
@@ -272,19 +272,19 @@ namespace ZalreVia.Control
 				ReloadConfigCallback();
 		}
 
-		public void ShowCrashMessage(string additionalErrorCode = "", Action dissmisedHandler = null)
+		public void ShowCrashMessage(string additionalErrorCode = "", Action dismissedHandler = null)
 		{
 			Android.App.Application.SynchronizationContext.Post(_ => {
 				var alert = new AlertDialog.Builder(AppLogic.Instance.CurrentActivity);
 				alert.SetMessage (Instance.ErrorMessager[StringsSettings.ERROR_KEY_UNKNOWN_ERROR]);
 				alert.SetPositiveButton (Instance.GlobalConfig.GetStrings().GetString("buttonClose"), (obj, events) => {
-					if (dissmisedHandler != null)
-						dissmisedHandler();
+					if (dismissedHandler != null)
+						dismissedHandler();
 				});
 				alert.SetOnCancelListener(
 					new DialogCancelHandler((obj, args) => {
-						if (dissmisedHandler != null)
-							dissmisedHandler();
+						if (dismissedHandler != null)
+							dismissedHandler();
 					}));
 				alert.SetCancelable(true);
 				alert.Show();
@@ -505,7 +505,7 @@ namespace ZalreVia.Control
 					if (firstTime)
 					{
 						firstTime = false;
-						TreatReachablility(status != NetworkStatus.NotReachable, handler);
+						TreatReachability(status != NetworkStatus.NotReachable, handler);
 					}
 				},null);
 		}
@@ -514,11 +514,11 @@ namespace ZalreVia.Control
 		{
 			ReachabilityEventArgs args = e as ReachabilityEventArgs;
 			var reach = args.Flags != NetworkStatus.NotReachable;
-			TreatReachablility(reach,handler);
+			TreatReachability(reach,handler);
 		}
 
 
-		private static void TreatReachablility(bool reachable, Action<bool> handler)
+		private static void TreatReachability(bool reachable, Action<bool> handler)
 		{
 			Android.App.Application.SynchronizationContext.Post(__ => {
 				if (!reachable)
