@@ -355,9 +355,7 @@ namespace ZalreVia.Control
 		{
 			LoadSettingsStrings();
 
-			var tmp = GlobalConfig.GetLivePlannerURL();
-			var tmp2 = GlobalConfig.GetLivePlannerChannelURL();
-			LiveEventsLoader = new LiveLoader(tmp, tmp2);
+			LiveEventsLoader = new LiveLoader(GlobalConfig.GetLivePlannerURL(), GlobalConfig.GetLivePlannerChannelURL());
 
 			NewstickerLoader = new NewstickerLoader(new JsonNewstickerParser());
             SubscriptionManager = new SubscriptionManager();
@@ -581,21 +579,20 @@ namespace ZalreVia.Control
 
 		public static string PathToMyDocuments()
 		{
-			var documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
-			return documentsPath;
+			return System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
 		}
 
 		bool LoadConfigFile(string device)
 		{
 			try {
 				var url = String.Format(CONFIG_FILE_URL, device);
-                var b = new ConfigParser(url, device, CountryCode);
-				if ( b.config != null && b.Strings != null )
+                var configParser = new ConfigParser(url, device, CountryCode);
+				if ( configParser.config != null && configParser.Strings != null )
 				{
-					GlobalConfig = b;
-					b.LoadStringTable();
-					ContactFormDictionary = b.LoadContactAndFeedback();
-					ContactFormErrorsDictionary = b.ErrorMessagesContactAndFeedbackForm();
+					GlobalConfig = configParser;
+					configParser.LoadStringTable();
+					ContactFormDictionary = configParser.LoadContactAndFeedback();
+					ContactFormErrorsDictionary = configParser.ErrorMessagesContactAndFeedbackForm();
 					return true;
 				}
 				else
@@ -613,8 +610,8 @@ namespace ZalreVia.Control
             var eula = GlobalConfig.GetEULA();
             var faq = GlobalConfig.GetFAQ(CountryCode);
 			var tos = GlobalConfig.GetTermsAndConditions(CountryCode);
-			var imp = GlobalConfig.GetImprint(CountryCode);
-			var pp = GlobalConfig.GetPrivacy(CountryCode);
+			var imprint = GlobalConfig.GetImprint(CountryCode);
+			var privacy = GlobalConfig.GetPrivacy(CountryCode);
 
             GlobalCache.SetEULA(eula);
 			ErrorMessager = GlobalConfig.LoadErrorMessages();
@@ -622,23 +619,23 @@ namespace ZalreVia.Control
 				GlobalCache.SetFAQ(faq);
 			if (tos != null)
 				GlobalCache.SetTAC(tos);
-			if (imp != null)
-				GlobalCache.SetImprint(imp);
-			if (pp != null)
-				GlobalCache.SetPrivacy(pp);
+			if (imprint != null)
+				GlobalCache.SetImprint(imprint);
+			if (privacy != null)
+				GlobalCache.SetPrivacy(privacy);
 
 		}
 
 		public string[] GetForbiddenIds()
 		{
-			var tmp = Instance.GlobalConfig.GetClipsToFilterOut();
-			return tmp.Length > 0 ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
+			var forbiddenIds = Instance.GlobalConfig.GetClipsToFilterOut();
+			return forbiddenIds.Length > 0 ? forbiddenIds.Split(';') : new string[]{};
 		}
 
 		public string[] GetForbiddenNavIds()
 		{
-			var tmp =Instance.GlobalConfig.GetClipsToFilterOutNav();
-			return tmp.Length > 0 ? tmp.Split(';').Select(x => x).ToArray() : new string[]{};
+			var forbiddenNavIds =Instance.GlobalConfig.GetClipsToFilterOutNav();
+			return forbiddenNavIds.Length > 0 ? forbiddenNavIds.Split(';') : new string[]{};
 		}
 
 		public bool isFromPlayer;
