@@ -45,8 +45,8 @@ namespace ZalreVia.Control
 		
 		public const string BASE_URL = "urlBase";
 		public const string BASE_URL_SHORT = "urlBaseShort";
-		public const string LIVE_PLANER_URL = "livePlaner";
-		public const string LIVE_PLANER_CHANNEL_URL = "urlChannelsMapping";
+		public const string LIVE_PLANNER_URL = "livePlaner";
+		public const string LIVE_PLANNER_CHANNEL_URL = "urlChannelsMapping";
 		
 		public const string ARTICLE_URL = "urlNewsListing";
 		public const string CLIPS_URL = "urlClipsListing";
@@ -107,11 +107,11 @@ namespace ZalreVia.Control
 		
 		private const string OPTA_FEED_SCREEN_NAME = "urlOPTAfeedScreenName";
 		
-		private const string cURRENTCLIPS = "CURRENT_CLIPS";
+		private const string CURRENT_CLIPS = "CURRENT_CLIPS";
 		
 		private const string TOPS = "TOPS";
 		
-		private const string cURRENTNEWS = "CURRENT_NEWS";
+		private const string CURRENT_NEWS = "CURRENT_NEWS";
 		
 		private const string TOP_CLIPS_ID = "CLIPS";
 		
@@ -196,14 +196,14 @@ namespace ZalreVia.Control
 			}
 			
 
-			string rooturl = AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromUrlAndWriteToCache(
+			string xmlStr = AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromUrlAndWriteToCache(
 							url, this.GetCachedFilePath(ROOT, this.device));
-			if (rooturl.Equals(string.Empty) && !AppLogic.Instance.GlobalErrorHandler.isServiceUnavailable)
+			if (xmlStr.Equals(string.Empty) && !AppLogic.Instance.GlobalErrorHandler.isServiceUnavailable)
 			{
-				rooturl = AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL(this.GetCachedOrDefaultFile(ROOT, this.device), false);
+				xmlStr = AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL(this.GetCachedOrDefaultFile(ROOT, this.device), false);
 			}
 
-			this.config = new PlistParser(rooturl);
+			this.config = new PlistParser(xmlStr);
 
 			this.Strings = new StringsSettings();
 		}
@@ -276,7 +276,7 @@ namespace ZalreVia.Control
 			{
 				foreach (var nextChild in child.Elements())
 				{
-					var key = nextChild.FirstAttribute.Value.ToString().Replace('"', ' ').Trim();
+					var key = nextChild.FirstAttribute.Value.Replace('"', ' ').Trim();
 					dict[key] = nextChild.Value;
 				}
 			}
@@ -304,7 +304,7 @@ namespace ZalreVia.Control
 				{
 					foreach (var nextChild in child.Elements())
 					{
-						var key = nextChild.FirstAttribute.Value.ToString().Replace('"', ' ').Trim();
+						var key = nextChild.FirstAttribute.Value.Replace('"', ' ').Trim();
 						dict[key] = nextChild.Value;
 					}
 				}
@@ -365,9 +365,9 @@ namespace ZalreVia.Control
 				dict[elementName] = child.Value;
 				foreach (var nextChild in child.Elements())
 				{
-					AppLogic.Instance.TopicsArray.Add(nextChild.FirstAttribute.Value.ToString());
-					var elementValue = nextChild.FirstAttribute.Value.ToString();
-					dict[elementValue] = nextChild.Value;
+					AppLogic.Instance.TopicsArray.Add(nextChild.FirstAttribute.Value);
+					var key = nextChild.FirstAttribute.Value;
+					dict[key] = nextChild.Value;
 				}
 			}
 			return dict;
@@ -565,8 +565,8 @@ namespace ZalreVia.Control
 			var article = plist.GetDict(ARTICLE);
 			
 			var content = new SettingsContent();
-				var AlabelImprint = article.GetString(ARTICLE_NAME);
-				content.Title = AlabelImprint!=null && AlabelImprint.Length > 0 ? AlabelImprint : AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelImpressum");
+				var title = article.GetString(ARTICLE_NAME);
+				content.Title = title!=null && title.Length > 0 ? title : AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelImpressum");
 				content.Body = article.GetString(ARTICLE_BODY);
 			return content;
 		}
@@ -586,8 +586,8 @@ namespace ZalreVia.Control
 			var article = plist.GetDict(ARTICLE);
 			
 			var content = new SettingsContent();
-				var AlabelPrivacy = article.GetString(ARTICLE_NAME);
-				content.Title = AlabelPrivacy!=null && AlabelPrivacy.Length > 0 ? AlabelPrivacy : AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelDataPrivacy");
+				var title = article.GetString(ARTICLE_NAME);
+				content.Title = title!=null && title.Length > 0 ? title : AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelDataPrivacy");
 				content.Body = article.GetString(ARTICLE_BODY);
 			return content;
 		}
@@ -612,14 +612,14 @@ namespace ZalreVia.Control
 
 		public string GetLivePlannerURL() {
 			string base_url = this.GetLiveBaseUrl();
-			string live_planner = this.config.GetString(LIVE_PLANER_URL);
+			string live_planner = this.config.GetString(LIVE_PLANNER_URL);
 			var full_url = string.Format ("{0}{1}", base_url, live_planner);
 			return full_url;
 		}
 		
 		public string GetLivePlannerChannelURL() {
 			string base_url = this.GetLiveBaseUrl();
-			string live_planner = this.config.GetString(LIVE_PLANER_CHANNEL_URL);
+			string live_planner = this.config.GetString(LIVE_PLANNER_CHANNEL_URL);
 			var full_url = string.Format ("{0}{1}", base_url, live_planner);
 			return full_url;
 		}
@@ -752,14 +752,14 @@ namespace ZalreVia.Control
 		}
 		
 		public string GetTopNewsString() {
-			var currentNews= this.config.GetDict(TOPS);
-			var newsString = currentNews.GetString(cURRENTNEWS);
+			var tops= this.config.GetDict(TOPS);
+			var newsString = tops.GetString(CURRENT_NEWS);
 			return newsString;
 		}
 		
 		public string GetTopClipsString() {
-			var currentClips = this.config.GetDict(TOPS);
-			var clipsString = currentClips.GetString(cURRENTCLIPS);
+			var tops = this.config.GetDict(TOPS);
+			var clipsString = tops.GetString(CURRENT_CLIPS);
 			return clipsString;
 		}
 
@@ -787,7 +787,7 @@ namespace ZalreVia.Control
             return this.config.GetInt(NEWSTICKER_TOP_NEWS_FACTOR);
         }
 
-		public bool IsPushServerPord() {
+		public bool IsPushServerProd() {
 			return this.config.GetBool(PUSH_SERVER_PROD);
 		}
 
