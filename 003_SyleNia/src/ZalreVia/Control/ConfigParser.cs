@@ -233,8 +233,6 @@ namespace ZalreVia.Control
 
 		public string GetDefaultFile(string id, string device)
 		{
-			var path = this.GetCachedFilePath(id, device);
-
 			return this.GetLocalDefaultFile(id, device);
 		}
 
@@ -594,99 +592,83 @@ namespace ZalreVia.Control
 		
 		public PlistParser GetBaseSilkUrl()
 		{
-			var silkObj = config.GetDict(SILK_MANAGER);
-			
-			return silkObj;
+			return config.GetDict(SILK_MANAGER);
 		}
 
 		public string GetNewsTickerURL() {
 			var base_url = this.GetBaseUrl();
 			var news_url = this.config.GetString (NEWSTICKER_URL);
-			var result = string.Format ("{0}{1}", base_url, news_url);
-			return result;
+			return string.Format ("{0}{1}", base_url, news_url);
 		}
         public string GetNavigationJsonUrl() {
-            string url = this.config.GetString (NAVIGATION_PATH);
-            return url;
+            return this.config.GetString (NAVIGATION_PATH);
         }
 
 		public string GetLivePlannerURL() {
 			string base_url = this.GetLiveBaseUrl();
 			string live_planner = this.config.GetString(LIVE_PLANNER_URL);
-			var full_url = string.Format ("{0}{1}", base_url, live_planner);
-			return full_url;
+			return string.Format ("{0}{1}", base_url, live_planner);
 		}
 		
 		public string GetLivePlannerChannelURL() {
 			string base_url = this.GetLiveBaseUrl();
 			string live_planner = this.config.GetString(LIVE_PLANNER_CHANNEL_URL);
-			var full_url = string.Format ("{0}{1}", base_url, live_planner);
-			return full_url;
+			return string.Format ("{0}{1}", base_url, live_planner);
 		}
 
 		public string GetArticleUrl() {
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(ARTICLE_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetClipsUrl() {
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(CLIPS_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetArticleFilterUrl() {
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(ARTICLE_FILTER_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetClipsFilterUrl() {
 			
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(CLIPS_FILTER_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetArticleDetailsUrl() {
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(ARTICLE_DETAILS_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetClipsDetailsUrl() {
 			var baseURL = GetClipsNewsBaseUrl();
 			var append = this.config.GetString(CLIPS_DETAILS_URL);
-			var result = string.Format ("{0}{1}", baseURL, append);
-			return result;
+			return string.Format ("{0}{1}", baseURL, append);
 		}
 		
 		public string GetDefaultCSS() {
 			var application = this.config.GetDict(APPLICATION);
-			var css = application.GetString(CSS_DEFAULT);
-			return css;
+			return application.GetString(CSS_DEFAULT);
 		}
 		
 		public string GetNewsCSS() {
 			var application = this.config.GetDict(APPLICATION);
-			var css = application.GetString(CSS_NEWS);
-			return css;
+			return application.GetString(CSS_NEWS);
 		}
 		
 		public string GetVideoBaseUrl() {
-			var url = config.GetString (LIVE_VIDEO_URL);
-			return url;
+			return config.GetString (LIVE_VIDEO_URL);
 		}
 
 		public string GetAudioBaseUrl() {
-			var url = config.GetString (LIVE_AUDIO_URL);
-			return url;
+			return config.GetString (LIVE_AUDIO_URL);
 		}
 		
 		public string GetTwitterPageUrl() {
@@ -711,18 +693,15 @@ namespace ZalreVia.Control
 		}
 
 		public string GetPushServiceUrl() {
-			var url = this.config.GetString(PUSH_URL);
-			return url;
+			return this.config.GetString(PUSH_URL);
 		}
 		
 		public string GetOPTAFeedUrl() {
-			var url = this.config.GetString(OPTA_FEED_URL);
-			return url;
+			return this.config.GetString(OPTA_FEED_URL);
 		}
 		
 		public string GetOPTAFeedScreenName() {
-			var url = this.config.GetString(OPTA_FEED_SCREEN_NAME);
-			return url;
+			return this.config.GetString(OPTA_FEED_SCREEN_NAME);
 		}
 		
 		public float GetTwitterFeedUpdateIntervall() {
@@ -741,26 +720,22 @@ namespace ZalreVia.Control
 		public string GetTopClipsID() {
 			
 			var tops = this.config.GetDict(TOPS);
-			var clipsID = tops.GetString(TOP_CLIPS_ID);
-			return clipsID;
+			return tops.GetString(TOP_CLIPS_ID);
 		}
 		
 		public string GetTopNewsID() {
 			var tops= this.config.GetDict(TOPS);
-			var newsId = tops.GetString(TOP_NEWS_ID);
-			return newsId;
+			return tops.GetString(TOP_NEWS_ID);
 		}
 		
 		public string GetTopNewsString() {
 			var tops= this.config.GetDict(TOPS);
-			var newsString = tops.GetString(CURRENT_NEWS);
-			return newsString;
+			return tops.GetString(CURRENT_NEWS);
 		}
 		
 		public string GetTopClipsString() {
 			var tops = this.config.GetDict(TOPS);
-			var clipsString = tops.GetString(CURRENT_CLIPS);
-			return clipsString;
+			return tops.GetString(CURRENT_CLIPS);
 		}
 
 		public float GetAnimationSpeed() {
