@@ -128,16 +128,14 @@ namespace ZalreVia
 		public List<TopEntry> GetClipsForCategory (string categoryID)
 		{
 			lock (cachedTopClips) {
-				List<TopEntry> works = cachedTopClips [Int32.Parse (categoryID)].ToList();
-				return new List<TopEntry> (works);
+				return new List<TopEntry> (cachedTopClips [Int32.Parse (categoryID)].ToList());
 			}
 		}
 
 		public List<TopEntry> GetArticlesForCategory (string categoryID)
 		{
 			lock (cachedTopNews) {
-				List<TopEntry> works = cachedTopNews [Int32.Parse (categoryID)].ToList();
-				return new List<TopEntry> (works);
+				return new List<TopEntry> (cachedTopNews [Int32.Parse (categoryID)].ToList());
 			}
 		}
 
