@@ -8,21 +8,21 @@ namespace ZalreVia.Control
 	public static class NonBlockingConsole
 	{
 
-		static LimitedConcurrencyLevelTaskScheduler tasker = new LimitedConcurrencyLevelTaskScheduler(1);
-		static TaskFactory taskFact = new TaskFactory(tasker);
+		static LimitedConcurrencyLevelTaskScheduler scheduler = new LimitedConcurrencyLevelTaskScheduler(1);
+		static TaskFactory taskFactory = new TaskFactory(scheduler);
 
 		public static void Write(string format, params object[] objects)
 		{
-			taskFact.StartNew(() => Console.Write(format, objects));
+			taskFactory.StartNew(() => Console.Write(format, objects));
 		}		
 		public static void WriteLine(string format, params object[] objects)
 		{
-			taskFact.StartNew(() => Console.WriteLine(format, objects));
+			taskFactory.StartNew(() => Console.WriteLine(format, objects));
 		}
 
 		public static void WriteLine(object value)
 		{
-			taskFact.StartNew(() => Console.WriteLine(value));
+			taskFactory.StartNew(() => Console.WriteLine(value));
 		}
 
 	}
