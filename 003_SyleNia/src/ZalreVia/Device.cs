@@ -14,8 +14,7 @@ namespace ZalreVia
 
 		public static string GetCurrentLocale()
 		{
-			String strLocale	= global::System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
-			return strLocale;
+			return global::System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
 		}
 
 		/// <summary>
