@@ -46,7 +46,7 @@ namespace ZalreVia.Control {
 
                 using (var response = we.Response as HttpWebResponse) {
                     if (response != null) {
-                        if (response.StatusCode.ToString() == "ServiceUnavailable" && response.ContentLength <= 0 && string.IsNullOrEmpty(response.ContentType)) {
+                        if (response.StatusCode == HttpStatusCode.ServiceUnavailable && response.ContentLength <= 0 && string.IsNullOrEmpty(response.ContentType)) {
                             this.isServiceUnavailable = true;
                             AppLogic.Instance.ShowNoBackEndMessage();
                         }
