@@ -109,9 +109,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadTopData(bool force = false)
 		{
 			OnTopsTriggered();
-			var spanceTime = DateTime.Now.Subtract (lastUpdate);
+			var spanTime = DateTime.Now.Subtract (lastUpdate);
 
-			if(!force && spanceTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall()){
+			if(!force && spanTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall()){
 
 				var oldTopClips = AppLogic.Instance.GlobalCache.GetTopClips();
 				var oldTopNews = AppLogic.Instance.GlobalCache.GetTopNews();
@@ -168,8 +168,8 @@ namespace ZalreVia.Control.Tops
 		public void LoadAllClips( EventHandler<TopsLoadedEventArgs> callback, bool force = false )
 		{
 			LoadNavigation((_json) =>{
-				LoadClipsFromCategory(AppLogic.Instance.GlobalConfig.GetTopClipsID(), list2 => {
-					callback(null, new TopsLoadedEventArgs(null, list2));
+				LoadClipsFromCategory(AppLogic.Instance.GlobalConfig.GetTopClipsID(), list => {
+					callback(null, new TopsLoadedEventArgs(null, list));
 				}, force); 
 			});
 		}
@@ -184,12 +184,12 @@ namespace ZalreVia.Control.Tops
 		}
 
 		public async Task<List<FilterCategory>> LoadClipsCatAsync(bool force = false) {
-			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
+			var sourceClips = new TaskCompletionSource <List<FilterCategory>>();
 			LoadClipsCategories((data) => {
 				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
-				sourceNews.SetResult(share);
+				sourceClips.SetResult(share);
 			}, force);                                                
-			return await sourceNews.Task.ConfigureAwait(false);   
+			return await sourceClips.Task.ConfigureAwait(false);   
 		}
 
 
@@ -203,11 +203,11 @@ namespace ZalreVia.Control.Tops
 		}
 
 		public async Task<ReadOnlyCollection<TopEntry>> LoadClipsFromCategoryAsync(string catId, bool force = false){
-			var sourceNews = new TaskCompletionSource <ReadOnlyCollection<TopEntry>>();
+			var sourceClips = new TaskCompletionSource <ReadOnlyCollection<TopEntry>>();
 			LoadClipsFromCategory(catId, entries => {
-				sourceNews.SetResult (entries);
+				sourceClips.SetResult (entries);
 			},force);                                                
-			return await sourceNews.Task.ConfigureAwait(false); 
+			return await sourceClips.Task.ConfigureAwait(false); 
 		}
 
 		public void LoadAllClipsNews( EventHandler<TopsLoadedEventArgs> callback, bool force = false )
@@ -289,9 +289,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadNewsFromCategory(string categoryID, Action<ReadOnlyCollection<TopEntry>> callback, bool force = false)
 		{
 			DateTime lastLoaded = lastNewsUpdates[categoryID];
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -375,9 +375,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadClipsFromCategory(string categoryID, Action<ReadOnlyCollection<TopEntry>> callback, bool force = false)
 		{
 			DateTime lastLoaded = lastClipsUpdates[categoryID];
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -477,9 +477,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadOptaFeed(Action<ReadOnlyCollection<TwitterFeedItem>> callback, bool force = false)
 		{
 			DateTime lastLoaded = lastOptaFeedUpdate;
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
 				var optaUrl = AppLogic.Instance.GlobalConfig.GetStrings().GetString("txtOptaFeedUrl");
 
 				var twitterCredentials = AppLogic.Instance.GlobalConfig.GetTwitterCredentials();
@@ -549,8 +549,8 @@ namespace ZalreVia.Control.Tops
 		private Dictionary<string, FilterCategory> LoadArticleCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
 			DateTime lastLoaded = lastFilterUpdateNews;
-			int savedLoaded = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories ();
 				if (categories == null || categories.Count == 0) {
 					return null;
@@ -567,8 +567,8 @@ namespace ZalreVia.Control.Tops
 		public Dictionary<string, FilterCategory> LoadClipsCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
 			DateTime lastLoaded = lastFilterUpdateClips;
-			int savedLoaded = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories (false);
 				if (categories == null || categories.Count == 0) {
 					return null;
