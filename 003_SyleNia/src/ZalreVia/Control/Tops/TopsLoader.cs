@@ -177,8 +177,7 @@ namespace ZalreVia.Control.Tops
 		public async Task<List<FilterCategory>> LoadNewsCatAsync(bool force = false) {
 			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
 			LoadArticleCategories((data) => {
-				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
-				sourceNews.SetResult(share);
+				sourceNews.SetResult(data == null ? null : new List<FilterCategory>(data.Values));
 			}, force);                                                
 			return await sourceNews.Task.ConfigureAwait(false);   
 		}
@@ -186,8 +185,7 @@ namespace ZalreVia.Control.Tops
 		public async Task<List<FilterCategory>> LoadClipsCatAsync(bool force = false) {
 			var sourceClips = new TaskCompletionSource <List<FilterCategory>>();
 			LoadClipsCategories((data) => {
-				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
-				sourceClips.SetResult(share);
+				sourceClips.SetResult(data == null ? null : new List<FilterCategory>(data.Values));
 			}, force);                                                
 			return await sourceClips.Task.ConfigureAwait(false);   
 		}
@@ -216,8 +214,7 @@ namespace ZalreVia.Control.Tops
 				var tasks = new List<Task<ReadOnlyCollection<TopEntry>>> ();
 				tasks.Add (LoadNewsFromCategoryAsync (AppLogic.Instance.GlobalConfig.GetTopNewsID (), force));
 				tasks.Add (LoadClipsFromCategoryAsync (AppLogic.Instance.GlobalConfig.GetTopClipsID (), force));
-				var whenTasks = Task.WhenAll (tasks);
-				var data = await whenTasks;
+				var data = await Task.WhenAll (tasks);
 				List<TopEntry> clipsList = new List<TopEntry> ();
 				List<TopEntry> newsList = new List<TopEntry> ();
 				foreach (var entry in data.Where(n => n != null).SelectMany(n => n))
@@ -353,11 +350,9 @@ namespace ZalreVia.Control.Tops
 				if (categoryID.Equals (AppLogic.Instance.GlobalConfig.GetTopNewsID ())) {
 					var oldTopNews = AppLogic.Instance.GlobalCache.GetTopNews ();
 					if (oldTopNews.Count > 0){
-						List<TopEntry> oldTemp;
 						lock (topnewsIDs) {
-							oldTemp = oldTopNews.Where (x => topnewsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
+							returnList = oldTopNews.Where (x => topnewsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
 						}
-						returnList = oldTemp;
 					}
 
 				} else {
@@ -440,11 +435,9 @@ namespace ZalreVia.Control.Tops
 				if (categoryID.Equals (AppLogic.Instance.GlobalConfig.GetTopClipsID ())) {
 					var oldTopClips = AppLogic.Instance.GlobalCache.GetTopClips ();
 					if (oldTopClips.Count > 0){
-						List<TopEntry> oldTemp;
 						lock (topclipsIDs) {
-							oldTemp = oldTopClips.Where (x => topclipsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
+							returnList = oldTopClips.Where (x => topclipsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
 						}
-						returnList = oldTemp;
 					}
 				} else {
 					returnList = AppLogic.Instance.GlobalCache.GetClipsForCategory (categoryID);
@@ -476,8 +469,7 @@ namespace ZalreVia.Control.Tops
 
 		public void LoadOptaFeed(Action<ReadOnlyCollection<TwitterFeedItem>> callback, bool force = false)
 		{
-			DateTime lastLoaded = lastOptaFeedUpdate;
-			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastOptaFeedUpdate).TotalMinutes;			
 
 			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
 				var optaUrl = AppLogic.Instance.GlobalConfig.GetStrings().GetString("txtOptaFeedUrl");
@@ -548,8 +540,7 @@ namespace ZalreVia.Control.Tops
 
 		private Dictionary<string, FilterCategory> LoadArticleCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
-			DateTime lastLoaded = lastFilterUpdateNews;
-			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateNews).TotalMinutes;			
 			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories ();
 				if (categories == null || categories.Count == 0) {
@@ -566,8 +557,7 @@ namespace ZalreVia.Control.Tops
 
 		public Dictionary<string, FilterCategory> LoadClipsCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
-			DateTime lastLoaded = lastFilterUpdateClips;
-			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateClips).TotalMinutes;			
 			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories (false);
 				if (categories == null || categories.Count == 0) {
