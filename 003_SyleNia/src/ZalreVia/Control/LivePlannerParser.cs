@@ -17,7 +17,7 @@ namespace ZalreVia.Control
         /// </summary>
         private XDocument document;
 		
-		private JsonValue doc2;
+		private JsonValue jsonDocument;
 		
 		private const string BUNDESLIGA = "Bundesliga";
 
@@ -43,31 +43,31 @@ namespace ZalreVia.Control
 		{
 				if(livePlannerUrl != null)
 				{
-						string data2 =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) livePlannerUrl, false);
+						string data =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) livePlannerUrl, false);
 						
-						if(data2 == null || data2.Length == 0){
+						if(data == null || data.Length == 0){
 						    return(null);
 						}
 						else{
-								JsonValue doc = doc2 = JsonValue.Parse(data2);
+								JsonValue doc = jsonDocument = JsonValue.Parse(data);
 
 								JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
 							    return arr.Select(n => {
 					
-								LiveEvent livneEvent = new LiveEvent();
+								LiveEvent liveEvent = new LiveEvent();
 								try {
-										livneEvent.Type = (string) n["type"];
-										livneEvent.AssetID = (int) n["id"];
-										livneEvent.Title = (string) n["title"];
-										livneEvent.SubTitle = (string) n["subtitle"];
-										livneEvent.Lenght = (int) n["lenght"];
-										livneEvent.CurrentType = (string) n["current_type"];
+										liveEvent.Type = (string) n["type"];
+										liveEvent.AssetID = (int) n["id"];
+										liveEvent.Title = (string) n["title"];
+										liveEvent.SubTitle = (string) n["subtitle"];
+										liveEvent.Length = (int) n["lenght"];
+										liveEvent.CurrentType = (string) n["current_type"];
 										JsonValue onAir = n["on_air"];
-										livneEvent.StartDate = GetTime(n["on_air"]["start_date"], n["on_air"]["start_time"]);
-										livneEvent.EndDate = GetTime(n["on_air"]["end_date"], n["on_air"]["end_time"]);
+										liveEvent.StartDate = GetTime(n["on_air"]["start_date"], n["on_air"]["start_time"]);
+										liveEvent.EndDate = GetTime(n["on_air"]["end_date"], n["on_air"]["end_time"]);
 										
 										string flag = (string) n["flag_live"];
-										livneEvent.IsLive = flag.Equals("yes");
+										liveEvent.IsLive = flag.Equals("yes");
 										
 										// Parse pictures
 										JsonValue mainPictureNode = n["main_picture"];
@@ -77,42 +77,42 @@ namespace ZalreVia.Control
 												JsonArray picArray = mainPictureNode["picture"] as JsonArray;
 												if(picArray != null)
 												{
-														livneEvent.Pictures = picArray.Select( pic => {
+														liveEvent.Pictures = picArray.Select( pic => {
 																return GetPicture(pic);
 														}).ToList();
 												}
 										}
 										
-										if(livneEvent.Pictures == null){
-												livneEvent.Pictures = new List<PictureStruct>();
+										if(liveEvent.Pictures == null){
+												liveEvent.Pictures = new List<PictureStruct>();
 										}
 										
 										JsonValue category = n["category"];
-										livneEvent.CategoryName = (string) n["category"]["main"]["content"];
-										livneEvent.CategoryID = n["category"]["main"]["id"].ToString();
+										liveEvent.CategoryName = (string) n["category"]["main"]["content"];
+										liveEvent.CategoryID = n["category"]["main"]["id"].ToString();
 										
-										livneEvent.AssetType = (string) n["asset_type"];
+										liveEvent.AssetType = (string) n["asset_type"];
 										
-										livneEvent.IsSport = livneEvent.AssetType == BUNDESLIGA? false : true;
+										liveEvent.IsSport = liveEvent.AssetType == BUNDESLIGA? false : true;
 										
-										livneEvent.ChannelName = (string) n["channel_name"];
-										livneEvent.ChannelCode = (string) n["channel_code"];
-										livneEvent.MediaURLHLS = (string) n["media_url_hls"];
-										livneEvent.ApixID = (int) n["apix_id"];
-										livneEvent.PackageCode = (string) n["package_code"];
+										liveEvent.ChannelName = (string) n["channel_name"];
+										liveEvent.ChannelCode = (string) n["channel_code"];
+										liveEvent.MediaURLHLS = (string) n["media_url_hls"];
+										liveEvent.ApixID = (int) n["apix_id"];
+										liveEvent.PackageCode = (string) n["package_code"];
 										
-										livneEvent.WebvodCanonicalURL = (string) n["webvod_canonical_url"];
+										liveEvent.WebvodCanonicalURL = (string) n["webvod_canonical_url"];
 										
 										JsonValue license = n["license"];
-										livneEvent.LicenseInternet = n["license"]["internet"].ToString();
-										livneEvent.LicenseMobile = n["license"]["mobile"].ToString();
+										liveEvent.LicenseInternet = n["license"]["internet"].ToString();
+										liveEvent.LicenseMobile = n["license"]["mobile"].ToString();
 										
 								}
 								catch(Exception e){
 										
 								}
 					
-								return livneEvent;
+								return liveEvent;
 
 						    }).ToList();
 						}
@@ -144,9 +144,9 @@ namespace ZalreVia.Control
 				}
 		}
 		
-		private void GetLivePlannerJsonUrl(string intermediatUrl){
+		private void GetLivePlannerJsonUrl(string intermediateUrl){
 				
-				string dataIntermediate =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) intermediatUrl, false);
+				string dataIntermediate =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) intermediateUrl, false);
 				
 				if(dataIntermediate != null){
 						JsonValue docIntermediate = JsonValue.Parse(dataIntermediate);
@@ -163,22 +163,22 @@ namespace ZalreVia.Control
 		
 		public List<FilterCategory> GetCategories()
 		{
- 				if(doc2 == null){
+ 				if(jsonDocument == null){
 						return null;
 				}
 				else{
-						JsonValue doc = doc2;
+						JsonValue doc = jsonDocument;
 						JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
 						
 						List<FilterCategory> categories = arr.Select(n => {
 				
-						FilterCategory catecgory = new FilterCategory();
+						FilterCategory category = new FilterCategory();
 					
 						JsonValue cat = n["category"];
-						catecgory.Name = (string) n["category"]["main"]["content"];
-						catecgory.Id = n["category"]["main"]["id"].ToString();
+						category.Name = (string) n["category"]["main"]["content"];
+						category.Id = n["category"]["main"]["id"].ToString();
 						
-						return catecgory;
+						return category;
 
 						}).Distinct().ToList();
 		
@@ -228,7 +228,7 @@ namespace ZalreVia.Control
 			
 			public string SubTitle { get; set; }
 			
-			public int Lenght { get; set; }
+			public int Length { get; set; }
 			
 			public string CurrentType { get; set; }
 			
