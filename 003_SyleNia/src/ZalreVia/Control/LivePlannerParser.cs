@@ -43,7 +43,7 @@ namespace ZalreVia.Control
 		{
 				if(livePlannerUrl != null)
 				{
-						string data =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) livePlannerUrl, false);
+						string data =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL(livePlannerUrl, false);
 						
 						if(data == null || data.Length == 0){
 						    return(null);
@@ -146,7 +146,7 @@ namespace ZalreVia.Control
 		
 		private void GetLivePlannerJsonUrl(string intermediateUrl){
 				
-				string dataIntermediate =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL((string) intermediateUrl, false);
+				string dataIntermediate =  AppLogic.Instance.WebRequestHandler.BlockingLoadStringFromURL(intermediateUrl, false);
 				
 				if(dataIntermediate != null){
 						JsonValue docIntermediate = JsonValue.Parse(dataIntermediate);
@@ -157,7 +157,7 @@ namespace ZalreVia.Control
 		
                         string fullUrl = AppLogic.Instance.GlobalConfig.GetShortBaseUrl();					
 						
-						this.livePlannerUrl = String.Format(fullUrl, (string) path);
+						this.livePlannerUrl = String.Format(fullUrl, path);
 				}
 		}
 		
