@@ -49,9 +49,9 @@ namespace ZalreVia.Control
 						    return(null);
 						}
 						else{
-								JsonValue doc = jsonDocument = JsonValue.Parse(data);
+								jsonDocument = JsonValue.Parse(data);
 
-								JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
+								JsonArray arr = jsonDocument["listing"]["listing"]["asset"] as JsonArray;
 							    return arr.Select(n => {
 					
 								LiveEvent liveEvent = new LiveEvent();
@@ -62,7 +62,6 @@ namespace ZalreVia.Control
 										liveEvent.SubTitle = (string) n["subtitle"];
 										liveEvent.Length = (int) n["lenght"];
 										liveEvent.CurrentType = (string) n["current_type"];
-										JsonValue onAir = n["on_air"];
 										liveEvent.StartDate = GetTime(n["on_air"]["start_date"], n["on_air"]["start_time"]);
 										liveEvent.EndDate = GetTime(n["on_air"]["end_date"], n["on_air"]["end_time"]);
 										
@@ -87,7 +86,6 @@ namespace ZalreVia.Control
 												liveEvent.Pictures = new List<PictureStruct>();
 										}
 										
-										JsonValue category = n["category"];
 										liveEvent.CategoryName = (string) n["category"]["main"]["content"];
 										liveEvent.CategoryID = n["category"]["main"]["id"].ToString();
 										
@@ -103,7 +101,6 @@ namespace ZalreVia.Control
 										
 										liveEvent.WebvodCanonicalURL = (string) n["webvod_canonical_url"];
 										
-										JsonValue license = n["license"];
 										liveEvent.LicenseInternet = n["license"]["internet"].ToString();
 										liveEvent.LicenseMobile = n["license"]["mobile"].ToString();
 										
@@ -167,14 +164,12 @@ namespace ZalreVia.Control
 						return null;
 				}
 				else{
-						JsonValue doc = jsonDocument;
-						JsonArray arr = doc["listing"]["listing"]["asset"] as JsonArray;
+						JsonArray arr = jsonDocument["listing"]["listing"]["asset"] as JsonArray;
 						
 						List<FilterCategory> categories = arr.Select(n => {
 				
 						FilterCategory category = new FilterCategory();
 					
-						JsonValue cat = n["category"];
 						category.Name = (string) n["category"]["main"]["content"];
 						category.Id = n["category"]["main"]["id"].ToString();
 						
@@ -189,8 +184,7 @@ namespace ZalreVia.Control
 		
 		private PictureStruct GetPicture(JsonValue pic)
 		{
-				PictureStruct picture;
-				picture = new PictureStruct();
+				PictureStruct picture = new PictureStruct();
 				
 				picture.Type = (string) pic["type"];
 				picture.ContentType = (string) pic["contenttype"];
