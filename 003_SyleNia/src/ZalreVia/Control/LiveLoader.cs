@@ -67,9 +67,6 @@ namespace ZalreVia.Control
 					IList<LiveEvent> events = parser.ParseJson();
 					List<FilterCategory> cats = parser.GetCategories ();
 
-					var now = DateTime.Now;
-					DateTime tomorrow = DateTime.Now.Date.AddDays(1);
-					DateTime monthFromNow = DateTimeExtensions.StartOfWeek (DateTime.Now, DayOfWeek.Monday).AddDays (7);
 					cats.Insert (0,new FilterCategory {Name="Alle Live-Events", Id= null });
 
 					// return the events
