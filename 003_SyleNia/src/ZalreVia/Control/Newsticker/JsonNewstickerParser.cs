@@ -68,15 +68,13 @@ namespace ZalreVia.Control.Newsticker
 
 						ne.text = jsonNewsEntry.ContainsKey(NEWS_TEXT) ? (string) jsonNewsEntry[NEWS_TEXT] : string.Empty;
 
-						String startDate = jsonNewsEntry.ContainsKey(START_DATE) ? (string) jsonNewsEntry[START_DATE] : string.Empty;
-						String startTime = jsonNewsEntry.ContainsKey(START_TIME) ? (string) jsonNewsEntry[START_TIME] : string.Empty;
-						DateTime start = DateTime.ParseExact (startDate+" "+startTime, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
-						ne.start = start;
+						String date = jsonNewsEntry.ContainsKey(START_DATE) ? (string) jsonNewsEntry[START_DATE] : string.Empty;
+						String time = jsonNewsEntry.ContainsKey(START_TIME) ? (string) jsonNewsEntry[START_TIME] : string.Empty;
+						ne.start = DateTime.ParseExact (date+" "+time, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
 
-						startDate = jsonNewsEntry.ContainsKey(END_DATE) ? (string) jsonNewsEntry[END_DATE] : string.Empty;
-						startTime = jsonNewsEntry.ContainsKey(END_TIME) ? (string) jsonNewsEntry[END_TIME] : string.Empty;
-						start = DateTime.ParseExact (startDate+" "+startTime, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
-						ne.end= start;
+						date = jsonNewsEntry.ContainsKey(END_DATE) ? (string) jsonNewsEntry[END_DATE] : string.Empty;
+						time = jsonNewsEntry.ContainsKey(END_TIME) ? (string) jsonNewsEntry[END_TIME] : string.Empty;
+						ne.end= DateTime.ParseExact (date+" "+time, "dd/MM/yyyy HH:mm", CultureInfo.InvariantCulture);
 
 						// Finally add to list
 						parsedNewsEntries.Add(ne);
