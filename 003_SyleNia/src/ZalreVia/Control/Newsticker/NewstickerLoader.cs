@@ -45,9 +45,9 @@ namespace ZalreVia.Control.Newsticker
 		
 		private bool hasData;
 		
-        public NewstickerLoader(NewstickerParser p)
+        public NewstickerLoader(NewstickerParser newstickerParser)
         {
-            parser = p;
+            parser = newstickerParser;
 						
 			updateTimer = new Timer(AppLogic.Instance.GlobalConfig.GetNewsTickerUpdateInterval());
 
