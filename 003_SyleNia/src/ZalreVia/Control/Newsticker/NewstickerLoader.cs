@@ -134,8 +134,7 @@ namespace ZalreVia.Control.Newsticker
 
                     elementHasBeenAppended = false;
 
-                    bool hasPT = result.ContainsKey("PT");
-                    if(hasPT && result["PT"].Count > 0) {
+                    if(result.ContainsKey("PT") && result["PT"].Count > 0) {
                         newsText.Clear();
                         foreach(NewsElement elem in result["PT"])
                         {
