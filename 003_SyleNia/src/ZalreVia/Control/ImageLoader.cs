@@ -57,15 +57,15 @@ namespace ZalreVia.Control
 							Android.App.Application.SynchronizationContext.Post (delegate(object x) {
 								AppLogic.Instance.GlobalCache.StoreImageWithURL (url, img);
 						
-								List<Action<Bitmap> > hdlers = null;
+								List<Action<Bitmap> > pendingHandlers = null;
 								{
 									lock (openRequests) {
-										hdlers = handlers;
+										pendingHandlers = handlers;
 										openRequests.Remove (url);
 									}
 								}
 								if (img != null) {
-									foreach (Action<Bitmap> handler in hdlers) {
+									foreach (Action<Bitmap> handler in pendingHandlers) {
 										handler (img);
 									}
 								}
@@ -84,16 +84,16 @@ namespace ZalreVia.Control
 							Android.App.Application.SynchronizationContext.Post (delegate(object a) {
 								AppLogic.Instance.GlobalCache.StoreImageWithURL (url, img);
 
-								List<Action<Bitmap> > hdlers = null;
+								List<Action<Bitmap> > pendingHandlers = null;
 								{
 									lock (openRequests) {
-										hdlers = handlers;
+										pendingHandlers = handlers;
 										openRequests.Remove (url);
 									}
 								}
 						
 								if (img != null) {
-									foreach (Action<Bitmap> handler in hdlers) {
+									foreach (Action<Bitmap> handler in pendingHandlers) {
 										handler (img);
 									}
 								}
