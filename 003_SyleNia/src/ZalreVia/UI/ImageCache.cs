@@ -112,7 +112,6 @@ namespace ZalreVia.UI
 
                     if (imageModFunc != null)
                     {
-                        Bitmap b = cachedImage;
                         if (cachedImage != null)
                         {
                             if (cachedImage.Handle == IntPtr.Zero || cachedImage.IsRecycled)
@@ -121,7 +120,7 @@ namespace ZalreVia.UI
                             }
                         }
 
-                        customImage = imageModFunc(img, b);
+                        customImage = imageModFunc(img, cachedImage);
                     }
                     else
                     {
