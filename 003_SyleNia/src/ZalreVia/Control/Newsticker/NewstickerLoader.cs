@@ -45,9 +45,9 @@ namespace ZalreVia.Control.Newsticker
 		
 		private bool hasData;
 		
-        public NewstickerLoader(NewstickerParser p)
+        public NewstickerLoader(NewstickerParser newstickerParser)
         {
-            parser = p;
+            parser = newstickerParser;
 						
 			updateTimer = new Timer(AppLogic.Instance.GlobalConfig.GetNewsTickerUpdateInterval());
 
@@ -134,8 +134,7 @@ namespace ZalreVia.Control.Newsticker
 
                     elementHasBeenAppended = false;
 
-                    bool hasPT = result.ContainsKey("PT");
-                    if(hasPT && result["PT"].Count > 0) {
+                    if(result.ContainsKey("PT") && result["PT"].Count > 0) {
                         newsText.Clear();
                         foreach(NewsElement elem in result["PT"])
                         {

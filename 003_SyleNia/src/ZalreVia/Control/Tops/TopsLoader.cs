@@ -109,9 +109,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadTopData(bool force = false)
 		{
 			OnTopsTriggered();
-			var spanceTime = DateTime.Now.Subtract (lastUpdate);
+			var spanTime = DateTime.Now.Subtract (lastUpdate);
 
-			if(!force && spanceTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall()){
+			if(!force && spanTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall()){
 
 				var oldTopClips = AppLogic.Instance.GlobalCache.GetTopClips();
 				var oldTopNews = AppLogic.Instance.GlobalCache.GetTopNews();
@@ -168,8 +168,8 @@ namespace ZalreVia.Control.Tops
 		public void LoadAllClips( EventHandler<TopsLoadedEventArgs> callback, bool force = false )
 		{
 			LoadNavigation((_json) =>{
-				LoadClipsFromCategory(AppLogic.Instance.GlobalConfig.GetTopClipsID(), list2 => {
-					callback(null, new TopsLoadedEventArgs(null, list2));
+				LoadClipsFromCategory(AppLogic.Instance.GlobalConfig.GetTopClipsID(), list => {
+					callback(null, new TopsLoadedEventArgs(null, list));
 				}, force); 
 			});
 		}
@@ -177,19 +177,17 @@ namespace ZalreVia.Control.Tops
 		public async Task<List<FilterCategory>> LoadNewsCatAsync(bool force = false) {
 			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
 			LoadArticleCategories((data) => {
-				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
-				sourceNews.SetResult(share);
+				sourceNews.SetResult(data == null ? null : new List<FilterCategory>(data.Values));
 			}, force);                                                
 			return await sourceNews.Task.ConfigureAwait(false);   
 		}
 
 		public async Task<List<FilterCategory>> LoadClipsCatAsync(bool force = false) {
-			var sourceNews = new TaskCompletionSource <List<FilterCategory>>();
+			var sourceClips = new TaskCompletionSource <List<FilterCategory>>();
 			LoadClipsCategories((data) => {
-				List<FilterCategory> share = data == null ? null : new List<FilterCategory>(data.Values);
-				sourceNews.SetResult(share);
+				sourceClips.SetResult(data == null ? null : new List<FilterCategory>(data.Values));
 			}, force);                                                
-			return await sourceNews.Task.ConfigureAwait(false);   
+			return await sourceClips.Task.ConfigureAwait(false);   
 		}
 
 
@@ -203,11 +201,11 @@ namespace ZalreVia.Control.Tops
 		}
 
 		public async Task<ReadOnlyCollection<TopEntry>> LoadClipsFromCategoryAsync(string catId, bool force = false){
-			var sourceNews = new TaskCompletionSource <ReadOnlyCollection<TopEntry>>();
+			var sourceClips = new TaskCompletionSource <ReadOnlyCollection<TopEntry>>();
 			LoadClipsFromCategory(catId, entries => {
-				sourceNews.SetResult (entries);
+				sourceClips.SetResult (entries);
 			},force);                                                
-			return await sourceNews.Task.ConfigureAwait(false); 
+			return await sourceClips.Task.ConfigureAwait(false); 
 		}
 
 		public void LoadAllClipsNews( EventHandler<TopsLoadedEventArgs> callback, bool force = false )
@@ -216,8 +214,7 @@ namespace ZalreVia.Control.Tops
 				var tasks = new List<Task<ReadOnlyCollection<TopEntry>>> ();
 				tasks.Add (LoadNewsFromCategoryAsync (AppLogic.Instance.GlobalConfig.GetTopNewsID (), force));
 				tasks.Add (LoadClipsFromCategoryAsync (AppLogic.Instance.GlobalConfig.GetTopClipsID (), force));
-				var whenTasks = Task.WhenAll (tasks);
-				var data = await whenTasks;
+				var data = await Task.WhenAll (tasks);
 				List<TopEntry> clipsList = new List<TopEntry> ();
 				List<TopEntry> newsList = new List<TopEntry> ();
 				foreach (var entry in data.Where(n => n != null).SelectMany(n => n))
@@ -289,9 +286,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadNewsFromCategory(string categoryID, Action<ReadOnlyCollection<TopEntry>> callback, bool force = false)
 		{
 			DateTime lastLoaded = lastNewsUpdates[categoryID];
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -353,11 +350,9 @@ namespace ZalreVia.Control.Tops
 				if (categoryID.Equals (AppLogic.Instance.GlobalConfig.GetTopNewsID ())) {
 					var oldTopNews = AppLogic.Instance.GlobalCache.GetTopNews ();
 					if (oldTopNews.Count > 0){
-						List<TopEntry> oldTemp;
 						lock (topnewsIDs) {
-							oldTemp = oldTopNews.Where (x => topnewsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
+							returnList = oldTopNews.Where (x => topnewsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
 						}
-						returnList = oldTemp;
 					}
 
 				} else {
@@ -375,9 +370,9 @@ namespace ZalreVia.Control.Tops
 		public void LoadClipsFromCategory(string categoryID, Action<ReadOnlyCollection<TopEntry>> callback, bool force = false)
 		{
 			DateTime lastLoaded = lastClipsUpdates[categoryID];
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -440,11 +435,9 @@ namespace ZalreVia.Control.Tops
 				if (categoryID.Equals (AppLogic.Instance.GlobalConfig.GetTopClipsID ())) {
 					var oldTopClips = AppLogic.Instance.GlobalCache.GetTopClips ();
 					if (oldTopClips.Count > 0){
-						List<TopEntry> oldTemp;
 						lock (topclipsIDs) {
-							oldTemp = oldTopClips.Where (x => topclipsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
+							returnList = oldTopClips.Where (x => topclipsIDs.Contains (x.ArticleID)).Distinct ().ToList ();
 						}
-						returnList = oldTemp;
 					}
 				} else {
 					returnList = AppLogic.Instance.GlobalCache.GetClipsForCategory (categoryID);
@@ -476,10 +469,9 @@ namespace ZalreVia.Control.Tops
 
 		public void LoadOptaFeed(Action<ReadOnlyCollection<TwitterFeedItem>> callback, bool force = false)
 		{
-			DateTime lastLoaded = lastOptaFeedUpdate;
-			double savedLoaded = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
+			double minutesSinceLoad = DateTime.Now.Subtract (lastOptaFeedUpdate).TotalMinutes;			
 
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
 				var optaUrl = AppLogic.Instance.GlobalConfig.GetStrings().GetString("txtOptaFeedUrl");
 
 				var twitterCredentials = AppLogic.Instance.GlobalConfig.GetTwitterCredentials();
@@ -548,9 +540,8 @@ namespace ZalreVia.Control.Tops
 
 		private Dictionary<string, FilterCategory> LoadArticleCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
-			DateTime lastLoaded = lastFilterUpdateNews;
-			int savedLoaded = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateNews).TotalMinutes;			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories ();
 				if (categories == null || categories.Count == 0) {
 					return null;
@@ -566,9 +557,8 @@ namespace ZalreVia.Control.Tops
 
 		public Dictionary<string, FilterCategory> LoadClipsCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
-			DateTime lastLoaded = lastFilterUpdateClips;
-			int savedLoaded = (int)DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
-			if (savedLoaded > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateClips).TotalMinutes;			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
 				categories = LoadCategories (false);
 				if (categories == null || categories.Count == 0) {
 					return null;
