@@ -27,7 +27,7 @@ namespace ZalreVia.Control
         public static void  StartProxiedVideoStream(this AudioVideoPlayerController avpc,Action handler,bool force=false)
         {            
             //No proxy below KitKat Watch
-            if ((int) (Android.OS.Build.VERSION.SdkInt) >= (int) (Android.OS.BuildVersionCodes.KitkatWatch))
+            if (Android.OS.Build.VERSION.SdkInt >= Android.OS.BuildVersionCodes.KitkatWatch)
             {
                 var proxy=DE.Sky.Lollipop_proxy.StreamProxy.Instance;
 
