@@ -67,7 +67,7 @@ namespace ZalreVia.Control
 			}
 		}
 
-		public void StartVideoStream (Action TokenFechtedHandler, string proxyPraefix = null, bool force = false)
+		public void StartVideoStream (Action TokenFetchedHandler, string proxyPraefix = null, bool force = false)
 		{
 			if (force || (VideoPlaybackState != PLAYING_STATE.PLAYING && VideoPlaybackState != PLAYING_STATE.PAUSED)) {
 				if (VideoAudioPlayer != null) {
@@ -88,7 +88,7 @@ namespace ZalreVia.Control
 								AppLogic.Instance.ShowCrashMessage (token.Code.ToString (), null);
 							}
 
-							TokenFechtedHandler ();
+							TokenFetchedHandler ();
 						}, TokenLoader.CLIP_TYPE.LIVE);
 					}
 				}
@@ -116,7 +116,7 @@ namespace ZalreVia.Control
 			}
 		}
 
-		public void StartAudioStream (Action TokenFechtedHandler , bool force = false)
+		public void StartAudioStream (Action TokenFetchedHandler , bool force = false)
 		{
 			if (force || (AudioPlaybackState != PLAYING_STATE.PLAYING && AudioPlaybackState != PLAYING_STATE.PAUSED)) {
 				if (VideoAudioPlayer != null) {
@@ -135,7 +135,7 @@ namespace ZalreVia.Control
 							AppLogic.Instance.ShowCrashMessage (token.Code.ToString (), null);
 						}
 
-						TokenFechtedHandler();
+						TokenFetchedHandler();
 											
 					}, TokenLoader.CLIP_TYPE.LIVE);
 				}
