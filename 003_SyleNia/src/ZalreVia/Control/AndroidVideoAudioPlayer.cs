@@ -322,10 +322,10 @@ namespace ZalreVia.Control
 
         public event Action<int> HudTimerCallback;
 
-        private void HandleHudTimerCallback(int obj)
+        private void HandleHudTimerCallback(int timeout)
         {
             if (HudTimerCallback != null)
-                HudTimerCallback(obj);
+                HudTimerCallback(timeout);
         }
 
 		private void StopPosTimer()
@@ -342,10 +342,10 @@ namespace ZalreVia.Control
 		private void HandleVideoSizeChanged(object sender, MediaPlayer.VideoSizeChangedEventArgs e)
 		{
 			if ((int)Android.OS.Build.VERSION.SdkInt > 17) {
-				var mediaController = AppLogic.Instance.CurrentActivity as FragmentActivity;
-				var fragmentLineup = mediaController.SupportFragmentManager.FindFragmentById (SyleNia.Resource.Id.anchor_video_view);
+				var activity = AppLogic.Instance.CurrentActivity as FragmentActivity;
+				var anchorFragment = activity.SupportFragmentManager.FindFragmentById (SyleNia.Resource.Id.anchor_video_view);
 				var customMediaController = (VideoView.Tag as CustomMediaController);
-				customMediaController.SetAnchorView (fragmentLineup.View);
+				customMediaController.SetAnchorView (anchorFragment.View);
 			}
 			LastVideoSize = new Size(e.Width, e.Height);
 
@@ -366,20 +366,20 @@ namespace ZalreVia.Control
 			int containerHeight = customVideoViewParent.Height;
 			float containerAspectRatio = (float)containerWidth / containerHeight;
 
-			ViewGroup.LayoutParams customVideoViewParentLayoutParams = VideoView.LayoutParameters;
+			ViewGroup.LayoutParams customVideoViewLayoutParams = VideoView.LayoutParameters;
 
 			if (videoAspectRatio > containerAspectRatio)
 			{
-				customVideoViewParentLayoutParams.Width = containerWidth;
-				customVideoViewParentLayoutParams.Height = (int)( containerWidth/videoAspectRatio);
+				customVideoViewLayoutParams.Width = containerWidth;
+				customVideoViewLayoutParams.Height = (int)( containerWidth/videoAspectRatio);
 			}
 			else
 			{
-				customVideoViewParentLayoutParams.Width = (int)(videoAspectRatio * containerHeight);
-				customVideoViewParentLayoutParams.Height = containerHeight;
+				customVideoViewLayoutParams.Width = (int)(videoAspectRatio * containerHeight);
+				customVideoViewLayoutParams.Height = containerHeight;
 			}
 
-			VideoView.LayoutParameters = customVideoViewParentLayoutParams;
+			VideoView.LayoutParameters = customVideoViewLayoutParams;
 		}
 
 	
