@@ -422,7 +422,7 @@ namespace ZalreVia.Control
 			(sender as MediaPlayer).Info += HandleInfo;
 
 			(sender as MediaPlayer).VideoSizeChanged += HandleVideoSizeChanged;
-			((VideoView.Tag as CustomMediaController)).Tag = sender as MediaPlayer;
+			(VideoView.Tag as CustomMediaController).Tag = sender as MediaPlayer;
 
 			VideoView.Start ();
 
