@@ -28,7 +28,7 @@ namespace SyleNia.UI
 
 		public static readonly BroadcastReceiver receiver = new ButtonClickReceiver();
 
-		private const long HIDE_SHOW_DURRATION = 300l;
+		private const long HIDE_SHOW_DURATION = 300l;
 
 		private const int ANIM_ID_HUD = 0;
 		private const int ANIM_ID_SOCIAL = 1;
@@ -171,7 +171,7 @@ namespace SyleNia.UI
 		{
 			this.showHud = true;
 			this.overlayPane.Animate()
-								.SetDuration(HIDE_SHOW_DURRATION)
+								.SetDuration(HIDE_SHOW_DURATION)
 								.SetListener(hudAnimHandler)
 								.Alpha(1f);
 		}
@@ -180,7 +180,7 @@ namespace SyleNia.UI
 		{
 			this.showHud = false;
 			this.overlayPane.Animate()
-								.SetDuration(HIDE_SHOW_DURRATION)
+								.SetDuration(HIDE_SHOW_DURATION)
 								.SetListener(hudAnimHandler)
 								.Alpha(0f);
 		}
@@ -375,7 +375,7 @@ namespace SyleNia.UI
 
 
 		int oldTabsHeight;
-		int oldUpperPaineHeight;
+		int oldUpperPaneHeight;
 		int oldPlayerPaneHeight;
 		int oldVideoPlayerHeight;
 		int oldOuterViewHeight;
@@ -491,7 +491,7 @@ namespace SyleNia.UI
 					var tabs = supportFragmentManager.FindFragmentById(Resource.Id.tabs);
 					oldTabsHeight = tabs.View.LayoutParameters.Height;
 					tabs.View.LayoutParameters.Height = 0;
-					oldUpperPaineHeight = upperPane.LayoutParameters.Height;
+					oldUpperPaneHeight = upperPane.LayoutParameters.Height;
 					upperPane.LayoutParameters.Height = 0;
 					oldPlayerPaneHeight = playerPane.LayoutParameters.Height;
 					playerPane.LayoutParameters.Height = 0;
@@ -506,7 +506,7 @@ namespace SyleNia.UI
 				{
 					var tabs = supportFragmentManager.FindFragmentById(Resource.Id.tabs);
 					tabs.View.LayoutParameters.Height = oldTabsHeight;
-					upperPane.LayoutParameters.Height = oldUpperPaineHeight;
+					upperPane.LayoutParameters.Height = oldUpperPaneHeight;
 					playerPane.LayoutParameters.Height = oldPlayerPaneHeight;
 					videoViewPane.LayoutParameters.Height = oldVideoPlayerHeight;
 					var pL = View.Parent as ViewGroup;
@@ -567,14 +567,14 @@ namespace SyleNia.UI
 				Activity.Window.ClearFlags(WindowManagerFlags.Fullscreen);
 			}
 		}
-		class HideCloapseAnimation : Animation
+		class HideCollapseAnimation : Animation
 		{
 			View v;
 			int target;
 			public bool max;
 			private PlayerFragment fragment;
 
-			public HideCloapseAnimation(PlayerFragment fragment, View v, int target, bool max)
+			public HideCollapseAnimation(PlayerFragment fragment, View v, int target, bool max)
 			{
 				this.v = v;
 				this.target = target;
@@ -614,7 +614,7 @@ namespace SyleNia.UI
 
 		public void MinMaxVideoPane(bool max, View v)
 		{
-			var targtetHeight = (int) TypedValue.ApplyDimension (ComplexUnitType.Dip, 200, v.Context.Resources.DisplayMetrics);
+			var targetHeight = (int) TypedValue.ApplyDimension (ComplexUnitType.Dip, 200, v.Context.Resources.DisplayMetrics);
 
 			v.Measure (-1, -2);
 
@@ -629,8 +629,8 @@ namespace SyleNia.UI
 			v.Post (() => {
 				if(View != null)
 				{
-					var a = new HideCloapseAnimation(this, v, targtetHeight, max);
-					a.Duration = (long) (int) (targtetHeight / v.Context.Resources.DisplayMetrics.Density);
+					var a = new HideCollapseAnimation(this, v, targetHeight, max);
+					a.Duration = (long) (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
 					a.AnimationEnd += HandleAnimationEnd;
 					v.StartAnimation (a);
 				}
@@ -640,13 +640,13 @@ namespace SyleNia.UI
 		private void HandleAnimationEnd(object sender, Animation.AnimationEndEventArgs e)
 		{
 			SwitchLayout(layoutBig);
-			Activity.RequestedOrientation = (sender as HideCloapseAnimation).max ? Android.Content.PM.ScreenOrientation.Unspecified : Android.Content.PM.ScreenOrientation.Portrait;
+			Activity.RequestedOrientation = (sender as HideCollapseAnimation).max ? Android.Content.PM.ScreenOrientation.Unspecified : Android.Content.PM.ScreenOrientation.Portrait;
 			var dataFrag = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).dataCenterFragment as DatacenterFragment;
 			if(dataFrag.IsAdded)
 			{
 				dataFrag.AdaptSize();
 			}
-			(sender as HideCloapseAnimation).AnimationEnd -= HandleAnimationEnd;
+			(sender as HideCollapseAnimation).AnimationEnd -= HandleAnimationEnd;
 		}
 
 		public void SwitchLayout(bool big)
@@ -670,7 +670,7 @@ namespace SyleNia.UI
 		public void CancelPlayerNotification()
 		{
 			notificationmanager.Cancel(PLAYER_NOTIFICATION_ID);
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificionOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificationOnStateChange;
 		}
 
 		protected RemoteViews remoteViews;
@@ -705,13 +705,13 @@ namespace SyleNia.UI
 			PendingIntent ss = PendingIntent.GetBroadcast(Activity, 1, stop, PendingIntentFlags.UpdateCurrent);
 			remoteViews.SetOnClickPendingIntent (Resource.Id.stop, ss);
 
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificionOnStateChange;
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlePlayerNotificionOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificationOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlePlayerNotificationOnStateChange;
 			notification = builder.Build ();
 			notificationmanager.Notify (PLAYER_NOTIFICATION_ID, notification);
 		}
 
-		private void HandlePlayerNotificionOnStateChange(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
+		private void HandlePlayerNotificationOnStateChange(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
 		{
 			if(type == AudioVideoPlayerController.CONTENT_TYPE.AUDIO)
 			{
