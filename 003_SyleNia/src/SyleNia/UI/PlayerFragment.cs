@@ -114,7 +114,7 @@ namespace SyleNia.UI
 		public override void Resume()
 		{
 			upperPane = Activity.FindViewById((int)Resource.Id.upper_pane);
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlerVideoAudioPlayerStateChanged;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandleVideoAudioPlayerStateChanged;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).Prepared += this.preparedAction;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudHideCallback += HandleHudHideCallback;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudTimerCallback += HandleHudTimerCallback;
@@ -187,7 +187,7 @@ namespace SyleNia.UI
 
 		public override void Pause()
 		{
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlerVideoAudioPlayerStateChanged;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandleVideoAudioPlayerStateChanged;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).Prepared -= this.preparedAction;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudHideCallback -= HandleHudHideCallback;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudTimerCallback -= HandleHudTimerCallback;
@@ -380,7 +380,7 @@ namespace SyleNia.UI
 		int oldVideoPlayerHeight;
 		int oldOuterViewHeight;
 
-		public void HandlerVideoAudioPlayerStateChanged(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
+		public void HandleVideoAudioPlayerStateChanged(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
 		{
 			View.Post(() => {
 				if(state == AudioVideoPlayerController.PLAYING_STATE.PLAYING && AppLogic.Instance.AudioVideoPlayerController.AudioPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING && AppLogic.Instance.AudioVideoPlayerController.VideoPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING)
