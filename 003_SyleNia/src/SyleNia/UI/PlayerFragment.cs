@@ -167,7 +167,7 @@ namespace SyleNia.UI
 			}
 		}
 
-		void HandleHudTimerCallback(int obj)
+		void HandleHudTimerCallback(int timeout)
 		{
 			this.showHud = true;
 			this.overlayPane.Animate()
@@ -480,9 +480,9 @@ namespace SyleNia.UI
 
 
 
-		public void SwitchToFullscreen(bool b)
+		public void SwitchToFullscreen(bool fullscreen)
 		{
-			isFullscreen=b;
+			isFullscreen=fullscreen;
 
 			Action action = () => {
 				var supportFragmentManager = FragmentManager;
@@ -497,9 +497,9 @@ namespace SyleNia.UI
 					playerPane.LayoutParameters.Height = 0;
 					oldVideoPlayerHeight = videoViewPane.LayoutParameters.Height;
 					videoViewPane.LayoutParameters.Height = ScreenHeight;
-					var pL1 = View.Parent as ViewGroup;
-					oldOuterViewHeight = pL1.LayoutParameters.Height;
-					pL1.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
+					var outerView = View.Parent as ViewGroup;
+					oldOuterViewHeight = outerView.LayoutParameters.Height;
+					outerView.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
 					AdaptVideoSize(true);
 					
 				} else
@@ -509,8 +509,8 @@ namespace SyleNia.UI
 					upperPane.LayoutParameters.Height = oldUpperPaneHeight;
 					playerPane.LayoutParameters.Height = oldPlayerPaneHeight;
 					videoViewPane.LayoutParameters.Height = oldVideoPlayerHeight;
-					var pL = View.Parent as ViewGroup;
-					pL.LayoutParameters.Height = oldOuterViewHeight;
+					var outerView = View.Parent as ViewGroup;
+					outerView.LayoutParameters.Height = oldOuterViewHeight;
 				}
 				ToggleFullScreen(isFullscreen);
 				(upperPane.Parent as ViewGroup).RequestLayout();
@@ -629,10 +629,10 @@ namespace SyleNia.UI
 			v.Post (() => {
 				if(View != null)
 				{
-					var a = new HideCollapseAnimation(this, v, targetHeight, max);
-					a.Duration = (long) (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
-					a.AnimationEnd += HandleAnimationEnd;
-					v.StartAnimation (a);
+					var animation = new HideCollapseAnimation(this, v, targetHeight, max);
+					animation.Duration = (long) (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
+					animation.AnimationEnd += HandleAnimationEnd;
+					v.StartAnimation (animation);
 				}
 			});
 		}
@@ -697,13 +697,13 @@ namespace SyleNia.UI
 
 			Intent playpause = new Intent(PLAYER_NOTIFICATION_BUTTON_INTENT_FILTER);
 			playpause.PutExtra (PLAYER_NOTIFICATION_BUTTON_EXTRA_LABEL, PLAYER_NOTIFICATION_BUTTON_EXTRA_PAUSE_PLAY);
-			PendingIntent pp = PendingIntent.GetBroadcast(Activity, 0, playpause, PendingIntentFlags.UpdateCurrent);
-			remoteViews.SetOnClickPendingIntent (Resource.Id.playpause, pp);
+			PendingIntent playPausePendingIntent = PendingIntent.GetBroadcast(Activity, 0, playpause, PendingIntentFlags.UpdateCurrent);
+			remoteViews.SetOnClickPendingIntent (Resource.Id.playpause, playPausePendingIntent);
 
 			Intent stop = new Intent(PLAYER_NOTIFICATION_BUTTON_INTENT_FILTER);
 			stop.PutExtra (PLAYER_NOTIFICATION_BUTTON_EXTRA_LABEL, PLAYER_NOTIFICATION_BUTTON_EXTRA_STOP);
-			PendingIntent ss = PendingIntent.GetBroadcast(Activity, 1, stop, PendingIntentFlags.UpdateCurrent);
-			remoteViews.SetOnClickPendingIntent (Resource.Id.stop, ss);
+			PendingIntent stopPendingIntent = PendingIntent.GetBroadcast(Activity, 1, stop, PendingIntentFlags.UpdateCurrent);
+			remoteViews.SetOnClickPendingIntent (Resource.Id.stop, stopPendingIntent);
 
 			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificationOnStateChange;
 			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlePlayerNotificationOnStateChange;
@@ -776,8 +776,8 @@ namespace SyleNia.UI
 					} else if(isFullscreen && !oldLandscape && landscape)
 					{
 						videoViewPane.LayoutParameters.Height = landscape ? ScreenWidth : ScreenHeight;
-						var pL = View.Parent as ViewGroup;
-						pL.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
+						var outerView = View.Parent as ViewGroup;
+						outerView.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
 					} else if(isFullscreen && oldLandscape && !landscape)
 					{
 						SwitchToFullscreen(false);
