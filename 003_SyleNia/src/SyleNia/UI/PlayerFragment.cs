@@ -113,7 +113,7 @@ namespace SyleNia.UI
 
 		public override void Resume()
 		{
-			upperPane = Activity.FindViewById((int)Resource.Id.upper_pane);
+			upperPane = Activity.FindViewById(Resource.Id.upper_pane);
 			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandleVideoAudioPlayerStateChanged;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).Prepared += this.preparedAction;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudHideCallback += HandleHudHideCallback;
@@ -456,11 +456,11 @@ namespace SyleNia.UI
 				int streamWidth = videoSize.Width;
 				int streamHeight = videoSize.Height;
 
-				float streamRatio = (float) streamWidth / (float) streamHeight;
+				float streamRatio = (float) streamWidth / streamHeight;
 				ViewGroup parent = (videoView.Parent as ViewGroup);
 				int frameWidth = fullscreen ? ScreenWidth : parent.Width;
 				int frameHeight = fullscreen ? ScreenHeight : parent.Height;
-				float frameRatio = (float)frameWidth / (float)frameHeight;
+				float frameRatio = (float)frameWidth / frameHeight;
 
 				var layoutParams = videoView.LayoutParameters;
 				if (streamRatio > frameRatio)
@@ -630,7 +630,7 @@ namespace SyleNia.UI
 				if(View != null)
 				{
 					var animation = new HideCollapseAnimation(this, v, targetHeight, max);
-					animation.Duration = (long) (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
+					animation.Duration = (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
 					animation.AnimationEnd += HandleAnimationEnd;
 					v.StartAnimation (animation);
 				}
