@@ -167,7 +167,7 @@ namespace SyleNia.UI
             return result;
         }
 
-        private class HideCloapseAnimation : Animation
+        private class HideCollapseAnimation : Animation
         {
             View v;
 
@@ -178,7 +178,7 @@ namespace SyleNia.UI
             View view;
             AudioBarFragment fragment;
 
-            public HideCloapseAnimation(AudioBarFragment fragment, View v, int target, bool max)
+            public HideCollapseAnimation(AudioBarFragment fragment, View v, int target, bool max)
             {
                 this.v = v;
                 this.target = target;
@@ -261,7 +261,7 @@ namespace SyleNia.UI
                 v.Visibility = ViewStates.Visible;
             }
 
-            Animation animation = new HideCloapseAnimation(this, v, height, max);
+            Animation animation = new HideCollapseAnimation(this, v, height, max);
             animation.Duration = (int)(height / v.Context.Resources.DisplayMetrics.Density) * 4;
             
             v.StartAnimation(animation);
