@@ -229,7 +229,7 @@ namespace SyleNia.UI
 			
         private void HandlePlayPauseClicked (object sender, EventArgs e)
         {
-            timer.Change(-1, -1);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             timer.Change(TIMER_INTERVAL, TIMER_INTERVAL);
 
 
@@ -251,7 +251,7 @@ namespace SyleNia.UI
             }
             
             maxed = max;
-            timer.Change(-1, -1);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             v.Measure(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             int height = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, 50, v.Context.Resources.DisplayMetrics);
             
