@@ -299,19 +299,19 @@ namespace SyleNia.UI
 		{
 			if (videoWidth == 0 || videoHeight == 0)
 				return;
-			float proportion = (float) videoWidth / (float) videoHeight;
+			float proportion = (float) videoWidth / videoHeight;
 			
 			int screenWidth = WindowManager.DefaultDisplay.Width;
 			int screenHeight = WindowManager.DefaultDisplay.Height;
-			float screenProportion = (float)screenWidth/(float)screenHeight;
+			float screenProportion = (float)screenWidth/screenHeight;
 			
 			ViewGroup.LayoutParams lp = VideoView.LayoutParameters;
 			
 			if(proportion > screenProportion) {
 				lp.Width = screenWidth;
-				lp.Height = (int)(((float)screenWidth) / proportion);
+				lp.Height = (int)(screenWidth / proportion);
 			} else {
-				lp.Width = (int)(proportion * (float)screenHeight);
+				lp.Width = (int)(proportion * screenHeight);
 				lp.Height = screenHeight;
 			}			
 			VideoView.LayoutParameters = lp;
