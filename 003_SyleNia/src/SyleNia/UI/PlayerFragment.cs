@@ -616,7 +616,7 @@ namespace SyleNia.UI
 		{
 			var targetHeight = (int) TypedValue.ApplyDimension (ComplexUnitType.Dip, 200, v.Context.Resources.DisplayMetrics);
 
-			v.Measure (-1, -2);
+			v.Measure (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 			if(max)
 			{
