@@ -167,7 +167,7 @@ namespace SyleNia.UI
             return result;
         }
 
-        private class HideCloapseAnimation : Animation
+        private class HideCollapseAnimation : Animation
         {
             View v;
 
@@ -178,7 +178,7 @@ namespace SyleNia.UI
             View view;
             AudioBarFragment fragment;
 
-            public HideCloapseAnimation(AudioBarFragment fragment, View v, int target, bool max)
+            public HideCollapseAnimation(AudioBarFragment fragment, View v, int target, bool max)
             {
                 this.v = v;
                 this.target = target;
@@ -229,7 +229,7 @@ namespace SyleNia.UI
 			
         private void HandlePlayPauseClicked (object sender, EventArgs e)
         {
-            timer.Change(-1, -1);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             timer.Change(TIMER_INTERVAL, TIMER_INTERVAL);
 
 
@@ -251,7 +251,7 @@ namespace SyleNia.UI
             }
             
             maxed = max;
-            timer.Change(-1, -1);
+            timer.Change(Timeout.Infinite, Timeout.Infinite);
             v.Measure(ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
             int height = (int)Android.Util.TypedValue.ApplyDimension(Android.Util.ComplexUnitType.Dip, 50, v.Context.Resources.DisplayMetrics);
             
@@ -261,7 +261,7 @@ namespace SyleNia.UI
                 v.Visibility = ViewStates.Visible;
             }
 
-            Animation animation = new HideCloapseAnimation(this, v, height, max);
+            Animation animation = new HideCollapseAnimation(this, v, height, max);
             animation.Duration = (int)(height / v.Context.Resources.DisplayMetrics.Density) * 4;
             
             v.StartAnimation(animation);

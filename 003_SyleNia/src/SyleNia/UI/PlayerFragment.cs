@@ -28,7 +28,7 @@ namespace SyleNia.UI
 
 		public static readonly BroadcastReceiver receiver = new ButtonClickReceiver();
 
-		private const long HIDE_SHOW_DURRATION = 300l;
+		private const long HIDE_SHOW_DURATION = 300l;
 
 		private const int ANIM_ID_HUD = 0;
 		private const int ANIM_ID_SOCIAL = 1;
@@ -113,8 +113,8 @@ namespace SyleNia.UI
 
 		public override void Resume()
 		{
-			upperPane = Activity.FindViewById((int)Resource.Id.upper_pane);
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlerVideoAudioPlayerStateChanged;
+			upperPane = Activity.FindViewById(Resource.Id.upper_pane);
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandleVideoAudioPlayerStateChanged;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).Prepared += this.preparedAction;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudHideCallback += HandleHudHideCallback;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudTimerCallback += HandleHudTimerCallback;
@@ -167,11 +167,11 @@ namespace SyleNia.UI
 			}
 		}
 
-		void HandleHudTimerCallback(int obj)
+		void HandleHudTimerCallback(int timeout)
 		{
 			this.showHud = true;
 			this.overlayPane.Animate()
-								.SetDuration(HIDE_SHOW_DURRATION)
+								.SetDuration(HIDE_SHOW_DURATION)
 								.SetListener(hudAnimHandler)
 								.Alpha(1f);
 		}
@@ -180,14 +180,14 @@ namespace SyleNia.UI
 		{
 			this.showHud = false;
 			this.overlayPane.Animate()
-								.SetDuration(HIDE_SHOW_DURRATION)
+								.SetDuration(HIDE_SHOW_DURATION)
 								.SetListener(hudAnimHandler)
 								.Alpha(0f);
 		}
 
 		public override void Pause()
 		{
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlerVideoAudioPlayerStateChanged;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandleVideoAudioPlayerStateChanged;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).Prepared -= this.preparedAction;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudHideCallback -= HandleHudHideCallback;
 			(AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayer as AndroidVideoAudioPlayer).HudTimerCallback -= HandleHudTimerCallback;
@@ -375,12 +375,12 @@ namespace SyleNia.UI
 
 
 		int oldTabsHeight;
-		int oldUpperPaineHeight;
+		int oldUpperPaneHeight;
 		int oldPlayerPaneHeight;
 		int oldVideoPlayerHeight;
 		int oldOuterViewHeight;
 
-		public void HandlerVideoAudioPlayerStateChanged(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
+		public void HandleVideoAudioPlayerStateChanged(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
 		{
 			View.Post(() => {
 				if(state == AudioVideoPlayerController.PLAYING_STATE.PLAYING && AppLogic.Instance.AudioVideoPlayerController.AudioPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING && AppLogic.Instance.AudioVideoPlayerController.VideoPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING)
@@ -456,11 +456,11 @@ namespace SyleNia.UI
 				int streamWidth = videoSize.Width;
 				int streamHeight = videoSize.Height;
 
-				float streamRatio = (float) streamWidth / (float) streamHeight;
+				float streamRatio = (float) streamWidth / streamHeight;
 				ViewGroup parent = (videoView.Parent as ViewGroup);
 				int frameWidth = fullscreen ? ScreenWidth : parent.Width;
 				int frameHeight = fullscreen ? ScreenHeight : parent.Height;
-				float frameRatio = (float)frameWidth / (float)frameHeight;
+				float frameRatio = (float)frameWidth / frameHeight;
 
 				var layoutParams = videoView.LayoutParameters;
 				if (streamRatio > frameRatio)
@@ -480,9 +480,9 @@ namespace SyleNia.UI
 
 
 
-		public void SwitchToFullscreen(bool b)
+		public void SwitchToFullscreen(bool fullscreen)
 		{
-			isFullscreen=b;
+			isFullscreen=fullscreen;
 
 			Action action = () => {
 				var supportFragmentManager = FragmentManager;
@@ -491,26 +491,26 @@ namespace SyleNia.UI
 					var tabs = supportFragmentManager.FindFragmentById(Resource.Id.tabs);
 					oldTabsHeight = tabs.View.LayoutParameters.Height;
 					tabs.View.LayoutParameters.Height = 0;
-					oldUpperPaineHeight = upperPane.LayoutParameters.Height;
+					oldUpperPaneHeight = upperPane.LayoutParameters.Height;
 					upperPane.LayoutParameters.Height = 0;
 					oldPlayerPaneHeight = playerPane.LayoutParameters.Height;
 					playerPane.LayoutParameters.Height = 0;
 					oldVideoPlayerHeight = videoViewPane.LayoutParameters.Height;
 					videoViewPane.LayoutParameters.Height = ScreenHeight;
-					var pL1 = View.Parent as ViewGroup;
-					oldOuterViewHeight = pL1.LayoutParameters.Height;
-					pL1.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
+					var outerView = View.Parent as ViewGroup;
+					oldOuterViewHeight = outerView.LayoutParameters.Height;
+					outerView.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
 					AdaptVideoSize(true);
 					
 				} else
 				{
 					var tabs = supportFragmentManager.FindFragmentById(Resource.Id.tabs);
 					tabs.View.LayoutParameters.Height = oldTabsHeight;
-					upperPane.LayoutParameters.Height = oldUpperPaineHeight;
+					upperPane.LayoutParameters.Height = oldUpperPaneHeight;
 					playerPane.LayoutParameters.Height = oldPlayerPaneHeight;
 					videoViewPane.LayoutParameters.Height = oldVideoPlayerHeight;
-					var pL = View.Parent as ViewGroup;
-					pL.LayoutParameters.Height = oldOuterViewHeight;
+					var outerView = View.Parent as ViewGroup;
+					outerView.LayoutParameters.Height = oldOuterViewHeight;
 				}
 				ToggleFullScreen(isFullscreen);
 				(upperPane.Parent as ViewGroup).RequestLayout();
@@ -567,14 +567,14 @@ namespace SyleNia.UI
 				Activity.Window.ClearFlags(WindowManagerFlags.Fullscreen);
 			}
 		}
-		class HideCloapseAnimation : Animation
+		class HideCollapseAnimation : Animation
 		{
 			View v;
 			int target;
 			public bool max;
 			private PlayerFragment fragment;
 
-			public HideCloapseAnimation(PlayerFragment fragment, View v, int target, bool max)
+			public HideCollapseAnimation(PlayerFragment fragment, View v, int target, bool max)
 			{
 				this.v = v;
 				this.target = target;
@@ -614,9 +614,9 @@ namespace SyleNia.UI
 
 		public void MinMaxVideoPane(bool max, View v)
 		{
-			var targtetHeight = (int) TypedValue.ApplyDimension (ComplexUnitType.Dip, 200, v.Context.Resources.DisplayMetrics);
+			var targetHeight = (int) TypedValue.ApplyDimension (ComplexUnitType.Dip, 200, v.Context.Resources.DisplayMetrics);
 
-			v.Measure (-1, -2);
+			v.Measure (ViewGroup.LayoutParams.MatchParent, ViewGroup.LayoutParams.WrapContent);
 
 			if(max)
 			{
@@ -629,10 +629,10 @@ namespace SyleNia.UI
 			v.Post (() => {
 				if(View != null)
 				{
-					var a = new HideCloapseAnimation(this, v, targtetHeight, max);
-					a.Duration = (long) (int) (targtetHeight / v.Context.Resources.DisplayMetrics.Density);
-					a.AnimationEnd += HandleAnimationEnd;
-					v.StartAnimation (a);
+					var animation = new HideCollapseAnimation(this, v, targetHeight, max);
+					animation.Duration = (int) (targetHeight / v.Context.Resources.DisplayMetrics.Density);
+					animation.AnimationEnd += HandleAnimationEnd;
+					v.StartAnimation (animation);
 				}
 			});
 		}
@@ -640,13 +640,13 @@ namespace SyleNia.UI
 		private void HandleAnimationEnd(object sender, Animation.AnimationEndEventArgs e)
 		{
 			SwitchLayout(layoutBig);
-			Activity.RequestedOrientation = (sender as HideCloapseAnimation).max ? Android.Content.PM.ScreenOrientation.Unspecified : Android.Content.PM.ScreenOrientation.Portrait;
+			Activity.RequestedOrientation = (sender as HideCollapseAnimation).max ? Android.Content.PM.ScreenOrientation.Unspecified : Android.Content.PM.ScreenOrientation.Portrait;
 			var dataFrag = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).dataCenterFragment as DatacenterFragment;
 			if(dataFrag.IsAdded)
 			{
 				dataFrag.AdaptSize();
 			}
-			(sender as HideCloapseAnimation).AnimationEnd -= HandleAnimationEnd;
+			(sender as HideCollapseAnimation).AnimationEnd -= HandleAnimationEnd;
 		}
 
 		public void SwitchLayout(bool big)
@@ -670,7 +670,7 @@ namespace SyleNia.UI
 		public void CancelPlayerNotification()
 		{
 			notificationmanager.Cancel(PLAYER_NOTIFICATION_ID);
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificionOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificationOnStateChange;
 		}
 
 		protected RemoteViews remoteViews;
@@ -697,21 +697,21 @@ namespace SyleNia.UI
 
 			Intent playpause = new Intent(PLAYER_NOTIFICATION_BUTTON_INTENT_FILTER);
 			playpause.PutExtra (PLAYER_NOTIFICATION_BUTTON_EXTRA_LABEL, PLAYER_NOTIFICATION_BUTTON_EXTRA_PAUSE_PLAY);
-			PendingIntent pp = PendingIntent.GetBroadcast(Activity, 0, playpause, PendingIntentFlags.UpdateCurrent);
-			remoteViews.SetOnClickPendingIntent (Resource.Id.playpause, pp);
+			PendingIntent playPausePendingIntent = PendingIntent.GetBroadcast(Activity, 0, playpause, PendingIntentFlags.UpdateCurrent);
+			remoteViews.SetOnClickPendingIntent (Resource.Id.playpause, playPausePendingIntent);
 
 			Intent stop = new Intent(PLAYER_NOTIFICATION_BUTTON_INTENT_FILTER);
 			stop.PutExtra (PLAYER_NOTIFICATION_BUTTON_EXTRA_LABEL, PLAYER_NOTIFICATION_BUTTON_EXTRA_STOP);
-			PendingIntent ss = PendingIntent.GetBroadcast(Activity, 1, stop, PendingIntentFlags.UpdateCurrent);
-			remoteViews.SetOnClickPendingIntent (Resource.Id.stop, ss);
+			PendingIntent stopPendingIntent = PendingIntent.GetBroadcast(Activity, 1, stop, PendingIntentFlags.UpdateCurrent);
+			remoteViews.SetOnClickPendingIntent (Resource.Id.stop, stopPendingIntent);
 
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificionOnStateChange;
-			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlePlayerNotificionOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged -= HandlePlayerNotificationOnStateChange;
+			AppLogic.Instance.AudioVideoPlayerController.VideoAudioPlayerStateChanged += HandlePlayerNotificationOnStateChange;
 			notification = builder.Build ();
 			notificationmanager.Notify (PLAYER_NOTIFICATION_ID, notification);
 		}
 
-		private void HandlePlayerNotificionOnStateChange(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
+		private void HandlePlayerNotificationOnStateChange(AudioVideoPlayerController.PLAYING_STATE state, AudioVideoPlayerController.CONTENT_TYPE type)
 		{
 			if(type == AudioVideoPlayerController.CONTENT_TYPE.AUDIO)
 			{
@@ -776,8 +776,8 @@ namespace SyleNia.UI
 					} else if(isFullscreen && !oldLandscape && landscape)
 					{
 						videoViewPane.LayoutParameters.Height = landscape ? ScreenWidth : ScreenHeight;
-						var pL = View.Parent as ViewGroup;
-						pL.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
+						var outerView = View.Parent as ViewGroup;
+						outerView.LayoutParameters.Height = videoViewPane.LayoutParameters.Height;
 					} else if(isFullscreen && oldLandscape && !landscape)
 					{
 						SwitchToFullscreen(false);
