@@ -99,7 +99,7 @@ namespace SyleNia.UI
 			clipsButton = (Button)view.FindViewById (Resource.Id.clips_news_tab_clips);
 			filterButton = (ImageButton)view.FindViewById (Resource.Id.clip_news_tab_filter_button);
 			tabsBar = (ImageView)view.FindViewById (Resource.Id.clipsnews_tabsbar);
-			this.ClipsNewsListViewBackground = (View)view.FindViewById (Resource.Id.clip_news_items_background);
+			this.ClipsNewsListViewBackground = view.FindViewById (Resource.Id.clip_news_items_background);
 
 			alleButton.Alpha = 0;
 			newsButton.Alpha = 0;
@@ -142,7 +142,7 @@ namespace SyleNia.UI
 			}
 
 
-			ClipsNewsContentListView =  (PullToRefresharp.Android.Widget.ListView)view.FindViewById<PullToRefresharp.Android.Widget.ListView>(Resource.Id.clipsnews_content_list_view);
+			ClipsNewsContentListView =  view.FindViewById<PullToRefresharp.Android.Widget.ListView>(Resource.Id.clipsnews_content_list_view);
 
 			filterButton.SetImageResource(Resource.Drawable.editorial_filter);		
 			ClipsNewsContentListView.Adapter = new ClipsNewsAdapter(this,inflater);
