@@ -343,7 +343,7 @@ namespace SyleNia.UI
 			return FilterOverlayFragment.FILTER_TYPE.ALL;
 		}
 
-		private void HandleFilterSelected (int index, FilterCategory obj)
+		private void HandleFilterSelected (int index, FilterCategory category)
 		{
 			// Looks like if I cant animate it in a nicer way than just clearing it, so lets just clear it
 
@@ -366,23 +366,23 @@ namespace SyleNia.UI
 
 				if (AppLogic.Instance.GlobalConfig.HasSpecial()) {
 					if(currentListId != 2)
-						filterCat = obj.Id;
+						filterCat = category.Id;
 					else
 					{
-						var d = obj as DualFilterCategory;
-						specialNewsCat = d.Id;
-						specialClipCat = d.SecondId;
+						var dualCategory = category as DualFilterCategory;
+						specialNewsCat = dualCategory.Id;
+						specialClipCat = dualCategory.SecondId;
 					}
 				}
 				else
 				{
 					if(currentListId != 0)
-						filterCat = obj.Id;
+						filterCat = category.Id;
 					else
 					{
-						var d = obj as DualFilterCategory;
-						topsNewsCat = d.Id;
-						topsClipCat = d.SecondId;
+						var dualCategory = category as DualFilterCategory;
+						topsNewsCat = dualCategory.Id;
+						topsClipCat = dualCategory.SecondId;
 					}
 				}
 			}
