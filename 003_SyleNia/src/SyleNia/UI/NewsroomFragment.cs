@@ -32,8 +32,8 @@ namespace SyleNia.UI
 		bool SpecialIsActive;
 
 		View view;
-		TopsFragment newsFragement;
-		TopsFragment clipsFragement;
+		TopsFragment newsFragment;
+		TopsFragment clipsFragment;
 
 		public NewsroomFragment (IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)	{
 			init ();
@@ -96,11 +96,11 @@ namespace SyleNia.UI
 		public override void OnAttach (Android.App.Activity activity)
 		{
 			base.OnAttach (activity);
-			if (newsFragement == null) {
-				newsFragement = new TopsFragment ();
-				clipsFragement = new TopsFragment ();
-				clipsFragement.NewsType = TopsFragment.TYPE.CLIPS;
-				clipsFragement.IsClips = true;
+			if (newsFragment == null) {
+				newsFragment = new TopsFragment ();
+				clipsFragment = new TopsFragment ();
+				clipsFragment.NewsType = TopsFragment.TYPE.CLIPS;
+				clipsFragment.IsClips = true;
 			}
 		}
 		
@@ -165,10 +165,10 @@ namespace SyleNia.UI
 
 		public override void Refresh ()
 		{
-			if (newsFragement != null)
-				newsFragement.Refresh ();
-			if (clipsFragement != null)
-				clipsFragement.Refresh ();
+			if (newsFragment != null)
+				newsFragment.Refresh ();
+			if (clipsFragment != null)
+				clipsFragment.Refresh ();
 		}
 
 		public override void OnStart ()
@@ -179,8 +179,8 @@ namespace SyleNia.UI
 			
 			var ft = FragmentManager.BeginTransaction ();
 			ft.DisallowAddToBackStack ();
-			ft.Add (Resource.Id.fragment_content_newsroom_news, newsFragement);
-			ft.Add (Resource.Id.fragment_content_newsroom_clips, clipsFragement);
+			ft.Add (Resource.Id.fragment_content_newsroom_news, newsFragment);
+			ft.Add (Resource.Id.fragment_content_newsroom_clips, clipsFragment);
 			
 			
 			ft.Commit ();
@@ -192,10 +192,10 @@ namespace SyleNia.UI
 			
 			var ft = FragmentManager.BeginTransaction ();
 			ft.DisallowAddToBackStack ();
-			if (newsFragement != null)
-				ft.Remove (newsFragement);
-			if (clipsFragement != null)
-				ft.Remove (clipsFragement);
+			if (newsFragment != null)
+				ft.Remove (newsFragment);
+			if (clipsFragment != null)
+				ft.Remove (clipsFragment);
 			
 			ft.CommitAllowingStateLoss ();
 		}
