@@ -182,8 +182,8 @@ namespace SyleNia.UI
 			labelView.Text = label;
 			labelView.SetTypeface(GlobalConstants.Font.SKY_TEXT_MEDIUM,TypefaceStyle.Normal);
 			labelView.SetTextSize (Android.Util.ComplexUnitType.Dip, 11.5f);
-			var img1 = (ImageView)indicator.FindViewById (Resource.Id.imageView2);
-			img1.SetImageResource (imageResourceId);
+			var iconView = (ImageView)indicator.FindViewById (Resource.Id.imageView2);
+			iconView.SetImageResource (imageResourceId);
 
 			TabHost.TabSpec tabSpec = mTabHost.NewTabSpec (tag);
 			tabSpec.SetIndicator (indicator);
