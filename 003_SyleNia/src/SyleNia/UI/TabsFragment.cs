@@ -349,7 +349,7 @@ namespace SyleNia.UI
 			View.Post (() => {
 				var tabs = this.FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment;		
 				
-				tabs.SetCurrentTab (4);
+				tabs.SetCurrentTab ((int)MenuTab.SETTINGS);
 				if(View != null){
 					View.Post (() => {
 						(settingFragment as SettingsFragment).ListItemClickAction(position);
