@@ -79,9 +79,7 @@ namespace SyleNia
 			FragmentManager fragMan = this.SupportFragmentManager;
 			FragmentTransaction fragTransaction = fragMan.BeginTransaction();
 
-			Fragment f = new PlayerFragment();
-
-			fragTransaction.Replace(Resource.Id.mainPlayerFrameLand, f,"player_fragment");
+			fragTransaction.Replace(Resource.Id.mainPlayerFrameLand, new PlayerFragment(),"player_fragment");
 				
 			fragTransaction.Commit();
 
