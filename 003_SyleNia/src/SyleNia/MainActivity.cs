@@ -89,8 +89,8 @@ namespace SyleNia
 
 			mainFrame = FindViewById<FrameLayout>(Resource.Id.mainFrame);
 
-			var f2 =  SupportFragmentManager.FindFragmentById(Resource.Id.subscribe_button) as SubscriptionButtonFragment;
-			f2.loginButton.Visibility = ViewStates.Gone;
+			var subscriptionButtonFragment =  SupportFragmentManager.FindFragmentById(Resource.Id.subscribe_button) as SubscriptionButtonFragment;
+			subscriptionButtonFragment.loginButton.Visibility = ViewStates.Gone;
 		}
 
 		private void HandleLayoutChange(object sender, View.LayoutChangeEventArgs e)
