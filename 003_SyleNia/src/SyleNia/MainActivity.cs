@@ -382,9 +382,9 @@ namespace SyleNia
 		{
 			public override void OnReceive(Context context, Intent intent)
 			{
-				var speaker = intent.GetIntExtra("state", 0) == 1;
+				var headsetPlugged = intent.GetIntExtra("state", 0) == 1;
 
-				if (!speaker)
+				if (!headsetPlugged)
 				{
 					if (AppLogic.Instance.AudioVideoPlayerController.AudioPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING)
 						AppLogic.Instance.AudioVideoPlayerController.PauseAudioStream();
