@@ -79,9 +79,7 @@ namespace SyleNia
 			FragmentManager fragMan = this.SupportFragmentManager;
 			FragmentTransaction fragTransaction = fragMan.BeginTransaction();
 
-			Fragment f = new PlayerFragment();
-
-			fragTransaction.Replace(Resource.Id.mainPlayerFrameLand, f,"player_fragment");
+			fragTransaction.Replace(Resource.Id.mainPlayerFrameLand, new PlayerFragment(),"player_fragment");
 				
 			fragTransaction.Commit();
 
@@ -91,8 +89,8 @@ namespace SyleNia
 
 			mainFrame = FindViewById<FrameLayout>(Resource.Id.mainFrame);
 
-			var f2 =  SupportFragmentManager.FindFragmentById(Resource.Id.subscribe_button) as SubscriptionButtonFragment;
-			f2.loginButton.Visibility = ViewStates.Gone;
+			var subscriptionButtonFragment =  SupportFragmentManager.FindFragmentById(Resource.Id.subscribe_button) as SubscriptionButtonFragment;
+			subscriptionButtonFragment.loginButton.Visibility = ViewStates.Gone;
 		}
 
 		private void HandleLayoutChange(object sender, View.LayoutChangeEventArgs e)
@@ -384,9 +382,9 @@ namespace SyleNia
 		{
 			public override void OnReceive(Context context, Intent intent)
 			{
-				var speaker = intent.GetIntExtra("state", 0) == 1;
+				var headsetPlugged = intent.GetIntExtra("state", 0) == 1;
 
-				if (!speaker)
+				if (!headsetPlugged)
 				{
 					if (AppLogic.Instance.AudioVideoPlayerController.AudioPlaybackState == AudioVideoPlayerController.PLAYING_STATE.PLAYING)
 						AppLogic.Instance.AudioVideoPlayerController.PauseAudioStream();

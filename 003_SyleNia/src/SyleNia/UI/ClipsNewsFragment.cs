@@ -99,7 +99,7 @@ namespace SyleNia.UI
 			clipsButton = (Button)view.FindViewById (Resource.Id.clips_news_tab_clips);
 			filterButton = (ImageButton)view.FindViewById (Resource.Id.clip_news_tab_filter_button);
 			tabsBar = (ImageView)view.FindViewById (Resource.Id.clipsnews_tabsbar);
-			this.ClipsNewsListViewBackground = (View)view.FindViewById (Resource.Id.clip_news_items_background);
+			this.ClipsNewsListViewBackground = view.FindViewById (Resource.Id.clip_news_items_background);
 
 			alleButton.Alpha = 0;
 			newsButton.Alpha = 0;
@@ -142,7 +142,7 @@ namespace SyleNia.UI
 			}
 
 
-			ClipsNewsContentListView =  (PullToRefresharp.Android.Widget.ListView)view.FindViewById<PullToRefresharp.Android.Widget.ListView>(Resource.Id.clipsnews_content_list_view);
+			ClipsNewsContentListView =  view.FindViewById<PullToRefresharp.Android.Widget.ListView>(Resource.Id.clipsnews_content_list_view);
 
 			filterButton.SetImageResource(Resource.Drawable.editorial_filter);		
 			ClipsNewsContentListView.Adapter = new ClipsNewsAdapter(this,inflater);
@@ -343,7 +343,7 @@ namespace SyleNia.UI
 			return FilterOverlayFragment.FILTER_TYPE.ALL;
 		}
 
-		private void HandleFilterSelected (int index, FilterCategory obj)
+		private void HandleFilterSelected (int index, FilterCategory category)
 		{
 			// Looks like if I cant animate it in a nicer way than just clearing it, so lets just clear it
 
@@ -366,23 +366,23 @@ namespace SyleNia.UI
 
 				if (AppLogic.Instance.GlobalConfig.HasSpecial()) {
 					if(currentListId != 2)
-						filterCat = obj.Id;
+						filterCat = category.Id;
 					else
 					{
-						var d = obj as DualFilterCategory;
-						specialNewsCat = d.Id;
-						specialClipCat = d.SecondId;
+						var dualCategory = category as DualFilterCategory;
+						specialNewsCat = dualCategory.Id;
+						specialClipCat = dualCategory.SecondId;
 					}
 				}
 				else
 				{
 					if(currentListId != 0)
-						filterCat = obj.Id;
+						filterCat = category.Id;
 					else
 					{
-						var d = obj as DualFilterCategory;
-						topsNewsCat = d.Id;
-						topsClipCat = d.SecondId;
+						var dualCategory = category as DualFilterCategory;
+						topsNewsCat = dualCategory.Id;
+						topsClipCat = dualCategory.SecondId;
 					}
 				}
 			}
