@@ -474,7 +474,7 @@ namespace SyleNia.UI
             {
                 private View outer;
                 private TextView serviceNameTextView;
-                private ImageView arrowrImageView;
+                private ImageView arrowImageView;
 
                 public SettingsViewWrapper(View outer)
                 {
@@ -484,10 +484,10 @@ namespace SyleNia.UI
                 protected override void Dispose(bool disposing)
                 {
                     base.Dispose(disposing);
-                    UIUtils.ClearAndDispose(this.serviceNameTextView, this.arrowrImageView);
+                    UIUtils.ClearAndDispose(this.serviceNameTextView, this.arrowImageView);
 
                     this.serviceNameTextView = null;
-                    this.arrowrImageView = null;
+                    this.arrowImageView = null;
                     this.outer = null;
                 }
 
@@ -507,15 +507,15 @@ namespace SyleNia.UI
                 }
 
 
-                public ImageView ArrowrImageView
+                public ImageView ArrowImageView
                 {
                     get
                     {
-                        if (arrowrImageView == null)
+                        if (arrowImageView == null)
                         {
-                            arrowrImageView = (outer.FindViewById(Resource.Id.arrowImageView)) as ImageButton;
+                            arrowImageView = (outer.FindViewById(Resource.Id.arrowImageView)) as ImageButton;
                         }
-                        return arrowrImageView;
+                        return arrowImageView;
                     }
                 }
             }
@@ -529,12 +529,12 @@ namespace SyleNia.UI
             }
         }
 
-        private void StartForceInvalidate(int timout)
+        private void StartForceInvalidate(int timeout)
         {
             this.StartForceInvalidate();
             if (this.stopTimer != null)
             {
-                this.stopTimer.Change(timout, 0);
+                this.stopTimer.Change(timeout, 0);
             }
         }
 
@@ -557,7 +557,7 @@ namespace SyleNia.UI
 
         private class CustomWebClient : WebViewClient
         {
-            private const int LOAD_INVALIDATE_TIMOUT = 20000;
+            private const int LOAD_INVALIDATE_TIMEOUT = 20000;
 
             private SettingsFragment fragment;
             public CustomWebClient(SettingsFragment fragment)
@@ -585,7 +585,7 @@ namespace SyleNia.UI
                 base.OnLoadResource(view, url);
                 if (this.fragment != null)
                 {
-                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMEOUT);
                 }
             }
 
@@ -594,7 +594,7 @@ namespace SyleNia.UI
                 base.OnPageFinished(view, url);
                 if (this.fragment != null)
                 {
-                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMEOUT);
                 }
             }
         }
