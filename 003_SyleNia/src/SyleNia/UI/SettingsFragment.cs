@@ -175,8 +175,7 @@ namespace SyleNia.UI
 
         private void list_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var pos = e.Position;
-            ListItemClickAction(pos);
+            ListItemClickAction(e.Position);
         }
 
         public async void ListItemClickAction(int pos)
@@ -193,8 +192,7 @@ namespace SyleNia.UI
 
             this.scrollview.Visibility = ViewStates.Invisible;
             string title = (SettingsContentListView.Adapter as SettingsAdapter)[pos];
-            var fragmentManager = this.FragmentManager;
-            var fragmentTransaction = fragmentManager.BeginTransaction();
+            var fragmentTransaction = this.FragmentManager.BeginTransaction();
             if (FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) is SettingsSubFragment)
             {
                 if ((FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as SettingsSubFragment).IsAdded)
