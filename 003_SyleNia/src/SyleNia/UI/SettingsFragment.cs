@@ -108,7 +108,7 @@ namespace SyleNia.UI
             SetTextFontAndColor(versionName, Color.White, 16f, GlobalConstants.Font.SKY_TEXT_MEDIUM);
             this.versionName.Text = this.Activity.PackageManager.GetPackageInfo("de.sky.ca", Android.Content.PM.PackageInfoFlags.Activities).VersionName;
 
-            RelativeLayout.LayoutParams layoutParams = new RelativeLayout.LayoutParams(-2, -2);
+            RelativeLayout.LayoutParams layoutParams = new RelativeLayout.LayoutParams(RelativeLayout.LayoutParams.WrapContent, RelativeLayout.LayoutParams.WrapContent);
             int left = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 5f, view.Context.Resources.DisplayMetrics);
             int topMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 500f, view.Context.Resources.DisplayMetrics);
             int right = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 5f, view.Context.Resources.DisplayMetrics);
@@ -409,12 +409,12 @@ namespace SyleNia.UI
             if (this.timer != null)
             {
                 this.running = false;
-                this.timer.Change(-1, -1);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
 
             if (this.stopTimer != null)
             {
-                this.stopTimer.Change(-1, -1);
+                this.stopTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
@@ -549,7 +549,7 @@ namespace SyleNia.UI
             if (this.stopTimer != null && this.timer != null)
             {
                 this.running = false;
-                this.timer.Change(-1, -1);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
