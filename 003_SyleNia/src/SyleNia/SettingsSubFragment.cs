@@ -36,9 +36,9 @@ namespace SyleNia
     public class SettingsSubFragment : ResumableFragment
     {
         #region members
-        private class CustomWebCromeClient : WebChromeClient
+        private class CustomWebChromeClient : WebChromeClient
         {
-            public CustomWebCromeClient(SettingsSubFragment fragment)
+            public CustomWebChromeClient(SettingsSubFragment fragment)
             {
             }
 
@@ -57,7 +57,7 @@ namespace SyleNia
 
         private class CustomWebClient : WebViewClient
         {
-            private const int LOAD_INVALIDATE_TIMOUT = 20000;
+            private const int LOAD_INVALIDATE_TIMEOUT = 20000;
             private SettingsSubFragment fragment;
 
             public CustomWebClient (SettingsSubFragment fragment)
@@ -84,7 +84,7 @@ namespace SyleNia
                 base.OnLoadResource(view, url);
 
                 if (this.fragment != null)
-                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMEOUT);
             }
 
             public void AdjustSizeOnFAQ() 
@@ -122,7 +122,7 @@ namespace SyleNia
                 }
 
                 if (this.fragment != null)
-                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMOUT);   
+                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMEOUT);   
             }
         }
 
@@ -144,7 +144,7 @@ namespace SyleNia
         private SettingsFragment settingsfragment;
         private WebView subWebView;
         private CustomWebClient webClient;
-        private CustomWebCromeClient webChromeClient;
+        private CustomWebChromeClient webChromeClient;
         private TextView titleTextView;
         private bool isSmallFont = false;
         private Action<bool> fontSizeAction;
@@ -223,7 +223,7 @@ namespace SyleNia
             this.subWebView.Settings.JavaScriptEnabled = true;
             this.webClient = new CustomWebClient(this);
             this.subWebView.SetWebViewClient(this.webClient);
-            this.webChromeClient = new CustomWebCromeClient(this);
+            this.webChromeClient = new CustomWebChromeClient(this);
             this.subWebView.SetWebChromeClient(this.webChromeClient);
             this.subWebView.SetBackgroundColor(Color.Argb(0, 0, 0, 0));            
             this.DisplayWebPage();
@@ -392,11 +392,11 @@ namespace SyleNia
                 this.ForceInvalidate();     
         }
 
-        private void StartForceInvalidate(int timout)
+        private void StartForceInvalidate(int timeout)
         {
             StartForceInvalidate();
             if (this.stopTimer !=  null)
-                this.stopTimer.Change(timout, System.Threading.Timeout.Infinite);
+                this.stopTimer.Change(timeout, System.Threading.Timeout.Infinite);
         }
 
         private void StopInvalidate(int timeout)
