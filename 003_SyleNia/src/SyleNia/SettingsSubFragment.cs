@@ -266,8 +266,7 @@ namespace SyleNia
 
                 if (this.Content == CONTENT_TYPE.FAQ)
                 {                    
-                    string url = content.Body;       
-                    this.subWebView.LoadUrl(url);  
+                    this.subWebView.LoadUrl(content.Body);  
                 }
                 else
                 {
@@ -328,8 +327,7 @@ namespace SyleNia
             this.settingsfragment.scrollview.Visibility = ViewStates.Visible;
             this.settingsfragment.SetHardMenu(true);
 
-            FragmentManager manager = this.FragmentManager;
-            FragmentTransaction transaction = manager.BeginTransaction();
+            FragmentTransaction transaction = this.FragmentManager.BeginTransaction();
             transaction.Remove(this);
             transaction.Commit();       
         }
