@@ -323,7 +323,7 @@ namespace SyleNia
         private void CloseAction()
         {
             this.isSmallFont = false;      
-            this.settingsfragment = (this.FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
+            this.settingsfragment = (this.FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
             this.settingsfragment.scrollview.Visibility = ViewStates.Visible;
             this.settingsfragment.SetHardMenu(true);
 
