@@ -244,7 +244,7 @@ namespace SyleNia
             
 		}
 		
-		void HandleKeyPress1 (object sender, View.KeyEventArgs e)
+		void HandleNameKeyPress (object sender, View.KeyEventArgs e)
 		{
 			e.Handled = false;
 			if (e.Event.Action == KeyEventActions.Down && e.KeyCode == Keycode.Enter) {
@@ -264,12 +264,12 @@ namespace SyleNia
 			ContactAndFeedbackLoadedDictionary[NAME_LOADED]=nameEditText.Text;
 		}
 		
-		void HandlEmailFocusChange (object sender, View.FocusChangeEventArgs e)
+		void HandleEmailFocusChange (object sender, View.FocusChangeEventArgs e)
 		{
 			ContactAndFeedbackLoadedDictionary[EMAIL_LOADED]=emailEditText.Text;
 		}
 		
-		void HandleKeyPress (object sender, View.KeyEventArgs e)
+		void HandleEmailKeyPress (object sender, View.KeyEventArgs e)
 		{
 			e.Handled = false;
 			if (e.Event.Action == KeyEventActions.Down && e.KeyCode == Keycode.Enter) {
@@ -467,10 +467,10 @@ namespace SyleNia
 		
 		public override void  Resume()
 		{
-			emailEditText.KeyPress+=HandleKeyPress;
-			emailEditText.FocusChange+=HandlEmailFocusChange;
+			emailEditText.KeyPress+=HandleEmailKeyPress;
+			emailEditText.FocusChange+=HandleEmailFocusChange;
 		
-			nameEditText.KeyPress+=HandleKeyPress1;
+			nameEditText.KeyPress+=HandleNameKeyPress;
 			nameEditText.FocusChange+=HandleNameFocusChange;
 
 			messageEditText.FocusChange+=HandleMessageFocusChange;
@@ -486,10 +486,10 @@ namespace SyleNia
             if (inputManager!=null)
                 inputManager.HideSoftInputFromWindow(messageEditText.WindowToken, 0);
 			
-			emailEditText.KeyPress-=HandleKeyPress;
-			emailEditText.FocusChange-=HandlEmailFocusChange;
+			emailEditText.KeyPress-=HandleEmailKeyPress;
+			emailEditText.FocusChange-=HandleEmailFocusChange;
 		
-			nameEditText.KeyPress-=HandleKeyPress1;
+			nameEditText.KeyPress-=HandleNameKeyPress;
 			nameEditText.FocusChange-=HandleNameFocusChange;
 			
 			messageEditText.FocusChange-=HandleMessageFocusChange;
