@@ -172,8 +172,8 @@ namespace SyleNia
 				layout.AddView(button,lp);
 				button.Tag=i;
 				buttonList.Add(button);
-				button.Click+=(sender,e)=>{RadioButton tmp=sender as RadioButton;
-											int tag=Convert.ToInt32(tmp.Tag.ToString());
+				button.Click+=(sender,e)=>{RadioButton clickedButton=sender as RadioButton;
+											int tag=Convert.ToInt32(clickedButton.Tag.ToString());
 											TopicClickedAction(tag);
 										  };
 			
@@ -344,8 +344,8 @@ namespace SyleNia
 				                                                      {
 																		if(data!=null)
 																		{
-						                                                      XDocument config = XDocument.Parse (data);
-                                                                              XElement dataelement = config.Element ("contactElement");
+						                                                      XDocument document = XDocument.Parse (data);
+                                                                              XElement dataelement = document.Element ("contactElement");
                 						
                                                                               Dictionary<String,String > res = new Dictionary<String,String>();
                 						
