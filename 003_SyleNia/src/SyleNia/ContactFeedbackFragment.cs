@@ -182,7 +182,7 @@ namespace SyleNia
 			}
 		
 			topicLayoutParams.Height=height;
-			(buttonList[0] as RadioButton).Checked=true;
+			buttonList[0].Checked=true;
 			
 			messageEditText=view.FindViewById<EditText>(Resource.Id.messageEditText);
 			messageEditText.Tag=2;
@@ -310,9 +310,9 @@ namespace SyleNia
 			for(int i=0;i<AppLogic.Instance.TopicsArray.Count;i++)
 			{
                 if(i==tag)
-					(buttonList[tag] as RadioButton).Checked=true;
+					buttonList[tag].Checked=true;
 				else
-				    (buttonList[i] as RadioButton).Checked=false;
+				    buttonList[i].Checked=false;
 			}
 			ContactAndFeedbackLoadedDictionary[TOPIC_LOADED]=AppLogic.Instance.ContactFormDictionary[AppLogic.Instance.TopicsArray[tag]];
 			
@@ -330,14 +330,14 @@ namespace SyleNia
 			{
 				var silkHash=AppLogic.Instance.GlobalConfig.GetBaseSilkUrl();
 				
-			    string url=silkHash.GetString("baseurl")+(silkHash.GetString("s_addToContact") as String);
+			    string url=silkHash.GetString("baseurl")+silkHash.GetString("s_addToContact");
            
                NameValueCollection parameters;
-				 parameters = new NameValueCollection (){{silkHash.GetString("p_emailSender"), ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String},
-        											    {silkHash.GetString("p_message"), ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String},
-														{silkHash.GetString("p_platform"), PLATFORM as String},
-														{silkHash.GetString("p_topic"), ContactAndFeedbackLoadedDictionary[TOPIC_LOADED] as String},
-														{silkHash.GetString("p_customerCode"), ContactAndFeedbackLoadedDictionary[NAME_LOADED] as String},
+				 parameters = new NameValueCollection (){{silkHash.GetString("p_emailSender"), ContactAndFeedbackLoadedDictionary[EMAIL_LOADED]},
+        											    {silkHash.GetString("p_message"), ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED]},
+														{silkHash.GetString("p_platform"), PLATFORM},
+														{silkHash.GetString("p_topic"), ContactAndFeedbackLoadedDictionary[TOPIC_LOADED]},
+														{silkHash.GetString("p_customerCode"), ContactAndFeedbackLoadedDictionary[NAME_LOADED]},
 														{"product", "CA"}};
 
 				AppLogic.Instance.WebRequestHandler.LoadStringFromURL(url,parameters,(data)=>
@@ -358,10 +358,10 @@ namespace SyleNia
 																				String alertTitle = String.Empty;
 																				String alertMessage = String.Empty;
                 						
-																				if((res["resultCode"] as String)!="S_100")
+																				if(res["resultCode"]!="S_100")
 																				 {
                     																alertTitle = AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelErrorMessage");
-                    																alertMessage =AppLogic.Instance.ContactFormErrorsDictionary[res["resultCode"]] as String;
+                    																alertMessage =AppLogic.Instance.ContactFormErrorsDictionary[res["resultCode"]];
 																					
 																				 }
 																				else
@@ -385,7 +385,7 @@ namespace SyleNia
                                                                                 alert.SetPositiveButton (AppLogic.Instance.GlobalConfig.GetStrings().GetString("buttonClose"), 
                                                                                                          delegate(object obj,DialogClickEventArgs events) 
 						                                                                                         {
-																													if(res["resultCode"] as String =="S_100")
+																													if(res["resultCode"] =="S_100")
                                      																			 		     CloseButtonClicked();
                                                                                                           });
 
@@ -403,18 +403,18 @@ namespace SyleNia
 			  
 			  String alertTitle = AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelErrorMessage");
 			  
-			if ((ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String).Length <= 3 && (ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String).Length <= 3)
+			if (ContactAndFeedbackLoadedDictionary[EMAIL_LOADED].Length <= 3 && ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED].Length <= 3)
                 alertText =  AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelContactsPleaseEnterMailNameMsg");
 			
 		    else
 		   {
-              	if ((ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String).Length <= 3) 
+              	if (ContactAndFeedbackLoadedDictionary[EMAIL_LOADED].Length <= 3) 
 					alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelEmailAddressError");
                 
-            	else if ((ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String).Length <= 3)
+            	else if (ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED].Length <= 3)
                 	alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelMessageError");
                 
-                else if ((ContactAndFeedbackLoadedDictionary[NAME_LOADED] as String).Length <= 3)
+                else if (ContactAndFeedbackLoadedDictionary[NAME_LOADED].Length <= 3)
                 	alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelContactsPleaseEnterName");
 			
 			}
