@@ -136,7 +136,6 @@ namespace SyleNia
 			
 			topicLayoutParams=layout.LayoutParameters;
 			
-			int width=topicLayoutParams.Width;
 			int height=topicLayoutParams.Height;
 			
 			FrameLayout.LayoutParams lp =new FrameLayout.LayoutParams(-1,-2);
@@ -450,8 +449,7 @@ namespace SyleNia
 			settingsfragment.scrollview.Visibility=ViewStates.Visible;
 			(settingsfragment).SetHardMenu(true);
 			
-			var manager=FragmentManager;
-			var transaction=manager.BeginTransaction();
+			var transaction=FragmentManager.BeginTransaction();
 			
 			transaction.Remove(this);
 
