@@ -138,7 +138,7 @@ namespace SyleNia
 			
 			int height=topicLayoutParams.Height;
 			
-			FrameLayout.LayoutParams lp =new FrameLayout.LayoutParams(-1,-2);
+			FrameLayout.LayoutParams lp =new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent);
 			
 
 			BUTTON_SPACING_X=(int)TypedValue.ApplyDimension(ComplexUnitType.Dip,110,view.Context.Resources.DisplayMetrics);
@@ -445,7 +445,7 @@ namespace SyleNia
 			emailEditText.Text=string.Empty;
 			nameEditText.Text=string.Empty;
 			
-			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
+			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
 			settingsfragment.scrollview.Visibility=ViewStates.Visible;
 			(settingsfragment).SetHardMenu(true);
 			
