@@ -54,7 +54,7 @@ namespace SyleNia
 			view = inflater.Inflate (Resource.Layout.bandwidth_check, container, false);
 			closeButton = view.FindViewById<ImageButton>(Resource.Id.btn_close);
 			closeButton.Click += closeButtonClick;
-			closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.btn_close_text) as LetterSpacingTextView;			
+			closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.btn_close_text);			
 			closeTextView.SetTypeface(ZalreVia.UI.GlobalConstants.Font.ORBIT_BO, TypefaceStyle.Normal);
 			closeTextView.SetTextSize(ComplexUnitType.Dip, 11.5f);
 			closeTextView.SetTextColor(Color.White);
@@ -255,7 +255,6 @@ namespace SyleNia
 				}
 				canvas.Save ();
 				paint.SetStyle(Paint.Style.Fill);
-				var path = new Path();
 				var progressRectangle = new RectF (0, 0, canvas.Width * Progress, RECT_HEIGHT);
 				for (int i = 0; i < NUMBER_OF_RECTS; i++) {
 					canvas.Save ();
@@ -292,8 +291,7 @@ namespace SyleNia
 			settingsfragment = ((this.FragmentManager.FindFragmentById (Resource.Id.tabs) as TabsFragment)).TAB_FRAGMENTS [(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
 			settingsfragment.scrollview.Visibility = ViewStates.Visible;
 			settingsfragment.SetHardMenu (true);
-			Android.Support.V4.App.FragmentManager fragmentManager = FragmentManager;
-			Android.Support.V4.App.FragmentTransaction transaction = fragmentManager.BeginTransaction ();
+			Android.Support.V4.App.FragmentTransaction transaction = FragmentManager.BeginTransaction ();
 			transaction.Remove (this);
 			transaction.Commit ();
 		}  
