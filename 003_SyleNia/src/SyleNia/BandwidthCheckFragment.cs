@@ -183,8 +183,7 @@ namespace SyleNia
 		}
 
 		private float NormalizeBandwidth(float bandwidth) {
-			float normalized = (bandwidth - MIN_BANDWIDTH) / 2389856.0f;
-			return normalized;
+			return (bandwidth - MIN_BANDWIDTH) / (MAX_BANDWIDTH - MIN_BANDWIDTH);
 		}
 
 		public override void Resume () {
