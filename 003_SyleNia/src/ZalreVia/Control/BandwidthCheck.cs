@@ -30,8 +30,7 @@ namespace ZalreVia.Control
 		public string CheckConnectionStatus()
 		{
 			ZalreVia.Thirdparty.Reachability.Context = AppLogic.Context;
-			var wifi = ZalreVia.Thirdparty.Reachability.InternetConnectionStatus();
-			switch (wifi) {
+			switch (ZalreVia.Thirdparty.Reachability.InternetConnectionStatus()) {
 			case NetworkStatus.ReachableViaWiFiNetwork:
 				return "WiFi";
 			case NetworkStatus.ReachableViaCarrierDataNetwork:
@@ -123,9 +122,7 @@ namespace ZalreVia.Control
 			float timeTakenInSec = milliseconds / 1000.0f;  
 
 			//Size of page / time taken to load the page
-			float bandwidth = data / timeTakenInSec;  
-
-			return bandwidth;
+			return data / timeTakenInSec;
 		}
 	}
 }
