@@ -73,8 +73,7 @@ namespace ZalreVia.Control
 
 		public String GetCachedFilePath()
 		{
-			var path	= Path.Combine(AppLogic.PathToMyDocuments(), "customerMessage.xml");
-			return path;
+			return Path.Combine(AppLogic.PathToMyDocuments(), "customerMessage.xml");
 		}
 
 		public bool CheckForMessage()
