@@ -166,10 +166,9 @@ namespace ZalreVia.Control
 			}
 
 
-			var minRelease		= this.UpperRelease;
 			Version appVersion	= Version.Parse(AppLogic.Instance.GlobalConfig.AppVersion);
-			Version minVersion	= Version.Parse(minRelease);
-			int versionCheck	= appVersion.CompareTo(minVersion);
+			Version upperVersion	= Version.Parse(this.UpperRelease);
+			int versionCheck	= appVersion.CompareTo(upperVersion);
 			var now				= DateTime.Now;
 			this.IsActive		= versionCheck < 0 && this.StartTime <= now && this.EndTime >= now;
 		}
