@@ -32,7 +32,7 @@ namespace ZalreVia.Control
 				var request = new JsonObject { { "device", token }, { "app", appName },{"sandbox", sandbox} };
 				AppLogic.Instance.WebRequestHandler.LoadStringFromURLPost(url,
 																		  new NameValueCollection { { "request", request.ToString() } },
-																		  new Action<string>((data) => {
+																		  (data) => {
 																			  if (data != null && data.Length > 0)
 																			  {
 																				  var serverResponse = JsonValue.Parse(data);
@@ -46,7 +46,7 @@ namespace ZalreVia.Control
 																					  NonBlockingConsole.WriteLine("NEW Push Notifications was NOT register: {0} error: {1}", token, data);
 																				  }
 																			  }
-																		  }));
+																		  });
 			}
 			else
 			{
