@@ -13,7 +13,7 @@ namespace SyleNia.UI
 {
 	public class SubscriptionButtonFragment : ResumableFragment
 	{
-		private Button subscibeButton;
+		private Button subscribeButton;
 		public Button loginButton;
 		private View view;
 		private Dialog dialog;
@@ -25,23 +25,23 @@ namespace SyleNia.UI
 		public override View OnCreateView (LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
 			this.view = inflater.Inflate(Resource.Layout.SubscriptionButton, container, false);
-			this.subscibeButton = this.view.FindViewById<Button> (Resource.Id.subscribebutton);
+			this.subscribeButton = this.view.FindViewById<Button> (Resource.Id.subscribebutton);
 			this.loginButton = this.view.FindViewById<Button> (Resource.Id.loginButton);
-			if (subscibeButton != null && AppLogic.Instance.GlobalConfig != null)
+			if (subscribeButton != null && AppLogic.Instance.GlobalConfig != null)
 			{
-				subscibeButton.Text = AppLogic.Instance.GlobalConfig.GetStrings().GetString("buttonSubscription");
+				subscribeButton.Text = AppLogic.Instance.GlobalConfig.GetStrings().GetString("buttonSubscription");
 				Typeface tf = Typeface.CreateFromAsset(Activity.Assets,"fonts/orbit_bo.ttf");
-				subscibeButton.SetTypeface(tf, Android.Graphics.TypefaceStyle.Normal);
+				subscribeButton.SetTypeface(tf, Android.Graphics.TypefaceStyle.Normal);
 
 				this.loginButton.Text = "Login";
 				this.loginButton.Click += this.HandleLoginClicked;
-				this.subscibeButton.Click += HandleClick;
+				this.subscribeButton.Click += HandleClick;
 			}
 			else
 			{
 				NonBlockingConsole.WriteLine ("SubscriptionButtonFragment strage null state !!!!!");
 			}
-			subscibeButton.Visibility = ViewStates.Gone;
+			subscribeButton.Visibility = ViewStates.Gone;
 			//Hide by default
 			view.Visibility = ViewStates.Gone;
 			return view;
@@ -87,9 +87,9 @@ namespace SyleNia.UI
 		public override void OnDestroyView ()
 		{
 			base.OnDestroyView ();
-			UIUtils.ClearAndDispose (this.view, this.subscibeButton, this.loginButton);
+			UIUtils.ClearAndDispose (this.view, this.subscribeButton, this.loginButton);
 			this.view = null;
-			this.subscibeButton = this.loginButton = null;
+			this.subscribeButton = this.loginButton = null;
 		}
 
 		public override void Resume ()
