@@ -8,7 +8,7 @@ namespace ZalreVia
 
 		void UnregisterPush ();
 
-		void RegisteredSuccessFull (string token);
+		void RegisteredSuccessfully (string token);
 
 		void FailedToRegister (Exception e);
 	}

@@ -22,7 +22,7 @@ namespace SyleNia.Control
 		{
 			if (!AppLogic.Instance.PushDisabled)
 			{
-				OffUiThread(() => RegisteredSuccessFull(InstanceID.GetInstance(context).GetToken(SENDER_ID, GoogleCloudMessaging.InstanceIdScope)));
+				OffUiThread(() => RegisteredSuccessfully(InstanceID.GetInstance(context).GetToken(SENDER_ID, GoogleCloudMessaging.InstanceIdScope)));
 			}
 		}
 

@@ -22,7 +22,7 @@ namespace ZalreVia.Control
 		}
 
 
-		public void RegisteredSuccessFull(string token)
+		public void RegisteredSuccessfully(string token)
 		{
 			NonBlockingConsole.WriteLine("Push Notifications found: {0}", token);
 
