@@ -166,9 +166,10 @@ namespace ZalreVia.Control
 			}
 
 
+			var minRelease		= this.UpperRelease;
 			Version appVersion	= Version.Parse(AppLogic.Instance.GlobalConfig.AppVersion);
-			Version upperVersion	= Version.Parse(this.UpperRelease);
-			int versionCheck	= appVersion.CompareTo(upperVersion);
+			Version minVersion	= Version.Parse(minRelease);
+			int versionCheck	= appVersion.CompareTo(minVersion);
 			var now				= DateTime.Now;
 			this.IsActive		= versionCheck < 0 && this.StartTime <= now && this.EndTime >= now;
 		}
