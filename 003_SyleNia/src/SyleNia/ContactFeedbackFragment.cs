@@ -136,10 +136,9 @@ namespace SyleNia
 			
 			topicLayoutParams=layout.LayoutParameters;
 			
-			int width=topicLayoutParams.Width;
 			int height=topicLayoutParams.Height;
 			
-			FrameLayout.LayoutParams lp =new FrameLayout.LayoutParams(-1,-2);
+			FrameLayout.LayoutParams lp =new FrameLayout.LayoutParams(ViewGroup.LayoutParams.MatchParent,ViewGroup.LayoutParams.WrapContent);
 			
 
 			BUTTON_SPACING_X=(int)TypedValue.ApplyDimension(ComplexUnitType.Dip,110,view.Context.Resources.DisplayMetrics);
@@ -172,8 +171,8 @@ namespace SyleNia
 				layout.AddView(button,lp);
 				button.Tag=i;
 				buttonList.Add(button);
-				button.Click+=(sender,e)=>{RadioButton tmp=sender as RadioButton;
-											int tag=Convert.ToInt32(tmp.Tag.ToString());
+				button.Click+=(sender,e)=>{RadioButton clickedButton=sender as RadioButton;
+											int tag=Convert.ToInt32(clickedButton.Tag.ToString());
 											TopicClickedAction(tag);
 										  };
 			
@@ -182,7 +181,7 @@ namespace SyleNia
 			}
 		
 			topicLayoutParams.Height=height;
-			(buttonList[0] as RadioButton).Checked=true;
+			buttonList[0].Checked=true;
 			
 			messageEditText=view.FindViewById<EditText>(Resource.Id.messageEditText);
 			messageEditText.Tag=2;
@@ -244,7 +243,7 @@ namespace SyleNia
             
 		}
 		
-		void HandleKeyPress1 (object sender, View.KeyEventArgs e)
+		void HandleNameKeyPress (object sender, View.KeyEventArgs e)
 		{
 			e.Handled = false;
 			if (e.Event.Action == KeyEventActions.Down && e.KeyCode == Keycode.Enter) {
@@ -264,12 +263,12 @@ namespace SyleNia
 			ContactAndFeedbackLoadedDictionary[NAME_LOADED]=nameEditText.Text;
 		}
 		
-		void HandlEmailFocusChange (object sender, View.FocusChangeEventArgs e)
+		void HandleEmailFocusChange (object sender, View.FocusChangeEventArgs e)
 		{
 			ContactAndFeedbackLoadedDictionary[EMAIL_LOADED]=emailEditText.Text;
 		}
 		
-		void HandleKeyPress (object sender, View.KeyEventArgs e)
+		void HandleEmailKeyPress (object sender, View.KeyEventArgs e)
 		{
 			e.Handled = false;
 			if (e.Event.Action == KeyEventActions.Down && e.KeyCode == Keycode.Enter) {
@@ -310,9 +309,9 @@ namespace SyleNia
 			for(int i=0;i<AppLogic.Instance.TopicsArray.Count;i++)
 			{
                 if(i==tag)
-					(buttonList[tag] as RadioButton).Checked=true;
+					buttonList[tag].Checked=true;
 				else
-				    (buttonList[i] as RadioButton).Checked=false;
+				    buttonList[i].Checked=false;
 			}
 			ContactAndFeedbackLoadedDictionary[TOPIC_LOADED]=AppLogic.Instance.ContactFormDictionary[AppLogic.Instance.TopicsArray[tag]];
 			
@@ -330,22 +329,22 @@ namespace SyleNia
 			{
 				var silkHash=AppLogic.Instance.GlobalConfig.GetBaseSilkUrl();
 				
-			    string url=silkHash.GetString("baseurl")+(silkHash.GetString("s_addToContact") as String);
+			    string url=silkHash.GetString("baseurl")+silkHash.GetString("s_addToContact");
            
                NameValueCollection parameters;
-				 parameters = new NameValueCollection (){{silkHash.GetString("p_emailSender"), ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String},
-        											    {silkHash.GetString("p_message"), ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String},
-														{silkHash.GetString("p_platform"), PLATFORM as String},
-														{silkHash.GetString("p_topic"), ContactAndFeedbackLoadedDictionary[TOPIC_LOADED] as String},
-														{silkHash.GetString("p_customerCode"), ContactAndFeedbackLoadedDictionary[NAME_LOADED] as String},
+				 parameters = new NameValueCollection (){{silkHash.GetString("p_emailSender"), ContactAndFeedbackLoadedDictionary[EMAIL_LOADED]},
+        											    {silkHash.GetString("p_message"), ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED]},
+														{silkHash.GetString("p_platform"), PLATFORM},
+														{silkHash.GetString("p_topic"), ContactAndFeedbackLoadedDictionary[TOPIC_LOADED]},
+														{silkHash.GetString("p_customerCode"), ContactAndFeedbackLoadedDictionary[NAME_LOADED]},
 														{"product", "CA"}};
 
 				AppLogic.Instance.WebRequestHandler.LoadStringFromURL(url,parameters,(data)=>
 				                                                      {
 																		if(data!=null)
 																		{
-						                                                      XDocument config = XDocument.Parse (data);
-                                                                              XElement dataelement = config.Element ("contactElement");
+						                                                      XDocument document = XDocument.Parse (data);
+                                                                              XElement dataelement = document.Element ("contactElement");
                 						
                                                                               Dictionary<String,String > res = new Dictionary<String,String>();
                 						
@@ -358,10 +357,10 @@ namespace SyleNia
 																				String alertTitle = String.Empty;
 																				String alertMessage = String.Empty;
                 						
-																				if((res["resultCode"] as String)!="S_100")
+																				if(res["resultCode"]!="S_100")
 																				 {
                     																alertTitle = AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelErrorMessage");
-                    																alertMessage =AppLogic.Instance.ContactFormErrorsDictionary[res["resultCode"]] as String;
+                    																alertMessage =AppLogic.Instance.ContactFormErrorsDictionary[res["resultCode"]];
 																					
 																				 }
 																				else
@@ -385,7 +384,7 @@ namespace SyleNia
                                                                                 alert.SetPositiveButton (AppLogic.Instance.GlobalConfig.GetStrings().GetString("buttonClose"), 
                                                                                                          delegate(object obj,DialogClickEventArgs events) 
 						                                                                                         {
-																													if(res["resultCode"] as String =="S_100")
+																													if(res["resultCode"] =="S_100")
                                      																			 		     CloseButtonClicked();
                                                                                                           });
 
@@ -403,18 +402,18 @@ namespace SyleNia
 			  
 			  String alertTitle = AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelErrorMessage");
 			  
-			if ((ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String).Length <= 3 && (ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String).Length <= 3)
+			if (ContactAndFeedbackLoadedDictionary[EMAIL_LOADED].Length <= 3 && ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED].Length <= 3)
                 alertText =  AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelContactsPleaseEnterMailNameMsg");
 			
 		    else
 		   {
-              	if ((ContactAndFeedbackLoadedDictionary[EMAIL_LOADED] as String).Length <= 3) 
+              	if (ContactAndFeedbackLoadedDictionary[EMAIL_LOADED].Length <= 3) 
 					alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelEmailAddressError");
                 
-            	else if ((ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED] as String).Length <= 3)
+            	else if (ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED].Length <= 3)
                 	alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelMessageError");
                 
-                else if ((ContactAndFeedbackLoadedDictionary[NAME_LOADED] as String).Length <= 3)
+                else if (ContactAndFeedbackLoadedDictionary[NAME_LOADED].Length <= 3)
                 	alertText =AppLogic.Instance.GlobalConfig.GetStrings().GetString("labelContactsPleaseEnterName");
 			
 			}
@@ -446,12 +445,11 @@ namespace SyleNia
 			emailEditText.Text=string.Empty;
 			nameEditText.Text=string.Empty;
 			
-			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[4] as SettingsFragment;
+			settingsfragment=(FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).TAB_FRAGMENTS[(int)TabsFragment.MenuTab.SETTINGS] as SettingsFragment;
 			settingsfragment.scrollview.Visibility=ViewStates.Visible;
 			(settingsfragment).SetHardMenu(true);
 			
-			var manager=FragmentManager;
-			var transaction=manager.BeginTransaction();
+			var transaction=FragmentManager.BeginTransaction();
 			
 			transaction.Remove(this);
 
@@ -467,10 +465,10 @@ namespace SyleNia
 		
 		public override void  Resume()
 		{
-			emailEditText.KeyPress+=HandleKeyPress;
-			emailEditText.FocusChange+=HandlEmailFocusChange;
+			emailEditText.KeyPress+=HandleEmailKeyPress;
+			emailEditText.FocusChange+=HandleEmailFocusChange;
 		
-			nameEditText.KeyPress+=HandleKeyPress1;
+			nameEditText.KeyPress+=HandleNameKeyPress;
 			nameEditText.FocusChange+=HandleNameFocusChange;
 
 			messageEditText.FocusChange+=HandleMessageFocusChange;
@@ -486,10 +484,10 @@ namespace SyleNia
             if (inputManager!=null)
                 inputManager.HideSoftInputFromWindow(messageEditText.WindowToken, 0);
 			
-			emailEditText.KeyPress-=HandleKeyPress;
-			emailEditText.FocusChange-=HandlEmailFocusChange;
+			emailEditText.KeyPress-=HandleEmailKeyPress;
+			emailEditText.FocusChange-=HandleEmailFocusChange;
 		
-			nameEditText.KeyPress-=HandleKeyPress1;
+			nameEditText.KeyPress-=HandleNameKeyPress;
 			nameEditText.FocusChange-=HandleNameFocusChange;
 			
 			messageEditText.FocusChange-=HandleMessageFocusChange;

@@ -108,7 +108,7 @@ namespace SyleNia.UI
             SetTextFontAndColor(versionName, Color.White, 16f, GlobalConstants.Font.SKY_TEXT_MEDIUM);
             this.versionName.Text = this.Activity.PackageManager.GetPackageInfo("de.sky.ca", Android.Content.PM.PackageInfoFlags.Activities).VersionName;
 
-            RelativeLayout.LayoutParams layoutParams = new RelativeLayout.LayoutParams(-2, -2);
+            RelativeLayout.LayoutParams layoutParams = new RelativeLayout.LayoutParams(RelativeLayout.LayoutParams.WrapContent, RelativeLayout.LayoutParams.WrapContent);
             int left = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 5f, view.Context.Resources.DisplayMetrics);
             int topMargin = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 500f, view.Context.Resources.DisplayMetrics);
             int right = (int)TypedValue.ApplyDimension(ComplexUnitType.Dip, 5f, view.Context.Resources.DisplayMetrics);
@@ -175,8 +175,7 @@ namespace SyleNia.UI
 
         private void list_ItemClick(object sender, AdapterView.ItemClickEventArgs e)
         {
-            var pos = e.Position;
-            ListItemClickAction(pos);
+            ListItemClickAction(e.Position);
         }
 
         public async void ListItemClickAction(int pos)
@@ -193,8 +192,7 @@ namespace SyleNia.UI
 
             this.scrollview.Visibility = ViewStates.Invisible;
             string title = (SettingsContentListView.Adapter as SettingsAdapter)[pos];
-            var fragmentManager = this.FragmentManager;
-            var fragmentTransaction = fragmentManager.BeginTransaction();
+            var fragmentTransaction = this.FragmentManager.BeginTransaction();
             if (FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) is SettingsSubFragment)
             {
                 if ((FragmentManager.FindFragmentById(Resource.Id.settings_fragment_root) as SettingsSubFragment).IsAdded)
@@ -411,12 +409,12 @@ namespace SyleNia.UI
             if (this.timer != null)
             {
                 this.running = false;
-                this.timer.Change(-1, -1);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
 
             if (this.stopTimer != null)
             {
-                this.stopTimer.Change(-1, -1);
+                this.stopTimer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
@@ -474,7 +472,7 @@ namespace SyleNia.UI
             {
                 private View outer;
                 private TextView serviceNameTextView;
-                private ImageView arrowrImageView;
+                private ImageView arrowImageView;
 
                 public SettingsViewWrapper(View outer)
                 {
@@ -484,10 +482,10 @@ namespace SyleNia.UI
                 protected override void Dispose(bool disposing)
                 {
                     base.Dispose(disposing);
-                    UIUtils.ClearAndDispose(this.serviceNameTextView, this.arrowrImageView);
+                    UIUtils.ClearAndDispose(this.serviceNameTextView, this.arrowImageView);
 
                     this.serviceNameTextView = null;
-                    this.arrowrImageView = null;
+                    this.arrowImageView = null;
                     this.outer = null;
                 }
 
@@ -507,15 +505,15 @@ namespace SyleNia.UI
                 }
 
 
-                public ImageView ArrowrImageView
+                public ImageView ArrowImageView
                 {
                     get
                     {
-                        if (arrowrImageView == null)
+                        if (arrowImageView == null)
                         {
-                            arrowrImageView = (outer.FindViewById(Resource.Id.arrowImageView)) as ImageButton;
+                            arrowImageView = (outer.FindViewById(Resource.Id.arrowImageView)) as ImageButton;
                         }
-                        return arrowrImageView;
+                        return arrowImageView;
                     }
                 }
             }
@@ -529,12 +527,12 @@ namespace SyleNia.UI
             }
         }
 
-        private void StartForceInvalidate(int timout)
+        private void StartForceInvalidate(int timeout)
         {
             this.StartForceInvalidate();
             if (this.stopTimer != null)
             {
-                this.stopTimer.Change(timout, 0);
+                this.stopTimer.Change(timeout, 0);
             }
         }
 
@@ -551,13 +549,13 @@ namespace SyleNia.UI
             if (this.stopTimer != null && this.timer != null)
             {
                 this.running = false;
-                this.timer.Change(-1, -1);
+                this.timer.Change(Timeout.Infinite, Timeout.Infinite);
             }
         }
 
         private class CustomWebClient : WebViewClient
         {
-            private const int LOAD_INVALIDATE_TIMOUT = 20000;
+            private const int LOAD_INVALIDATE_TIMEOUT = 20000;
 
             private SettingsFragment fragment;
             public CustomWebClient(SettingsFragment fragment)
@@ -585,7 +583,7 @@ namespace SyleNia.UI
                 base.OnLoadResource(view, url);
                 if (this.fragment != null)
                 {
-                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    this.fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMEOUT);
                 }
             }
 
@@ -594,7 +592,7 @@ namespace SyleNia.UI
                 base.OnPageFinished(view, url);
                 if (this.fragment != null)
                 {
-                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    this.fragment.StopInvalidate(LOAD_INVALIDATE_TIMEOUT);
                 }
             }
         }
