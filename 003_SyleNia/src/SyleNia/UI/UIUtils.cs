@@ -166,7 +166,7 @@ namespace SyleNia.UI
                     {
                         (obj as BitmapDrawable).SetCallback(null);
                     }
-                    ((IDisposable)obj).Dispose();
+                    obj.Dispose();
                 }
             }
         }
@@ -227,13 +227,12 @@ namespace SyleNia.UI
 
             float imageScaleRatio = (float)background.Height / (float)image.Height;
             float diff = (imageScaleRatio * image.Width - background.Width) / 2;
-            Bitmap output = null;
 
             Size finalSize = new Size(overlay.Width, overlay.Height);
 
-            Bitmap tmp = imageToRender == null ? Bitmap.CreateBitmap(finalSize.Width, finalSize.Height, Bitmap.Config.Argb8888) : imageToRender;
+            Bitmap output = imageToRender == null ? Bitmap.CreateBitmap(finalSize.Width, finalSize.Height, Bitmap.Config.Argb8888) : imageToRender;
 
-            using (Canvas canvas = new Canvas(tmp))
+            using (Canvas canvas = new Canvas(output))
             {
                 using (Rect frameDim = new Rect(0, 0, overlay.Width, overlay.Height))
                 {
@@ -269,7 +268,6 @@ namespace SyleNia.UI
                 }
             }
 
-            output = tmp;
             return output;
         }
 
