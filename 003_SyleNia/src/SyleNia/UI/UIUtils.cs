@@ -28,14 +28,14 @@ namespace SyleNia.UI
 
         private static Paint DEFAULT_PAINT = new Paint(PaintFlags.FilterBitmap | PaintFlags.Dither | PaintFlags.AntiAlias);
 		private static Paint CLIPPING_PAINT = new Paint(PaintFlags.AntiAlias);
-        private static Paint FONT_COLOR = new Paint(PaintFlags.AntiAlias);
+        private static Paint FONT_PAINT = new Paint(PaintFlags.AntiAlias);
 
         static UIUtils()
         {
             DEFAULT_PAINT.Alpha = 255;
             
-            FONT_COLOR.TextSize = 24;            
-            FONT_COLOR.Color = Android.Graphics.Color.White;
+            FONT_PAINT.TextSize = 24;            
+            FONT_PAINT.Color = Android.Graphics.Color.White;
             CLIPPING_PAINT.SetXfermode(new PorterDuffXfermode(PorterDuff.Mode.DstIn));
         }
 
@@ -217,7 +217,7 @@ namespace SyleNia.UI
             return previewUrl.Replace("preview", replacement);
         }
 
-        private const int TUMB_IMAGE_OFFSET = 1;
+        private const int THUMB_IMAGE_OFFSET = 1;
         public static Bitmap RenderThumbnail(Bitmap imageToRender, Bitmap image, Bitmap background, Bitmap overlay, Size offset = default(Size), Bitmap rightEdgeImage = null, Size edgeOffset = default(Size))
         {
             if (overlay.Width == 0 || overlay.Height == 0 || overlay.IsRecycled || background.IsRecycled || image == null || image.IsRecycled)
@@ -238,7 +238,7 @@ namespace SyleNia.UI
                 {
                     using (Rect backDim = new Rect(0, 0, background.Width, background.Height))
                     {
-                        using (Rect imgDim = new Rect((diff < 0) ? (int)(diff + TUMB_IMAGE_OFFSET) : -(int)(diff + TUMB_IMAGE_OFFSET), TUMB_IMAGE_OFFSET, (int)(-(2 * (diff + TUMB_IMAGE_OFFSET)) + image.Width * imageScaleRatio), background.Height - 2 * TUMB_IMAGE_OFFSET))
+                        using (Rect imgDim = new Rect((diff < 0) ? (int)(diff + THUMB_IMAGE_OFFSET) : -(int)(diff + THUMB_IMAGE_OFFSET), THUMB_IMAGE_OFFSET, (int)(-(2 * (diff + THUMB_IMAGE_OFFSET)) + image.Width * imageScaleRatio), background.Height - 2 * THUMB_IMAGE_OFFSET))
                         {
                             using (Rect bmpRect = new Rect(0, 0, image.Width, image.Height))
                             {
@@ -254,9 +254,9 @@ namespace SyleNia.UI
                                 {
                                     using (Rect rightEdgeImageDim = new Rect(0, 0, rightEdgeImage.Width, rightEdgeImage.Height))
                                     {
-                                        int lef = frameDim.Width() - rightEdgeImage.Width - TUMB_IMAGE_OFFSET - offset.Width - edgeOffset.Width;
-                                        int top = frameDim.Height() - rightEdgeImage.Height - TUMB_IMAGE_OFFSET - offset.Height - edgeOffset.Height;
-                                        using (Rect frameRect = new Rect(lef, top, lef + rightEdgeImage.Width, top + rightEdgeImage.Height))
+                                        int left = frameDim.Width() - rightEdgeImage.Width - THUMB_IMAGE_OFFSET - offset.Width - edgeOffset.Width;
+                                        int top = frameDim.Height() - rightEdgeImage.Height - THUMB_IMAGE_OFFSET - offset.Height - edgeOffset.Height;
+                                        using (Rect frameRect = new Rect(left, top, left + rightEdgeImage.Width, top + rightEdgeImage.Height))
                                         {
                                             canvas.DrawBitmap(rightEdgeImage, rightEdgeImageDim, frameRect, DEFAULT_PAINT);
                                         }
