@@ -76,8 +76,8 @@ namespace SyleNia.UI {
       instanceCount++;
     }
 
-    public DetailsFragment SetBackFragment(Android.Support.V4.App.Fragment backFragement) {
-      base.BackFragment = backFragement;
+    public DetailsFragment SetBackFragment(Android.Support.V4.App.Fragment backFragment) {
+      base.BackFragment = backFragment;
       return this;
     }
 
@@ -228,10 +228,10 @@ namespace SyleNia.UI {
       HIGHLIGHT_IMG_TOP_INSET = (int)TypedValue.ApplyDimension (ComplexUnitType.Dip, 5, view.Context.Resources.DisplayMetrics);
       if (ButtonBackgroundImage == null) {
         var render = new StateListDrawable();
-        using (var pressedOverlay = ((BitmapDrawable)defImagePressed).GetConstantState().NewDrawable()) {
+        using (var pressedOverlay = defImagePressed.GetConstantState().NewDrawable()) {
           render.AddState(PRESS_STATE, pressedOverlay);
         }
-        using (var defOverlay = ((BitmapDrawable)defImageNormal).GetConstantState().NewDrawable()) {
+        using (var defOverlay = defImageNormal.GetConstantState().NewDrawable()) {
           render.AddState(WILD_CARD, defOverlay);
         }
 
@@ -426,10 +426,8 @@ namespace SyleNia.UI {
       if (View == null || image == null || image.Handle == IntPtr.Zero)
         return;
 
-      var bitmap = image;
-
       bigImageButton.SetImageDrawable(ButtonBackgroundImage);
-      using (var drawable = new BitmapDrawable(base.Resources, bitmap)) {
+      using (var drawable = new BitmapDrawable(base.Resources, image)) {
         using (var render = new StateListDrawable()) {
           Drawable normalResult = null;
           if(TopEntry is ZalreVia.Control.Tops.TopClipsEntry) {
@@ -478,9 +476,8 @@ namespace SyleNia.UI {
       if (View == null)
         return;
 
-      var imgBitmap = image;
       bigImageButton.SetImageDrawable(ButtonBackgroundImage);
-      using (var drawable = new BitmapDrawable(base.Resources, imgBitmap)) {
+      using (var drawable = new BitmapDrawable(base.Resources, image)) {
         using (var render = new StateListDrawable()) {
           Drawable normalResult = drawable;
 
@@ -545,8 +542,7 @@ namespace SyleNia.UI {
     void HandleBigImageButton(object sender, EventArgs e) {
       promoPageFragment.SetLiveEvent(LiveEvent);
 
-      var fragmentManager = FragmentManager;
-      var fragmentTransaction = fragmentManager.BeginTransaction();
+      var fragmentTransaction = FragmentManager.BeginTransaction();
 
       fragmentTransaction.Add(Resource.Id.overlay_container, promoPageFragment);
       fragmentTransaction.SetTransition(Android.Support.V4.App.FragmentTransaction.TransitFragmentFade);
