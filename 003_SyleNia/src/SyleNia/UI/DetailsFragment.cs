@@ -202,7 +202,7 @@ namespace SyleNia.UI {
 
       closeButton = view.FindViewById<Button>(Resource.Id.details_close_button);
       closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.details_close_text);
-      closeTextView.SetTypeface(GlobalConstants.Font.ORBIT_BO, 0);
+      closeTextView.SetTypeface(GlobalConstants.Font.ORBIT_BO, TypefaceStyle.Normal);
       closeTextView.SetTextSize(ComplexUnitType.Sp, 11.5f);
       closeTextView.SetTextColor(Color.White);
 
@@ -215,9 +215,9 @@ namespace SyleNia.UI {
       channelImage = view.FindViewById<ImageView>(Resource.Id.details_channel_image);
       headLine = view.FindViewById<TextView>(Resource.Id.details_title);
       contentWebView = view.FindViewById<Android.Webkit.WebView>(Resource.Id.details_content);
-      headLine.SetTypeface(GlobalConstants.Font.SKY_TEXT_BOLD, 0);
+      headLine.SetTypeface(GlobalConstants.Font.SKY_TEXT_BOLD, TypefaceStyle.Normal);
       headLine.SetTextSize(ComplexUnitType.Sp, 18.5f);
-      dateTimeTextView.SetTypeface(GlobalConstants.Font.SKY_TEXT_MEDIUM, 0);
+      dateTimeTextView.SetTypeface(GlobalConstants.Font.SKY_TEXT_MEDIUM, TypefaceStyle.Normal);
 
       contentWebView.SetBackgroundColor(Color.Argb(0, 0, 0, 0));
       shareLayout = view.FindViewById(Resource.Id.details_share_layout);
