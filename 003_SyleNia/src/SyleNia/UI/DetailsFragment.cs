@@ -96,8 +96,8 @@ namespace SyleNia.UI {
       return this;
     }
 
-    static readonly Size offset1 = new Size(0, 0);
-    static readonly Size offset2 = new Size(-1, 2);
+    static readonly Size thumbnailOffset = new Size(0, 0);
+    static readonly Size rightEdgeOffset = new Size(-1, 2);
 
     public override void OnCreate(Bundle savedInstanceState) {
       base.OnCreate(savedInstanceState);
@@ -375,7 +375,7 @@ namespace SyleNia.UI {
         ImageCache.INSTANCE.LoadImage(bigImageButton, LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL,
           () => LiveEvent != null ? LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL : string.Empty,
           HandleLiveImageLoaded,
-          (Bitmap image, Bitmap modImg) => cachedImage = UIUtils.RenderThumbnail(modImg, image, maskImage.Bitmap, tileLiveImage.Bitmap, offset1, rightEdgeImage.Bitmap, offset2),
+          (Bitmap image, Bitmap modImg) => cachedImage = UIUtils.RenderThumbnail(modImg, image, maskImage.Bitmap, tileLiveImage.Bitmap, thumbnailOffset, rightEdgeImage.Bitmap, rightEdgeOffset),
           cachedImage,
           false,
           (detailImageTokenSource = new CancellationTokenSource()).Token,
