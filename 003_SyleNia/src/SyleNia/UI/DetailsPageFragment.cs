@@ -43,7 +43,7 @@ namespace SyleNia {
             private View view;
             private IList<LiveEventWithSection> liveEvents = null;
             private IList<TopEntry> topEvents = null;
-            private IList<TopEntry> newEvents = null;
+            private IList<TopEntry> newTopEvents = null;
             private IList<LiveEventWithSection> newLiveEvents = null;
             private DetailsPageViewer detailsPageViewer;
 
@@ -55,8 +55,8 @@ namespace SyleNia {
 
             private int startIndex { get; set; }
 
-            public DetailsPageFragment SetDetailsPageFragment(Android.Support.V4.App.Fragment backFragement) {
-                this.BackFragment = backFragement;
+            public DetailsPageFragment SetDetailsPageFragment(Android.Support.V4.App.Fragment backFragment) {
+                this.BackFragment = backFragment;
                 return this;
             }
 
@@ -120,7 +120,7 @@ namespace SyleNia {
                 view = null;
                 liveEvents = null;
                 topEvents = null;
-                newEvents = null;
+                newTopEvents = null;
                 newLiveEvents = null;
                 
                 System.GC.Collect();
@@ -148,14 +148,14 @@ namespace SyleNia {
                 }
 
                 public override Android.Support.V4.App.Fragment GetItem(int position) {
-                    DetailsFragment fragment = new DetailsFragment();
-                    fragment.First = position == 0;
-                    fragment.Last = position == Count - 1;
+                    DetailsFragment detailsFragment = new DetailsFragment();
+                    detailsFragment.First = position == 0;
+                    detailsFragment.Last = position == Count - 1;
                     if (this.fragment.liveEvents != null) {
-                        return fragment.SetBackFragment(this.fragment).SetLiveEvent(this.fragment.liveEvents[position]);
+                        return detailsFragment.SetBackFragment(this.fragment).SetLiveEvent(this.fragment.liveEvents[position]);
                     }
                     else {
-                        return fragment.SetBackFragment(this.fragment).SetTopEntry(this.fragment.topEvents[position]);
+                        return detailsFragment.SetBackFragment(this.fragment).SetTopEntry(this.fragment.topEvents[position]);
                     }
                 }
 
@@ -192,14 +192,14 @@ namespace SyleNia {
                         return;
                     }
 
-                    if (newEvents != null || newLiveEvents != null) {
-                        if (newEvents != null) {
-                            TopEvents = newEvents;
+                    if (newTopEvents != null || newLiveEvents != null) {
+                        if (newTopEvents != null) {
+                            TopEvents = newTopEvents;
                         }
                         else {
                             LiveEvents = newLiveEvents;
                         }
-                        newEvents = null;
+                        newTopEvents = null;
                         newLiveEvents = null;
                         ((detailsPageViewer.Adapter as DetailsFragmentStatePagerAdapter)).NotifyDataSetChanged();
                     }
@@ -219,7 +219,7 @@ namespace SyleNia {
             }
 
             public void SetNewTopEvents(IList<TopEntry> events) {
-                newEvents = events;
+                newTopEvents = events;
             }
 
             public void SetLiveEvents(IList<LiveEventWithSection> liveEvents) {
