@@ -201,7 +201,7 @@ namespace SyleNia {
                         }
                         newTopEvents = null;
                         newLiveEvents = null;
-                        ((detailsPageViewer.Adapter as DetailsFragmentStatePagerAdapter)).NotifyDataSetChanged();
+                        detailsPageViewer.Adapter.NotifyDataSetChanged();
                     }
                     detailsPageViewer.RequestLayout();
                     detailsPageViewer.SetCurrentItem(startIndex, true);
