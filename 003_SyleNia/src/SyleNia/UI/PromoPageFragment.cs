@@ -45,8 +45,8 @@ namespace SyleNia.UI
 			view = null;
 		}
 
-		public PromoPageFragment SetBackFragment(Android.Support.V4.App.Fragment backFragement){
-			BackFragment = backFragement;
+		public PromoPageFragment SetBackFragment(Android.Support.V4.App.Fragment backFragment){
+			BackFragment = backFragment;
 			return this;
 		}
 		public PromoPageFragment SetLiveEvent(LiveEventWithSection liveEvent){
@@ -76,7 +76,7 @@ namespace SyleNia.UI
 			cachedImage = Bitmap.CreateBitmap(TILE_SIZE.Width, TILE_SIZE.Height, Bitmap.Config.Argb8888);
 
 			closeButton = view.FindViewById<Button>(Resource.Id.btnClose);
-			closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.txtClose) as LetterSpacingTextView;
+			closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.txtClose);
 			closeTextView.SetTypeface(ZalreVia.UI.GlobalConstants.Font.ORBIT_BO, TypefaceStyle.Normal);
 			closeTextView.SetTextSize(ComplexUnitType.Dip, 11.5f);
 			closeTextView.SetTextColor(Color.White);
@@ -144,8 +144,7 @@ namespace SyleNia.UI
 		}
 
 		private void HandleCloseButtonClick(object sender, EventArgs e) {
-			var fragmentManager = FragmentManager;
-			var transaction = fragmentManager.BeginTransaction();
+			var transaction = FragmentManager.BeginTransaction();
 			transaction.Remove (this);
 			transaction.SetTransition (Android.Support.V4.App.FragmentTransaction.TransitFragmentFade);
 			transaction.DisallowAddToBackStack();
