@@ -36,7 +36,7 @@ namespace SyleNia.UI
 		private bool openFilter;
 		private bool restoreFilterState;
 
-		private FilterOverlayFragment filterOverlayfragment;
+		private FilterOverlayFragment filterOverlayFragment;
 
 		private View view;
 
@@ -50,13 +50,13 @@ namespace SyleNia.UI
 		    OmnitureHelper.TrackState("liveplaner");
 		}
 
-		private void HandleChannelsLoaded(ReadOnlyCollection<LiveEventChannel> liveEventChannel) 
+		private void HandleChannelsLoaded(ReadOnlyCollection<LiveEventChannel> liveEventChannels) 
 		{
 		    if (View == null) 
 		    {
 		        return;
 		    }
-		    ((listview.Adapter as LiveListViewAdapter)).UpdateLiveChannel(liveEventChannel);
+		    ((listview.Adapter as LiveListViewAdapter)).UpdateLiveChannel(liveEventChannels);
 		    if (Activity != null) 
 		    {
 		        Activity.RunOnUiThread (() =>
@@ -118,7 +118,7 @@ namespace SyleNia.UI
 
 		    
 		    filterButton = view.FindViewById<ImageButton>(Resource.Id.filterbutton);
-		    filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragmentLive;
+		    filterOverlayFragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragmentLive;
 		    
 		    using (ProgressBar progress = new ProgressBar(inflater.Context))
 		    {
@@ -154,7 +154,7 @@ namespace SyleNia.UI
           filterButton = null;
           listview = null;
           view = null;
-          this.filterOverlayfragment = null;
+          this.filterOverlayFragment = null;
 		  headerTextView = null;
           LiveEvents = null;
 		}
@@ -166,17 +166,16 @@ namespace SyleNia.UI
 
 		private void filterPressed()
 		{
-		    Android.Support.V4.App.FragmentManager manager = FragmentManager;
-		    Android.Support.V4.App.FragmentTransaction transaction = manager.BeginTransaction();
+		    Android.Support.V4.App.FragmentTransaction transaction = FragmentManager.BeginTransaction();
 		    transaction.DisallowAddToBackStack();
 		    transaction.SetCustomAnimations(Resource.Animation.filter_slide_down, Resource.Animation.filter_slide_up);
-		    if (!filterOverlayfragment.IsAdded) 
+		    if (!filterOverlayFragment.IsAdded) 
 		    {
-		        transaction.Replace(Resource.Id.liveListView1, filterOverlayfragment, "filter_fragment");
+		        transaction.Replace(Resource.Id.liveListView1, filterOverlayFragment, "filter_fragment");
 		    } 
 		    else 
 		    {
-		        transaction.Remove(filterOverlayfragment);
+		        transaction.Remove(filterOverlayFragment);
 		    }
 		    transaction.Commit();
 		    openFilter = !openFilter;
@@ -202,11 +201,11 @@ namespace SyleNia.UI
 		public override void Resume()
 		{
 			filterButton.Click += HandleFilterClicked;
-			filterOverlayfragment.FilterSelected += HandleFilterSelected;
+			filterOverlayFragment.FilterSelected += HandleFilterSelected;
 			listview.ItemClick += HandleItemClick;
 			listview.RefreshActivated += HandleRefreshActivated;
 
-			filterOverlayfragment.FilterType = FilterOverlayFragment.FILTER_TYPE.LIVE;
+			filterOverlayFragment.FilterType = FilterOverlayFragment.FILTER_TYPE.LIVE;
 
 			LoadLiveEvents ();
 
@@ -224,7 +223,7 @@ namespace SyleNia.UI
 			filterButton.Click -= HandleFilterClicked;
 			listview.RefreshActivated -= HandleRefreshActivated;
 			listview.ItemClick -= HandleItemClick;
-			filterOverlayfragment.FilterSelected -= HandleFilterSelected;
+			filterOverlayFragment.FilterSelected -= HandleFilterSelected;
 		}
 
 		void HandleRefreshActivated (object sender, EventArgs e)
@@ -250,11 +249,11 @@ namespace SyleNia.UI
 
 		private void LoadLiveEvents(bool force = false)
 		{
-		    if (filterOverlayfragment != null) 
+		    if (filterOverlayFragment != null) 
 		    {
 		        AppLogic.Instance.LiveEventsLoader.GetLiveEventChannels(HandleChannelsLoaded, force);
                 AppLogic.Instance.LiveEventsLoader.GetSectionedEvents(OnSectionsLoaded, force, LiveEventSection.TYPE.ALL, filterCat);
-		        filterOverlayfragment.RefreshData();
+		        filterOverlayFragment.RefreshData();
 		    }
 		}
 		
@@ -266,15 +265,15 @@ namespace SyleNia.UI
 		    headerView.SetBackgroundResource(timeNow ?
 		                                     Resource.Drawable.live_gradient_bar_live : 
 		                                     Resource.Drawable.live_gradient_bar_upcoming);
-		    string currentTime = filterCat != null && filterCat.Id != null ? filterCat.Name : AppLogic.Instance.GlobalConfig.GetStrings().GetString(timeNow ? "labelNowLive" : timeToday ? "labelTodayLive" : "labelUpcomingLiveEvent");
-		    headerTextView.Text = currentTime;
+		    string headerTitle = filterCat != null && filterCat.Id != null ? filterCat.Name : AppLogic.Instance.GlobalConfig.GetStrings().GetString(timeNow ? "labelNowLive" : timeToday ? "labelTodayLive" : "labelUpcomingLiveEvent");
+		    headerTextView.Text = headerTitle;
 		    if (refresh && View != null)
 		    {
 		        (listview.Adapter as LiveListViewAdapter).NotifyDataSetChanged ();
 		    }
 		}
             
-		void HandleFilterSelected (int index, FilterCategory obj)
+		void HandleFilterSelected (int index, FilterCategory filterCategory)
 		{
 		    if (listview != null)
 		    {
@@ -288,7 +287,7 @@ namespace SyleNia.UI
 		    }
 		    if (index == 0) 
 		    {
-		        filterOverlayfragment.ResetSelection ();
+		        filterOverlayFragment.ResetSelection ();
 		        filterEnabled = false;
 		    }
 		    else 
@@ -296,7 +295,7 @@ namespace SyleNia.UI
 		        filterEnabled = true;
 		    }
 			    
-		    filterCat = obj;
+		    filterCat = filterCategory;
 			    
 		    LoadLiveEvents ();
 		    if (openFilter)
