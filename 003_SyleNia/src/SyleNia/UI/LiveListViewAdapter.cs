@@ -107,7 +107,7 @@ namespace SyleNia.UI
 				});
 		}
 
-        public void UpdateLiveChannel(ReadOnlyCollection<LiveEventChannel> liveEventChannel)
+        public void UpdateLiveChannel(ReadOnlyCollection<LiveEventChannel> liveEventChannels)
 		{
 			if (activity == null)
 				return;
@@ -117,7 +117,7 @@ namespace SyleNia.UI
 					if (activity == null)
 						return;
 						
-					channelList = liveEventChannel;
+					channelList = liveEventChannels;
 					NotifyDataSetChanged();
 				});
 		}
@@ -171,7 +171,7 @@ namespace SyleNia.UI
                 viewHolder.header = view.FindViewById<TextView>(Resource.Id.headertextView);
                 viewHolder.channel = view.FindViewById<ImageView>(Resource.Id.imageView2);
                 viewHolder.icon = view.FindViewById<ImageView>(Resource.Id.imageView1);
-                viewHolder.liveIdicator = view.FindViewById<LiveIndicatorView>(Resource.Id.liveIndicatorView1);
+                viewHolder.liveIndicator = view.FindViewById<LiveIndicatorView>(Resource.Id.liveIndicatorView1);
 
                 viewHolder.header.SetTypeface(ZalreVia.UI.GlobalConstants.Font.SKY_TEXT_MEDIUM, Android.Graphics.TypefaceStyle.Normal);
                 viewHolder.time.SetTypeface(ZalreVia.UI.GlobalConstants.Font.SKY_TEXT_MEDIUM,  Android.Graphics.TypefaceStyle.Normal);
@@ -188,7 +188,7 @@ namespace SyleNia.UI
             //# Lets first draw the proper template
             wrapper.icon.SetImageDrawable(defImageNormal);
 			wrapper.pos = position;
-            wrapper.liveIdicator.LiveIn = eventWithSection.LiveEvent.StartDate.Subtract(currentDate);
+            wrapper.liveIndicator.LiveIn = eventWithSection.LiveEvent.StartDate.Subtract(currentDate);
 
 			string imgUrl = null;
 			if(eventWithSection.LiveEvent.Pictures.Count > 0)

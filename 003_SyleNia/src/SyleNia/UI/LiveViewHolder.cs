@@ -19,7 +19,7 @@ namespace SyleNia.UI
         public string iconUrl;
         public ImageView icon;
         public Bitmap cachedImage;
-        public LiveIndicatorView liveIdicator;
+        public LiveIndicatorView liveIndicator;
         public int pos;
 
         System.Threading.Timer imageLoadingTimer;
@@ -42,14 +42,14 @@ namespace SyleNia.UI
         {
             base.Dispose(disposing);
 
-            UIUtils.ClearAndDispose(text, time, header, channel, icon, cachedImage, liveIdicator);
+            UIUtils.ClearAndDispose(text, time, header, channel, icon, cachedImage, liveIndicator);
             text = null;
             time = null;
             header = null;
             channel = null;
             icon = null;
             cachedImage = null;
-            liveIdicator = null;
+            liveIndicator = null;
             imgUrl = iconUrl = null;
 
             if (TokenSource != null)
@@ -85,9 +85,9 @@ namespace SyleNia.UI
                     if (adapter.activity == null)
                         return;
                     icon.SetImageBitmap(image);
-                }, (bitmap, resuedBmp) =>
+                }, (bitmap, reusedBmp) =>
                 {
-                    return cachedImage = UIUtils.RenderThumbnail(resuedBmp, bitmap, adapter.maskImage.Bitmap, adapter.tileImageDrawable.Bitmap, default(System.Drawing.Size), null, default(System.Drawing.Size));
+                    return cachedImage = UIUtils.RenderThumbnail(reusedBmp, bitmap, adapter.maskImage.Bitmap, adapter.tileImageDrawable.Bitmap, default(System.Drawing.Size), null, default(System.Drawing.Size));
                 }, cachedImage, false, (TokenSource = new System.Threading.CancellationTokenSource()).Token, oldToken);
 
             if (iconUrl != null)
