@@ -27,9 +27,9 @@ namespace SyleNia.UI
 		{
 			private FilterOverlayFragment filterOverlayFragment { get; set; }
 
-			public FilterAdapter (FilterOverlayFragment _FilterOverlayFragment)
+			public FilterAdapter (FilterOverlayFragment filterOverlayFragment)
 			{
-				this.filterOverlayFragment = _FilterOverlayFragment;
+				this.filterOverlayFragment = filterOverlayFragment;
 			}
 
 			protected override void Dispose (bool disposing)
@@ -49,8 +49,8 @@ namespace SyleNia.UI
 			public override long GetItemId (int position)
 			{
 				var item = filterOverlayFragment.filterItems [position];
-				var res = item != null ? item.Id : null;
-				return res != null ? res.GetHashCode () : long.MinValue;
+				var id = item != null ? item.Id : null;
+				return id != null ? id.GetHashCode () : long.MinValue;
 			}
 
 			public override FilterCategory this [int position]
@@ -102,7 +102,7 @@ namespace SyleNia.UI
 			private class FilterViewWrapper:Java.Lang.Object
 			{
 				Android.Views.View outer;
-				TextView categorytextView;
+				TextView categoryTextView;
 				ImageButton filterImageButtonOverlay;
 
 				public FilterViewWrapper (Android.Views.View outer)
@@ -113,8 +113,8 @@ namespace SyleNia.UI
 				protected override void Dispose (bool disposing)
 				{
 					base.Dispose (disposing);
-					UIUtils.ClearAndDispose(categorytextView, filterImageButtonOverlay);
-					categorytextView = null;
+					UIUtils.ClearAndDispose(categoryTextView, filterImageButtonOverlay);
+					categoryTextView = null;
 					filterImageButtonOverlay = null;
 					outer = null;
 				}
@@ -123,13 +123,13 @@ namespace SyleNia.UI
 				{
 					get 
 					{
-						if (categorytextView == null) 
+						if (categoryTextView == null) 
 						{
-							categorytextView = outer.FindViewById (Resource.Id.textView1) as TextView;
-							categorytextView.SetTypeface (ZalreVia.UI.GlobalConstants.Font.SKY_TEXT_MEDIUM, Android.Graphics.TypefaceStyle.Normal);
-							categorytextView.SetTextSize (Android.Util.ComplexUnitType.Pt, 7f);
+							categoryTextView = outer.FindViewById (Resource.Id.textView1) as TextView;
+							categoryTextView.SetTypeface (ZalreVia.UI.GlobalConstants.Font.SKY_TEXT_MEDIUM, Android.Graphics.TypefaceStyle.Normal);
+							categoryTextView.SetTextSize (Android.Util.ComplexUnitType.Pt, 7f);
 						}
-						return categorytextView;
+						return categoryTextView;
 					}
 				}
 				public ImageButton FilterSelectionImageButton 
@@ -268,8 +268,8 @@ namespace SyleNia.UI
             var newFilterItems = new List<FilterCategory>(3);
             var newsFilter = new DualFilterCategory { Name = AppLogic.Instance.GlobalConfig.GetSpecialNewsTitle(), Id = AppLogic.Instance.GlobalConfig.GetSpecialNewsCat() };
             var clipsFilter = new DualFilterCategory { Name = AppLogic.Instance.GlobalConfig.GetSpecialClipsTitle(), SecondId = AppLogic.Instance.GlobalConfig.GetSpecialClipsCat() };
-            var desFilter = new DualFilterCategory { Name = AppLogic.Instance.GlobalConfig.GetSpecialDescription(), Id = AppLogic.Instance.GlobalConfig.GetSpecialNewsCat(), SecondId = AppLogic.Instance.GlobalConfig.GetSpecialClipsCat() };
-            newFilterItems.Add(desFilter);
+            var descriptionFilter = new DualFilterCategory { Name = AppLogic.Instance.GlobalConfig.GetSpecialDescription(), Id = AppLogic.Instance.GlobalConfig.GetSpecialNewsCat(), SecondId = AppLogic.Instance.GlobalConfig.GetSpecialClipsCat() };
+            newFilterItems.Add(descriptionFilter);
             newFilterItems.Add(newsFilter);
             newFilterItems.Add(clipsFilter);
             Android.App.Application.SynchronizationContext.Post(delegate {
