@@ -25,16 +25,16 @@ namespace SyleNia.UI
         private View view;
         private RelativeLayout progressPane;
         private CustomWebClient webClient;
-        private CustomWebCromeClient webChromeClient;
+        private CustomWebChromeClient webChromeClient;
         private const int TOUCH_TIMEOUT = 5000;
 
         private System.Threading.Timer timer;
         private System.Threading.Timer stopTimer;
         private bool running;
 
-        private class CustomWebCromeClient : WebChromeClient
+        private class CustomWebChromeClient : WebChromeClient
         {
-            public CustomWebCromeClient(DatacenterFragment fragment) : base()
+            public CustomWebChromeClient(DatacenterFragment fragment) : base()
             {
             }
 
@@ -46,7 +46,7 @@ namespace SyleNia.UI
 
         private class CustomWebClient : WebViewClient
         {
-            private const int LOAD_INVALIDATE_TIMOUT = 20000;
+            private const int LOAD_INVALIDATE_TIMEOUT = 20000;
 
             private DatacenterFragment fragment;
 
@@ -76,7 +76,7 @@ namespace SyleNia.UI
                 base.OnLoadResource(view, url);
                 if (fragment != null)
                 {
-                    fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    fragment.StartForceInvalidate(LOAD_INVALIDATE_TIMEOUT);
                 }
             }
             public override void OnPageFinished(WebView view, string url)
@@ -85,7 +85,7 @@ namespace SyleNia.UI
                 if (fragment != null && fragment.progressPane != null)
                 {
                     fragment.progressPane.Visibility = ViewStates.Gone;
-                    fragment.StopInvalidate(LOAD_INVALIDATE_TIMOUT);
+                    fragment.StopInvalidate(LOAD_INVALIDATE_TIMEOUT);
                     fragment.AdaptSize();
                 }
             }
@@ -107,7 +107,7 @@ namespace SyleNia.UI
             webClient = new CustomWebClient (this);
             webView.SetWebViewClient(webClient);
 
-            webChromeClient = new CustomWebCromeClient(this);
+            webChromeClient = new CustomWebChromeClient(this);
             webView.SetWebChromeClient(webChromeClient);
 
             WebSettings webSettings = webView.Settings;
@@ -229,12 +229,12 @@ namespace SyleNia.UI
             }
         }
 
-        private void StartForceInvalidate(int timout)
+        private void StartForceInvalidate(int timeout)
         {
             StartForceInvalidate ();
             if (stopTimer != null) 
             {
-                stopTimer.Change (timout, 0);
+                stopTimer.Change (timeout, 0);
             }
         }
 
