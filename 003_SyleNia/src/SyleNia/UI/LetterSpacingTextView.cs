@@ -31,7 +31,7 @@ namespace SyleNia.UI
 		public LetterSpacingTextView (Context context, IAttributeSet attrs) : base (context, attrs)
 		{     }
 
-		public LetterSpacingTextView(IntPtr javaReference, JniHandleOwnership tranfer) : base(javaReference, tranfer)
+		public LetterSpacingTextView(IntPtr javaReference, JniHandleOwnership transfer) : base(javaReference, transfer)
 		{     }
 
 		public LetterSpacingTextView (Context context, IAttributeSet attrs, int defStyle) : base (context, attrs, defStyle)
