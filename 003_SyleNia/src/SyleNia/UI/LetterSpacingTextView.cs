@@ -39,7 +39,7 @@ namespace SyleNia.UI
 
 
 
-		private static bool Lollipop { get { return (int)Android.OS.Build.VERSION.SdkInt >= 21; } }
+		private static bool Lollipop { get { return (int)Android.OS.Build.VERSION.SdkInt >= (int)Android.OS.BuildVersionCodes.Lollipop; } }
 
 
 		public float GetLetterSpacing()
