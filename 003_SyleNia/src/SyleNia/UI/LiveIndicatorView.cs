@@ -197,8 +197,8 @@ namespace SyleNia.UI
 				int result = 0;
 				if (value.TotalDays >= 1)
 				{
-					int add = Convert.ToInt32(tokens[0]) + value.Hours;
-					if (add >= 24)
+					int startHour = Convert.ToInt32(tokens[0]) + value.Hours;
+					if (startHour >= 24)
 					{
 						result = (int)LiveIn.TotalDays + 1;
 					}
