@@ -76,8 +76,8 @@ namespace SyleNia.UI {
       instanceCount++;
     }
 
-    public DetailsFragment SetBackFragment(Android.Support.V4.App.Fragment backFragement) {
-      base.BackFragment = backFragement;
+    public DetailsFragment SetBackFragment(Android.Support.V4.App.Fragment backFragment) {
+      base.BackFragment = backFragment;
       return this;
     }
 
@@ -96,8 +96,8 @@ namespace SyleNia.UI {
       return this;
     }
 
-    static readonly Size offset1 = new Size(0, 0);
-    static readonly Size offset2 = new Size(-1, 2);
+    static readonly Size thumbnailOffset = new Size(0, 0);
+    static readonly Size rightEdgeOffset = new Size(-1, 2);
 
     public override void OnCreate(Bundle savedInstanceState) {
       base.OnCreate(savedInstanceState);
@@ -202,7 +202,7 @@ namespace SyleNia.UI {
 
       closeButton = view.FindViewById<Button>(Resource.Id.details_close_button);
       closeTextView = view.FindViewById<LetterSpacingTextView>(Resource.Id.details_close_text);
-      closeTextView.SetTypeface(GlobalConstants.Font.ORBIT_BO, 0);
+      closeTextView.SetTypeface(GlobalConstants.Font.ORBIT_BO, TypefaceStyle.Normal);
       closeTextView.SetTextSize(ComplexUnitType.Sp, 11.5f);
       closeTextView.SetTextColor(Color.White);
 
@@ -215,9 +215,9 @@ namespace SyleNia.UI {
       channelImage = view.FindViewById<ImageView>(Resource.Id.details_channel_image);
       headLine = view.FindViewById<TextView>(Resource.Id.details_title);
       contentWebView = view.FindViewById<Android.Webkit.WebView>(Resource.Id.details_content);
-      headLine.SetTypeface(GlobalConstants.Font.SKY_TEXT_BOLD, 0);
+      headLine.SetTypeface(GlobalConstants.Font.SKY_TEXT_BOLD, TypefaceStyle.Normal);
       headLine.SetTextSize(ComplexUnitType.Sp, 18.5f);
-      dateTimeTextView.SetTypeface(GlobalConstants.Font.SKY_TEXT_MEDIUM, 0);
+      dateTimeTextView.SetTypeface(GlobalConstants.Font.SKY_TEXT_MEDIUM, TypefaceStyle.Normal);
 
       contentWebView.SetBackgroundColor(Color.Argb(0, 0, 0, 0));
       shareLayout = view.FindViewById(Resource.Id.details_share_layout);
@@ -228,10 +228,10 @@ namespace SyleNia.UI {
       HIGHLIGHT_IMG_TOP_INSET = (int)TypedValue.ApplyDimension (ComplexUnitType.Dip, 5, view.Context.Resources.DisplayMetrics);
       if (ButtonBackgroundImage == null) {
         var render = new StateListDrawable();
-        using (var pressedOverlay = ((BitmapDrawable)defImagePressed).GetConstantState().NewDrawable()) {
+        using (var pressedOverlay = defImagePressed.GetConstantState().NewDrawable()) {
           render.AddState(PRESS_STATE, pressedOverlay);
         }
-        using (var defOverlay = ((BitmapDrawable)defImageNormal).GetConstantState().NewDrawable()) {
+        using (var defOverlay = defImageNormal.GetConstantState().NewDrawable()) {
           render.AddState(WILD_CARD, defOverlay);
         }
 
@@ -375,7 +375,7 @@ namespace SyleNia.UI {
         ImageCache.INSTANCE.LoadImage(bigImageButton, LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL,
           () => LiveEvent != null ? LiveEvent.LiveEvent.Pictures[Math.Min(4, LiveEvent.LiveEvent.Pictures.Count - 1)].ImageURL : string.Empty,
           HandleLiveImageLoaded,
-          (Bitmap image, Bitmap modImg) => cachedImage = UIUtils.RenderThumbnail(modImg, image, maskImage.Bitmap, tileLiveImage.Bitmap, offset1, rightEdgeImage.Bitmap, offset2),
+          (Bitmap image, Bitmap modImg) => cachedImage = UIUtils.RenderThumbnail(modImg, image, maskImage.Bitmap, tileLiveImage.Bitmap, thumbnailOffset, rightEdgeImage.Bitmap, rightEdgeOffset),
           cachedImage,
           false,
           (detailImageTokenSource = new CancellationTokenSource()).Token,
@@ -426,10 +426,8 @@ namespace SyleNia.UI {
       if (View == null || image == null || image.Handle == IntPtr.Zero)
         return;
 
-      var bitmap = image;
-
       bigImageButton.SetImageDrawable(ButtonBackgroundImage);
-      using (var drawable = new BitmapDrawable(base.Resources, bitmap)) {
+      using (var drawable = new BitmapDrawable(base.Resources, image)) {
         using (var render = new StateListDrawable()) {
           Drawable normalResult = null;
           if(TopEntry is ZalreVia.Control.Tops.TopClipsEntry) {
@@ -478,9 +476,8 @@ namespace SyleNia.UI {
       if (View == null)
         return;
 
-      var imgBitmap = image;
       bigImageButton.SetImageDrawable(ButtonBackgroundImage);
-      using (var drawable = new BitmapDrawable(base.Resources, imgBitmap)) {
+      using (var drawable = new BitmapDrawable(base.Resources, image)) {
         using (var render = new StateListDrawable()) {
           Drawable normalResult = drawable;
 
@@ -545,8 +542,7 @@ namespace SyleNia.UI {
     void HandleBigImageButton(object sender, EventArgs e) {
       promoPageFragment.SetLiveEvent(LiveEvent);
 
-      var fragmentManager = FragmentManager;
-      var fragmentTransaction = fragmentManager.BeginTransaction();
+      var fragmentTransaction = FragmentManager.BeginTransaction();
 
       fragmentTransaction.Add(Resource.Id.overlay_container, promoPageFragment);
       fragmentTransaction.SetTransition(Android.Support.V4.App.FragmentTransaction.TransitFragmentFade);
