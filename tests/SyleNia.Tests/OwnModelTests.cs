@@ -31,7 +31,7 @@ namespace SyleNia.Tests
 		[Fact]
 		public void SettingsKeepTheirTypesAcrossSaveAndLoad()
 		{
-			var settings = PlistParser.LoadFormFile("settings_new.plist");
+			var settings = PlistParser.LoadFromFile("settings_new.plist");
 			Assert.Empty(settings);
 
 			var shown = new DateTime(2024, 3, 1, 18, 30, 5, DateTimeKind.Local);
@@ -42,7 +42,7 @@ namespace SyleNia.Tests
 			settings.Save("settings_new.plist");
 			Assert.True(File.Exists(Path.Combine(folder, "Documents", "settings_new.plist")));
 
-			var loaded = PlistParser.LoadFormFile("settings_new.plist");
+			var loaded = PlistParser.LoadFromFile("settings_new.plist");
 			Assert.Equal(4, loaded.Count);
 			Assert.False((bool)loaded["first_time_bootup"]);
 			Assert.Equal(shown, (DateTime)loaded["comm_msg"]);

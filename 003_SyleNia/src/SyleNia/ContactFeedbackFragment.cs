@@ -327,7 +327,7 @@ namespace SyleNia
 			if(ContactAndFeedbackLoadedDictionary[EMAIL_LOADED].Length>3 &&
 				ContactAndFeedbackLoadedDictionary[MESSAGE_LOADED].Length>3 && ContactAndFeedbackLoadedDictionary[NAME_LOADED].Length>3)
 			{
-				var silkHash=AppLogic.Instance.GlobalConfig.GetBaseSilkUrl();
+				var silkHash=AppLogic.Instance.GlobalConfig.GetSilkManager();
 				
 			    string url=silkHash.GetString("baseurl")+silkHash.GetString("s_addToContact");
            

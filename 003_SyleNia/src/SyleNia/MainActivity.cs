@@ -59,7 +59,7 @@ namespace SyleNia
 		{
 			base.OnCreate (bundle);
 
-			if (!AppLogic.IsInstanciated)
+			if (!AppLogic.IsInstantiated)
 			{
 				CaApplication.RebootApp();
 				Finish();

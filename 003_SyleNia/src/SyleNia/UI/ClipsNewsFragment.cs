@@ -48,7 +48,7 @@ namespace SyleNia.UI
 
 		internal IList<TopEntry> currentList;
 
-		FilterOverlayFragment filterOverlayfragment;
+		FilterOverlayFragment filterOverlayFragment;
 		bool openFilter = false;
 
 		string topsNewsCat;
@@ -147,7 +147,7 @@ namespace SyleNia.UI
 			filterButton.SetImageResource(Resource.Drawable.editorial_filter);		
 			ClipsNewsContentListView.Adapter = new ClipsNewsAdapter(this,inflater);
 
-			filterOverlayfragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragment;
+			filterOverlayFragment = (FragmentManager.FindFragmentById(Resource.Id.tabs) as TabsFragment).FilterFragment;
 			filterButton.Enabled = true;
 			using (var progress = new ProgressBar(inflater.Context)
 			{
@@ -290,10 +290,10 @@ namespace SyleNia.UI
 			var fm = this.FragmentManager;
 			var fragmentTransaction = fm.BeginTransaction ();
 			fragmentTransaction.SetCustomAnimations(Resource.Animator.slide_in, Resource.Animator.slide_out);
-			if (!filterOverlayfragment.IsAdded) {
-				fragmentTransaction.Replace (Resource.Id.cliptabs_fragment_placeholder, filterOverlayfragment, "filter_fragment");
+			if (!filterOverlayFragment.IsAdded) {
+				fragmentTransaction.Replace (Resource.Id.cliptabs_fragment_placeholder, filterOverlayFragment, "filter_fragment");
 			} else {
-				fragmentTransaction.Remove (filterOverlayfragment);
+				fragmentTransaction.Remove (filterOverlayFragment);
 			}
 			fragmentTransaction.Commit ();
 			openFilter = !openFilter;
@@ -311,10 +311,10 @@ namespace SyleNia.UI
 
 			currentListId = nr;
 
-			filterOverlayfragment.FilterType = GetFilterType (nr);
+			filterOverlayFragment.FilterType = GetFilterType (nr);
 			if (openFilter) {
 				filterPressed ();
-				filterOverlayfragment.RefreshData ();
+				filterOverlayFragment.RefreshData ();
 			}
 			HandleFilterSelected (0, null);
 
@@ -360,7 +360,7 @@ namespace SyleNia.UI
 				SetFilterButtonIcon ();
 
 				//reset filteroverlay on all
-				filterOverlayfragment.ResetSelection ();
+				filterOverlayFragment.ResetSelection ();
 			} else {
 				filterEnabled = true;
 
@@ -424,7 +424,7 @@ namespace SyleNia.UI
 		{
 			ClipsNewsContentListView.RefreshActivated += HandleRefreshActivated;
 
-			filterOverlayfragment.FilterSelected += HandleFilterSelected;
+			filterOverlayFragment.FilterSelected += HandleFilterSelected;
 
 
 			ClipsNewsContentListView.ItemClick += HandleItemClick;
@@ -432,7 +432,7 @@ namespace SyleNia.UI
 			AppLogic.Instance.TopNewsClipsLoader.TopsLoaded += HandleTopsLoaded;
 			AppLogic.Instance.TopNewsClipsLoader.TopsTriggered += HandleTopsTriggered;
 
-			filterOverlayfragment.FilterType = GetFilterType (currentListId);
+			filterOverlayFragment.FilterType = GetFilterType (currentListId);
 
 			if(!restoreTabState)
 				HandleFilterSelected(0,null);
@@ -452,7 +452,7 @@ namespace SyleNia.UI
 
 			ClipsNewsContentListView.ItemClick -= HandleItemClick;
 
-			filterOverlayfragment.FilterSelected -= HandleFilterSelected;
+			filterOverlayFragment.FilterSelected -= HandleFilterSelected;
 
 			AppLogic.Instance.TopNewsClipsLoader.TopsLoaded -= HandleTopsLoaded;
 			AppLogic.Instance.TopNewsClipsLoader.TopsTriggered -= HandleTopsTriggered;

@@ -231,7 +231,7 @@ namespace SyleNia.UI
 		{		
 			base.OnPause ();
 
-			AppLogic.StopTrackingNetworkReachablility();
+			AppLogic.StopTrackingNetworkReachability();
 		}
 		
 		protected override void OnResume ()
@@ -249,7 +249,7 @@ namespace SyleNia.UI
 			AppLogic.Instance.CurrentActivity = this;
             HandleIntent(this.Intent);
 			
-			AppLogic.TrackNetworkReachablility();
+			AppLogic.TrackNetworkReachability();
 		}
 		
 		void HandlePrepared (object sender, EventArgs e)

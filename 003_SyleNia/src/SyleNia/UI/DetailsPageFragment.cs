@@ -55,7 +55,7 @@ namespace SyleNia {
 
             private int startIndex { get; set; }
 
-            public DetailsPageFragment SetDetailsPageFragment(Android.Support.V4.App.Fragment backFragment) {
+            public DetailsPageFragment SetBackFragment(Android.Support.V4.App.Fragment backFragment) {
                 this.BackFragment = backFragment;
                 return this;
             }

@@ -26,7 +26,7 @@ namespace SyleNia.UI
 
 		//Overlay fragment tags
 		public const String FILTER_FRAGMENT_TAG = "filter_fragment";
-		public const String SETTINGS_SUB__FRAGMENT_TAG = "settings_sub_fragment";
+		public const String SETTINGS_SUB_FRAGMENT_TAG = "settings_sub_fragment";
 		public const String CONTACT_FEEDBACK_FRAGMENT_TAG = "contact_feedback_fragment";
 		public const String BANDWIDTH_CHECK_FRAGMENT_TAG = "bandwidth_check_fragment";
 
@@ -115,7 +115,7 @@ namespace SyleNia.UI
 				(this.FragmentManager.FindFragmentById (Resource.Id.subscribe_button) as SubscriptionButtonFragment).HideSubscribeButton ();
 			}
 
-			AppLogic.TrackNetworkReachablility (this.Refresh);
+			AppLogic.TrackNetworkReachability (this.Refresh);
 		}
 
 		void HandleSubcribed (bool obj)
@@ -137,7 +137,7 @@ namespace SyleNia.UI
 		public override void Pause ()
 		{
 			AppLogic.Instance.Subcribed -= HandleSubcribed;
-			AppLogic.StopTrackingNetworkReachablility ();
+			AppLogic.StopTrackingNetworkReachability ();
 		}
 
 		public override void Refresh ()

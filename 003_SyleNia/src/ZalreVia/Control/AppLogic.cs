@@ -205,7 +205,7 @@ namespace ZalreVia.Control
 
 		static AppLogic instance;
 
-		public static bool IsInstanciated { get { return instance != null; } }
+		public static bool IsInstantiated { get { return instance != null; } }
 
 		public bool IsMaintenance { get { return maintenance; } 
 			set{
@@ -482,7 +482,7 @@ namespace ZalreVia.Control
 		}
 
 
-		public static void TrackNetworkReachablility( Action<bool> handler = null )
+		public static void TrackNetworkReachability( Action<bool> handler = null )
 		{
 			Reachability.HostName = AppLogic.ENV_HOST;
 			Reachability.ReachabilityChanged -= ReachabilityHandler;
@@ -538,7 +538,7 @@ namespace ZalreVia.Control
 				},null);
 		}
 
-		public static void StopTrackingNetworkReachablility()
+		public static void StopTrackingNetworkReachability()
 		{
 			if (NetworkTimer != null)
 				NetworkTimer.Dispose ();
@@ -560,11 +560,11 @@ namespace ZalreVia.Control
 
 		internal void LoadLocalProperties()
 		{
-			LocalProperties = PlistParser.LoadFormFile(SETTINGS_FILE);
+			LocalProperties = PlistParser.LoadFromFile(SETTINGS_FILE);
 			if(LocalProperties.Count == 0 )
 			{
 				//beware of upgrades
-				LocalProperties = PlistParser.LoadFormFile(SETTINGS_FILE_OLD);
+				LocalProperties = PlistParser.LoadFromFile(SETTINGS_FILE_OLD);
 				if(LocalProperties.Count > 0 )
 				{
 					string rid = GetUnencodedReceiptID();

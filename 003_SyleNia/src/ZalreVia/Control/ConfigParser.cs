@@ -590,7 +590,7 @@ namespace ZalreVia.Control
 			return content;
 		}
 		
-		public PlistParser GetBaseSilkUrl()
+		public PlistParser GetSilkManager()
 		{
 			return config.GetDict(SILK_MANAGER);
 		}
@@ -704,15 +704,15 @@ namespace ZalreVia.Control
 			return this.config.GetString(OPTA_FEED_SCREEN_NAME);
 		}
 		
-		public float GetTwitterFeedUpdateIntervall() {
+		public float GetTwitterFeedUpdateInterval() {
 			return this.config.GetFloat(TWITTER_FEED_UPDATE_INTERVAL);
 		}
 
-		public float GetCatFilterUpdateIntervall() {
+		public float GetCatFilterUpdateInterval() {
 			return this.config.GetFloat(FILTER_CAT_UPDATE_INTERVAL);
 		}
 
-		public float GetCatUpdateIntervall() {
+		public float GetCatUpdateInterval() {
 			return this.config.GetFloat(CAT_UPDATE_INTERVAL);
 		}
 
@@ -752,7 +752,7 @@ namespace ZalreVia.Control
             return this.config.GetInt(NEWSTICKER_PROMOTION_FACTOR);
         }
 
-        public int GetNewTickerProgramTipFactor()
+        public int GetNewsTickerProgramTipFactor()
         {
             return this.config.GetInt(NEWSTICKER_PROGRAM_TIP_FACTOR);
         }
@@ -780,8 +780,8 @@ namespace ZalreVia.Control
 		{
 			var twitterSettings = config.GetDict(TWITTER_FEED);
 			var twitterCredentials = new TwitterCredentials { 
-				customer_key 		= Tools.DecryptStringAES(twitterSettings.GetString("ConsumerKey"), KEY), 
-				customer_secret 	= Tools.DecryptStringAES(twitterSettings.GetString("ConsumerSecret"), KEY), 
+				consumer_key 		= Tools.DecryptStringAES(twitterSettings.GetString("ConsumerKey"), KEY), 
+				consumer_secret 	= Tools.DecryptStringAES(twitterSettings.GetString("ConsumerSecret"), KEY), 
 				OAuthToken 			= Tools.DecryptStringAES(twitterSettings.GetString("OAuthToken"), KEY),
 				OAuthTokenSecret 	= Tools.DecryptStringAES(twitterSettings.GetString("AccessToken"), KEY)
 			};

@@ -26,7 +26,7 @@ namespace ZalreVia.Control
 			Read(dict);
 		}
 
-		public static PlistParser LoadFormFile(string fileName)
+		public static PlistParser LoadFromFile(string fileName)
 		{
 			var path = Path.Combine(AppLogic.PathToMyDocuments(), fileName);
 			return File.Exists(path) ? new PlistParser(File.ReadAllText(path)) : new PlistParser();

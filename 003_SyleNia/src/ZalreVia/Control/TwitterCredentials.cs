@@ -2,8 +2,8 @@ namespace ZalreVia.Control
 {
 	public struct TwitterCredentials
 	{
-		public string customer_key;
-		public string customer_secret;
+		public string consumer_key;
+		public string consumer_secret;
 		public string OAuthToken;
 		public string OAuthTokenSecret;
 	}

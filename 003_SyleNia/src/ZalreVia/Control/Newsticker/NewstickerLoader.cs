@@ -147,7 +147,7 @@ namespace ZalreVia.Control.Newsticker
                         if(elementHasBeenAppended)
                         {
                             titles.Add(NewstickerParser.PT_LABEL.ToUpper());
-                            news.Add( String.Concat(Enumerable.Repeat(newsText.Replace("ß", "ss").ToString().ToUpper(), AppLogic.Instance.GlobalConfig.GetNewTickerProgramTipFactor())) );
+                            news.Add( String.Concat(Enumerable.Repeat(newsText.Replace("ß", "ss").ToString().ToUpper(), AppLogic.Instance.GlobalConfig.GetNewsTickerProgramTipFactor())) );
                         }
                     }
 

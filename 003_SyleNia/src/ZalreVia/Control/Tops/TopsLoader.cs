@@ -111,7 +111,7 @@ namespace ZalreVia.Control.Tops
 			OnTopsTriggered();
 			var spanTime = DateTime.Now.Subtract (lastUpdate);
 
-			if(!force && spanTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall()){
+			if(!force && spanTime.TotalMinutes < AppLogic.Instance.GlobalConfig.GetCatUpdateInterval()){
 
 				var oldTopClips = AppLogic.Instance.GlobalCache.GetTopClips();
 				var oldTopNews = AppLogic.Instance.GlobalCache.GetTopNews();
@@ -288,7 +288,7 @@ namespace ZalreVia.Control.Tops
 			DateTime lastLoaded = lastNewsUpdates[categoryID];
 			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 			
-			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {			
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateInterval() || force) {			
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -372,7 +372,7 @@ namespace ZalreVia.Control.Tops
 			DateTime lastLoaded = lastClipsUpdates[categoryID];
 			double minutesSinceLoad = DateTime.Now.Subtract (lastLoaded).TotalMinutes;			
 
-			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateIntervall() || force) {					
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatUpdateInterval() || force) {					
 				LoadNavigation((_json) => {
 					if (_json == null) {
 						callback (null);
@@ -471,15 +471,15 @@ namespace ZalreVia.Control.Tops
 		{
 			double minutesSinceLoad = DateTime.Now.Subtract (lastOptaFeedUpdate).TotalMinutes;			
 
-			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateIntervall() || force) {		
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetTwitterFeedUpdateInterval() || force) {		
 				var optaUrl = AppLogic.Instance.GlobalConfig.GetStrings().GetString("txtOptaFeedUrl");
 
 				var twitterCredentials = AppLogic.Instance.GlobalConfig.GetTwitterCredentials();
 
 				Twitter.RequestTwitterStream(
-					twitterCredentials.customer_key, 
+					twitterCredentials.consumer_key, 
 					twitterCredentials.OAuthToken, 
-					twitterCredentials.customer_secret, 
+					twitterCredentials.consumer_secret, 
 					twitterCredentials.OAuthTokenSecret, 
 					(result) => {
 					var tempList = new List<TwitterFeedItem>();
@@ -541,7 +541,7 @@ namespace ZalreVia.Control.Tops
 		private Dictionary<string, FilterCategory> LoadArticleCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
 			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateNews).TotalMinutes;			
-			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateInterval() || force) {		
 				categories = LoadCategories ();
 				if (categories == null || categories.Count == 0) {
 					return null;
@@ -558,7 +558,7 @@ namespace ZalreVia.Control.Tops
 		public Dictionary<string, FilterCategory> LoadClipsCategories(bool force){
 			Dictionary<string, FilterCategory> categories = null;
 			int minutesSinceLoad = (int)DateTime.Now.Subtract (lastFilterUpdateClips).TotalMinutes;			
-			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateIntervall() || force) {		
+			if (minutesSinceLoad > AppLogic.Instance.GlobalConfig.GetCatFilterUpdateInterval() || force) {		
 				categories = LoadCategories (false);
 				if (categories == null || categories.Count == 0) {
 					return null;
